@@ -1,0 +1,11 @@
+namespace Web.help_center
+{
+    public partial class help_list
+    {
+        protected global::Web.cn.UserControl.header Header1;
+
+        protected global::Web.cn.UserControl.top_ad Top_ad1;
+
+        protected global::Web.cn.UserControl.footer Footer1;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Web.cn
+{
+    public partial class order_result
+    {
+        protected global::Web.cn.UserControl.header Header1;
+
+        protected global::Web.cn.UserControl.footer Footer1;
+    }
+}

@@ -1,0 +1,10 @@
+namespace Web.backstage
+{
+    public partial class brand_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Repeater rptBrand;
+        protected global::System.Web.UI.WebControls.Button btnDelete;
+    }
+}

@@ -1,0 +1,10 @@
+namespace Web.backstage
+{
+    public partial class recruitment_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Repeater rptRecruitment;
+        protected global::System.Web.UI.WebControls.Button btnDelete;
+    }
+}

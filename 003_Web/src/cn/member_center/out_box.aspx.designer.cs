@@ -1,0 +1,11 @@
+namespace Web.cn.member_center
+{
+    public partial class out_box
+    {
+        protected global::Web.cn.UserControl.header Header1;
+        protected global::Web.cn.UserControl.top_ad Top_ad1;
+        protected global::Web.cn.UserControl.member_menu Member_menu1;
+        protected global::System.Web.UI.WebControls.Repeater rptOutBox;
+        protected global::Web.cn.UserControl.footer Footer1;
+    }
+}

@@ -1,0 +1,18 @@
+namespace WebSite.admin.member
+{
+    public partial class account_log
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Label total;
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+        protected global::System.Web.UI.WebControls.Label LblRecordCount;
+        protected global::System.Web.UI.WebControls.Label LblCurrentIndex;
+        protected global::System.Web.UI.WebControls.Label LblPageCount;
+        protected global::System.Web.UI.WebControls.LinkButton btnFirst;
+        protected global::System.Web.UI.WebControls.LinkButton btnPrev;
+        protected global::System.Web.UI.WebControls.LinkButton btnNext;
+        protected global::System.Web.UI.WebControls.LinkButton btnLast;
+        protected global::System.Web.UI.WebControls.DropDownList ddlCurrentPage;
+    }
+}

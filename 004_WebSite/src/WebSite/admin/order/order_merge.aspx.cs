@@ -1,0 +1,17 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+namespace WebSite.admin.order
+{
+    public partial class order_merge : BaseAdmin
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,39 @@
+namespace WebSite.admin.product
+{
+    public partial class prosory
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.DropDownList typeid;
+
+        protected global::System.Web.UI.HtmlControls.HtmlSelect ishot;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputText keyname;
+
+        protected global::System.Web.UI.WebControls.ImageButton ImageButton1;
+
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+
+        protected global::System.Web.UI.WebControls.Label LblRecordCount;
+
+        protected global::System.Web.UI.WebControls.Label LblCurrentIndex;
+
+        protected global::System.Web.UI.WebControls.Label LblPageCount;
+
+        protected global::System.Web.UI.WebControls.LinkButton btnFirst;
+
+        protected global::System.Web.UI.WebControls.LinkButton btnPrev;
+
+        protected global::System.Web.UI.WebControls.LinkButton btnNext;
+
+        protected global::System.Web.UI.WebControls.LinkButton btnLast;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlCurrentPage;
+
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selectid;
+
+        protected global::System.Web.UI.WebControls.ImageButton ImageButton2;
+    }
+}

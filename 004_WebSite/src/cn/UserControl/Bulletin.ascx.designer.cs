@@ -1,0 +1,7 @@
+namespace WebSite.cn
+{
+    public partial class Bulletin
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
