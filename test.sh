@@ -1,0 +1,8 @@
+#!/bin/bash
+# Builds everything, starts MariaDB with fresh databases and both sites, runs the tests, and stops what it started.
+ROOT="$(cd "$(dirname "$0")" && pwd)"
+"$ROOT/host/db.sh" start && "$ROOT/host/db.sh" reset && "$ROOT/start.sh" || { "$ROOT/start.sh" stop; exit 1; }
+dotnet test "$ROOT/tests/ShopTests.csproj" --logger "console;verbosity=normal"
+rc=$?
+"$ROOT/start.sh" stop
+exit $rc
