@@ -531,6 +531,12 @@ CREATE TABLE tb_keyWords (
   createTime DATETIME DEFAULT CURRENT_TIMESTAMP
 );
 
+CREATE TABLE tb_languageVersion (
+  id VARCHAR(10) PRIMARY KEY,                -- the language_version session value, e.g. zh-CN
+  versionDescribe VARCHAR(50),
+  versionLogo VARCHAR(200)
+);
+
 CREATE TABLE tb_logisticsCompany (
   id INT AUTO_INCREMENT PRIMARY KEY,
   logisticsCompanyName VARCHAR(100),

@@ -8,7 +8,7 @@ namespace ShopTests
     /// Drives a site as a browser does: keeps the session cookie, follows redirects, and posts a
     /// WebForms page back with its hidden state fields and the button that was pressed.
     /// </summary>
-    public class Browser
+    public partial class Browser
     {
         public const string Web = "http://127.0.0.1:8080";
         public const string WebSite = "http://127.0.0.1:8081";

@@ -1,5 +1,4 @@
 using BLL;
-using Old_App_Code;
 using Models;
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,7 @@ using System.Web.Services;
 using System.IO;
 
 
-namespace Web.Admin {
+namespace Web.admin {
     /// <summary>
     /// download 的摘要说明
     /// </summary>

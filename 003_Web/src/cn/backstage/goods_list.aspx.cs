@@ -12,8 +12,6 @@ using Models;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
 using Web.Old_App_Code;
 using AjaxPro;
 

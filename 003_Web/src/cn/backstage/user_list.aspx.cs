@@ -10,8 +10,6 @@ using BLL;
 using Models;
 using System.IO;
 using System.Text.RegularExpressions;
-using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
 using Web.Old_App_Code;
 
 namespace Web.backstage
