@@ -13,7 +13,7 @@
 -- GUID string `id` (root = '00000000-0000-0000-0000-000000000000') and an int identity.
 --
 -- Layout: tables (alphabetical), views, stored procedures, seed rows (one administrator group, one
--- administrator `admin`/`admin`, the admin menu and the group's rights to it).
+-- administrator `admin`/`admin`, the admin menu and the group's rights to it, the system article types).
 -- =====================================================================================================
 
 SET NAMES utf8mb4;
@@ -37,7 +37,7 @@ CREATE TABLE tb_admin (
   loginCount INT DEFAULT 0,
   state TINYINT(1) DEFAULT 1,                -- 1 = may log in
   modifyTime DATETIME NULL,
-  KEY ix_admin_userName (userName)
+  UNIQUE KEY ux_admin_userName (userName)   -- login and admin.aspx take the name as the account
 );
 
 CREATE TABLE tb_adminGroup (
@@ -81,7 +81,7 @@ CREATE TABLE tb_article (
   createTime DATETIME DEFAULT CURRENT_TIMESTAMP,
   modifyTime DATETIME NULL,
   KEY ix_article_articleType (articleType)
-);
+) AUTO_INCREMENT = 38;                       -- ids 1-15, 36, 37 are the system articles article_list offers no delete for
 
 -- Tree of article types, kept by pro_articleType*: parentIdStr = the parent's parentIdStr + ',' + parentId
 -- (so every path starts with the root GUID), depth 0 at the top, rootId = id of the top-level ancestor.
@@ -772,7 +772,7 @@ CREATE TABLE tb_user (
   loginCount INT DEFAULT 0,
   modifyTime DATETIME NULL,
   languageVersion VARCHAR(10) DEFAULT 'zh-CN',
-  KEY ix_user_userName (userName)
+  UNIQUE KEY ux_user_userName (userName)    -- register.ashx/login.ashx take the name as the account (DetectionUser)
 );
 
 CREATE TABLE tb_userAddress (
@@ -1483,8 +1483,9 @@ BEGIN
 END$$
 
 -- Wipe the shop (InitializeService.Initialize, backstage/initialize.ashx, which then empties the upload
--- folders): all business data goes. Kept: administrators, their groups and rights, the menu, and the
--- settings/reference tables (tb_mail, tb_otherSettings, tb_region). DELETE rather than TRUNCATE: the
+-- folders): all business data goes. Kept: administrators, their groups and rights, the menu, the
+-- settings/reference tables (tb_mail, tb_otherSettings, tb_region) and the system article types and
+-- articles that the admin lists offer no delete for. DELETE rather than TRUNCATE: the
 -- identities go on counting, so new rows do not fall on the ids the admin lists protect as "system"
 -- entries (article types 1-8, 20, 21; articles 1-15, 36, 37).
 CREATE PROCEDURE pro_initialize()
@@ -1542,8 +1543,25 @@ BEGIN
   DELETE FROM tb_userBrowse;
   DELETE FROM tb_user;
   DELETE FROM tb_userRank;
-  DELETE FROM tb_article;
-  DELETE FROM tb_articleType;
+  DELETE FROM tb_article WHERE NOT (id BETWEEN 1 AND 15 OR id IN (36, 37));
+  DELETE FROM tb_articleType WHERE NOT (typeIdentity BETWEEN 1 AND 8 OR typeIdentity IN (20, 21));
+END$$
+
+-- A goods or goods entity goes with its own rows (GoodsService.DeleteGoods and DeleteGoodsEntitys are
+-- plain DELETEs; backstage/goods_list.aspx deletes the gallery's image files itself): no variant, whose
+-- barcode and article number Goods_ajax.CheckBarCode/CheckGoodsArtno would still count, no gallery row
+-- pointing at a deleted file, no attribute, category link or specification row is left behind.
+CREATE TRIGGER tr_goods_delete AFTER DELETE ON tb_goods FOR EACH ROW
+BEGIN
+  DELETE FROM tb_goodsEntitys WHERE goods = OLD.id;
+  DELETE FROM tb_goodGallery WHERE goods = OLD.id;
+  DELETE FROM tb_goodsAttribute WHERE goods = OLD.id;
+  DELETE FROM tb_goodsCategory WHERE goods = OLD.id;
+END$$
+
+CREATE TRIGGER tr_goodsEntitys_delete AFTER DELETE ON tb_goodsEntitys FOR EACH ROW
+BEGIN
+  DELETE FROM tb_goodsEntitysSpecifications WHERE goodsEntitys = OLD.id;
 END$$
 
 DELIMITER ;
@@ -1594,3 +1612,19 @@ INSERT INTO tb_menu(id, menuName, menuUrl, parentMenu) VALUES
 
 -- Group 1 may see every menu entry.
 INSERT INTO tb_groupPower(adminGroup, menu) SELECT 1, id FROM tb_menu ORDER BY id;
+
+-- System article types (the ones article_type_list offers no delete for: typeIdentity 1-8, 20, 21). The
+-- storefront finds them by name: 帮助中心 and 资讯中心 at the top (help_list, news_list, footer, goods),
+-- and under them 新手指南, 选购指南, 如何购买, 配送说明, 如何付款/退款, 售后服务, 帮助中心 (footer, goods) and
+-- 促销活动 (module_navigation). There is no page to add types, so the admin hangs articles under these.
+INSERT INTO tb_articleType(typeIdentity, id, parentId, parentIdStr, rootId, depth, typeName, sortOrder) VALUES
+  (1, 'A0000000-0000-0000-0000-000000000001', '00000000-0000-0000-0000-000000000000', '00000000-0000-0000-0000-000000000000', 'A0000000-0000-0000-0000-000000000001', 0, '帮助中心', 1),
+  (2, 'A0000000-0000-0000-0000-000000000002', 'A0000000-0000-0000-0000-000000000001', '00000000-0000-0000-0000-000000000000,A0000000-0000-0000-0000-000000000001', 'A0000000-0000-0000-0000-000000000001', 1, '新手指南', 1),
+  (3, 'A0000000-0000-0000-0000-000000000003', 'A0000000-0000-0000-0000-000000000001', '00000000-0000-0000-0000-000000000000,A0000000-0000-0000-0000-000000000001', 'A0000000-0000-0000-0000-000000000001', 1, '选购指南', 2),
+  (4, 'A0000000-0000-0000-0000-000000000004', 'A0000000-0000-0000-0000-000000000001', '00000000-0000-0000-0000-000000000000,A0000000-0000-0000-0000-000000000001', 'A0000000-0000-0000-0000-000000000001', 1, '如何购买', 3),
+  (5, 'A0000000-0000-0000-0000-000000000005', 'A0000000-0000-0000-0000-000000000001', '00000000-0000-0000-0000-000000000000,A0000000-0000-0000-0000-000000000001', 'A0000000-0000-0000-0000-000000000001', 1, '配送说明', 4),
+  (6, 'A0000000-0000-0000-0000-000000000006', 'A0000000-0000-0000-0000-000000000001', '00000000-0000-0000-0000-000000000000,A0000000-0000-0000-0000-000000000001', 'A0000000-0000-0000-0000-000000000001', 1, '如何付款/退款', 5),
+  (7, 'A0000000-0000-0000-0000-000000000007', 'A0000000-0000-0000-0000-000000000001', '00000000-0000-0000-0000-000000000000,A0000000-0000-0000-0000-000000000001', 'A0000000-0000-0000-0000-000000000001', 1, '售后服务', 6),
+  (8, 'A0000000-0000-0000-0000-000000000008', 'A0000000-0000-0000-0000-000000000001', '00000000-0000-0000-0000-000000000000,A0000000-0000-0000-0000-000000000001', 'A0000000-0000-0000-0000-000000000001', 1, '帮助中心', 7),
+  (20, 'A0000000-0000-0000-0000-000000000020', '00000000-0000-0000-0000-000000000000', '00000000-0000-0000-0000-000000000000', 'A0000000-0000-0000-0000-000000000020', 0, '资讯中心', 2),
+  (21, 'A0000000-0000-0000-0000-000000000021', 'A0000000-0000-0000-0000-000000000020', '00000000-0000-0000-0000-000000000000,A0000000-0000-0000-0000-000000000020', 'A0000000-0000-0000-0000-000000000020', 1, '促销活动', 1);

@@ -9,6 +9,13 @@
 //   @@identity                    -> last_insert_id()
 //   [name]                        -> `name`
 //   insert ... values(...) select -> insert ... values(...); select   (T-SQL needs no ';' between statements)
+//   isnull(a, b)                  -> ifnull(a, b)
+//   a + 'text' + b                -> concat(a, 'text', b)   (a '+' next to a text literal joins text)
+//   'True' / 'False'              -> 1 / 0   (text written into bit columns, Access style; true/false stay)
+//   if [not] exists (...) begin ... end else ...  -> IF [NOT] EXISTS (...) THEN ...; ELSE ...; END IF
+//                                    (a compound statement; a branch is a begin...end block or one statement)
+//   update t set ... from a, b where ...          -> update a, b set ... where ...
+//   keys                          -> `keys`   (a column name that MariaDB reserves)
 // String literals are kept as they are, except that a backslash (plain text in T-SQL, an escape in MariaDB)
 // is doubled so that the literal still means the same. Comments are kept.
 using System;
@@ -68,7 +75,7 @@ namespace Microsoft.ApplicationBlocks.Data
             {
                 return sql;
             }
-            List<Token> tokens = Tokenize(sql);
+            List<Token> tokens = Concatenations(UpdateFrom(Tokenize(sql)));
             return Emit(tokens, 0, tokens.Count);
         }
 
@@ -195,6 +202,11 @@ namespace Microsoft.ApplicationBlocks.Data
                 switch (token.Kind)
                 {
                     case Kind.Text:
+                        if (token.Value.Equals("'true'", StringComparison.OrdinalIgnoreCase) || token.Value.Equals("'false'", StringComparison.OrdinalIgnoreCase))
+                        {
+                            sb.Append(token.Value.Length == 6 ? "1" : "0");
+                            continue;
+                        }
                         sb.Append(token.Value.Replace("\\", "\\\\"));
                         continue;
                     case Kind.Bracketed:
@@ -237,6 +249,22 @@ namespace Microsoft.ApplicationBlocks.Data
                             afterValues = false;
                             sb.Append("; ");
                         }
+                        else if (token.Is("keys"))
+                        {
+                            sb.Append("`keys`"); // a column name in T-SQL, a reserved word in MariaDB
+                            continue;
+                        }
+                        else if (token.Is("isnull") && NextSignificant(tokens, i, to) is int isnullOpen && tokens[isnullOpen].Is("("))
+                        {
+                            sb.Append("ifnull");
+                            continue;
+                        }
+                        else if (token.Is("if") && limits.Count == 1 && NextSignificant(tokens, i, to) is int condition
+                            && (tokens[condition].Is("exists") || tokens[condition].Is("not")))
+                        {
+                            i = If(tokens, i, to, sb);
+                            continue;
+                        }
                         else if (token.Is("getdate") && NextSignificant(tokens, i, to) is int open && tokens[open].Is("("))
                         {
                             sb.Append("now");
@@ -278,6 +306,254 @@ namespace Microsoft.ApplicationBlocks.Data
                 AppendLimit(sb, limits[level]);
             }
             return sb.ToString();
+        }
+
+        // "if [not] exists (...) branch [else branch]" at tokens[i] -> "IF [NOT] EXISTS (...) THEN ...; [ELSE ...;] END IF".
+        // Returns the index of the last token used.
+        private static int If(List<Token> tokens, int i, int to, StringBuilder sb)
+        {
+            int exists = NextSignificant(tokens, i, to) ?? to;
+            if (tokens[exists].Is("not"))
+            {
+                exists = NextSignificant(tokens, exists, to) ?? to;
+            }
+            int open = exists < to ? NextSignificant(tokens, exists, to) ?? to : to;
+            if (open >= to || !tokens[exists].Is("exists") || !tokens[open].Is("("))
+            {
+                throw new NotSupportedException("T-SQL 'if' other than 'if [not] exists (...)' is not rewritten");
+            }
+            int close = MatchingParen(tokens, open, to);
+            sb.Append("IF ").Append(Emit(tokens, i + 1, close + 1).Trim()).Append(" THEN ");
+            int end = Branch(tokens, close, to, sb);
+            int? next = NextSignificant(tokens, end, to);
+            if (next != null && tokens[next.Value].Is("else"))
+            {
+                sb.Append(" ELSE ");
+                end = Branch(tokens, next.Value, to, sb);
+                next = NextSignificant(tokens, end, to);
+            }
+            sb.Append(" END IF");
+            if (next != null && !tokens[next.Value].Is(";"))
+            {
+                sb.Append(";");
+            }
+            return end;
+        }
+
+        // The branch after tokens[after]: a begin ... end block, or one statement up to ';', 'else' or the end.
+        // Writes it with a closing ';' and returns the index of its last token.
+        private static int Branch(List<Token> tokens, int after, int to, StringBuilder sb)
+        {
+            int start = NextSignificant(tokens, after, to) ?? to;
+            int from = start;
+            int stop = to;
+            int last;
+            int depth = 0;
+            if (start < to && tokens[start].Is("begin"))
+            {
+                for (int j = start; j < to; j++)
+                {
+                    if (tokens[j].Is("begin") || tokens[j].Is("case"))
+                    {
+                        depth++;
+                    }
+                    else if (tokens[j].Is("end") && --depth == 0)
+                    {
+                        stop = j;
+                        break;
+                    }
+                }
+                if (depth != 0)
+                {
+                    throw new NotSupportedException("T-SQL 'begin' without 'end'");
+                }
+                from = start + 1;
+                last = stop;
+            }
+            else
+            {
+                for (int j = start; j < to; j++)
+                {
+                    if (tokens[j].Is("(") || tokens[j].Is("case"))
+                    {
+                        depth++;
+                    }
+                    else if (tokens[j].Is(")") || tokens[j].Is("end"))
+                    {
+                        depth--;
+                    }
+                    else if (depth == 0 && (tokens[j].Is(";") || tokens[j].Is("else")))
+                    {
+                        stop = j;
+                        break;
+                    }
+                }
+                last = stop < to && tokens[stop].Is(";") ? stop : stop - 1;
+            }
+            sb.Append(Emit(tokens, from, stop).Trim().TrimEnd(';')).Append(';');
+            return last;
+        }
+
+        // T-SQL "update t set ... from a, b where ..." -> "update a, b set ... where ..." (t is one of a, b).
+        private static List<Token> UpdateFrom(List<Token> tokens)
+        {
+            for (int i = 0; i < tokens.Count; i++)
+            {
+                if (!tokens[i].Is("update"))
+                {
+                    continue;
+                }
+                int set = -1, from = -1, where = tokens.Count, depth = 0;
+                for (int j = i + 1; j < tokens.Count; j++)
+                {
+                    if (tokens[j].Is("("))
+                    {
+                        depth++;
+                    }
+                    else if (tokens[j].Is(")"))
+                    {
+                        depth--;
+                    }
+                    else if (depth == 0 && set < 0 && tokens[j].Is("set"))
+                    {
+                        set = j;
+                    }
+                    else if (depth == 0 && set >= 0 && from < 0 && tokens[j].Is("from"))
+                    {
+                        from = j;
+                    }
+                    else if (depth == 0 && (tokens[j].Is("where") || tokens[j].Is(";") || tokens[j].Is("update") || tokens[j].Is("end") || tokens[j].Is("else")))
+                    {
+                        where = j;
+                        break;
+                    }
+                }
+                if (set < 0 || from < 0)
+                {
+                    continue;
+                }
+                var result = new List<Token>(tokens.GetRange(0, i + 1));
+                result.Add(new Token(Kind.Space, " "));
+                result.AddRange(tokens.GetRange(from + 1, where - from - 1));
+                result.Add(new Token(Kind.Space, " "));
+                result.AddRange(tokens.GetRange(set, from - set));
+                result.AddRange(tokens.GetRange(where, tokens.Count - where));
+                tokens = result;
+            }
+            return tokens;
+        }
+
+        // Words after which "(" opens a parenthesis, not a function's arguments.
+        private static readonly HashSet<string> Keywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "select", "where", "and", "or", "not", "on", "in", "values", "as", "exists", "when", "then", "else", "set",
+            "by", "from", "join", "like", "is", "case", "into", "having", "distinct", "all", "any", "some", "return", "if"
+        };
+
+        // T-SQL joins text with '+': a chain "a + 'x' + b" with a text literal next to a '+' becomes concat(a, 'x', b).
+        private static List<Token> Concatenations(List<Token> tokens)
+        {
+            for (int i = 0; i < tokens.Count; i++)
+            {
+                int? left = tokens[i].Is("+") ? PreviousSignificant(tokens, i) : null;
+                int? right = tokens[i].Is("+") ? NextSignificant(tokens, i, tokens.Count) : null;
+                if (left == null || right == null || (tokens[left.Value].Kind != Kind.Text && tokens[right.Value].Kind != Kind.Text))
+                {
+                    continue;
+                }
+                int start = OperandStart(tokens, left.Value);
+                var parts = new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(start, left.Value + 1) };
+                int end = left.Value;
+                for (int? operand = right; operand != null; )
+                {
+                    end = OperandEnd(tokens, operand.Value);
+                    parts.Add(new KeyValuePair<int, int>(operand.Value, end + 1));
+                    int? next = NextSignificant(tokens, end, tokens.Count);
+                    operand = next != null && tokens[next.Value].Is("+") ? NextSignificant(tokens, next.Value, tokens.Count) : null;
+                }
+                var result = new List<Token>(tokens.GetRange(0, start));
+                result.Add(new Token(Kind.Word, "concat"));
+                result.Add(new Token(Kind.Symbol, "("));
+                for (int k = 0; k < parts.Count; k++)
+                {
+                    if (k > 0)
+                    {
+                        result.Add(new Token(Kind.Symbol, ","));
+                    }
+                    result.AddRange(tokens.GetRange(parts[k].Key, parts[k].Value - parts[k].Key));
+                }
+                result.Add(new Token(Kind.Symbol, ")"));
+                result.AddRange(tokens.GetRange(end + 1, tokens.Count - end - 1));
+                tokens = result;
+                i = start + 1; // the operands are looked at again, for a '+' inside their parentheses
+            }
+            return tokens;
+        }
+
+        // First token of the operand that ends at tokens[j]: a name (a.b), a literal, a (...) or a function call.
+        private static int OperandStart(List<Token> tokens, int j)
+        {
+            if (tokens[j].Is(")"))
+            {
+                int depth = 0;
+                for (int k = j; k >= 0; k--)
+                {
+                    if (tokens[k].Is(")"))
+                    {
+                        depth++;
+                    }
+                    else if (tokens[k].Is("(") && --depth == 0)
+                    {
+                        int? before = PreviousSignificant(tokens, k);
+                        return before != null && tokens[before.Value].Kind == Kind.Word && !Keywords.Contains(tokens[before.Value].Value)
+                            ? OperandStart(tokens, before.Value) : k;
+                    }
+                }
+                throw new NotSupportedException("Unbalanced parentheses in T-SQL text");
+            }
+            while (j >= 2 && tokens[j - 1].Is(".") && (tokens[j - 2].Kind == Kind.Word || tokens[j - 2].Kind == Kind.Bracketed))
+            {
+                j -= 2;
+            }
+            return j > 0 && tokens[j].Kind == Kind.Text && tokens[j - 1].Is("N") ? j - 1 : j;
+        }
+
+        // Last token of the operand that starts at tokens[j].
+        private static int OperandEnd(List<Token> tokens, int j)
+        {
+            if (tokens[j].Is("("))
+            {
+                return MatchingParen(tokens, j, tokens.Count);
+            }
+            if (tokens[j].Is("-") && NextSignificant(tokens, j, tokens.Count) is int negated)
+            {
+                return OperandEnd(tokens, negated);
+            }
+            if (tokens[j].Is("N") && j + 1 < tokens.Count && tokens[j + 1].Kind == Kind.Text)
+            {
+                return j + 1;
+            }
+            while (j + 2 < tokens.Count && tokens[j + 1].Is(".") && (tokens[j + 2].Kind == Kind.Word || tokens[j + 2].Kind == Kind.Bracketed))
+            {
+                j += 2;
+            }
+            if (tokens[j].Kind == Kind.Word && !Keywords.Contains(tokens[j].Value) && NextSignificant(tokens, j, tokens.Count) is int open && tokens[open].Is("("))
+            {
+                return MatchingParen(tokens, open, tokens.Count);
+            }
+            return j;
+        }
+
+        private static int? PreviousSignificant(List<Token> tokens, int i)
+        {
+            for (int j = i - 1; j >= 0; j--)
+            {
+                if (tokens[j].Kind != Kind.Space && tokens[j].Kind != Kind.Comment)
+                {
+                    return j;
+                }
+            }
+            return null;
         }
 
         private static void AppendLimit(StringBuilder sb, string limit)

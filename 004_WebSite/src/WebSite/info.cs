@@ -24,8 +24,8 @@ namespace WebSite
         /// </summary>
         public static string languages(string s)
         {
-            string id = SQLAccess.languagesa(s);
-            return id == "" ? "1" : id.Substring(0, 1);
+            DataTable dt = SQLAccess.GreatDs("select top 1 languageid from DB_Language where istrue=1 order by languageid").Tables[0];
+            return dt.Rows.Count == 0 ? "1" : dt.Rows[0]["languageid"].ToString();
         }
 
         /// <summary>

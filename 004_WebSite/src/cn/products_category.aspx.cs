@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Web.UI.WebControls;
 
-using Gift.Common;
 using Gift.Model;
 using Gift.DAL;
 using WebSite.admin.inc;

@@ -60,6 +60,9 @@ public class BaseAdmin : System.Web.UI.Page
     readonly UserRuleRef theUserRuleRef = new UserRuleRef();
     readonly dalCompany theCompany = new dalCompany();
     readonly DALRule theRule = new DALRule();
+
+    //页面的数据访问（base.SQLAccess.GreatDs、DoSql）
+    public readonly SQLAccess.Instance SQLAccess = new SQLAccess.Instance();
     #endregion
 
 

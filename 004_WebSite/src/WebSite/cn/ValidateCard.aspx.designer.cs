@@ -3,9 +3,9 @@ namespace WebSite.cn
     public partial class ValidateCard
     {
         protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
-        protected global::head head_1;
+        protected global::WebSite.cn.head head_1;
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
-        protected global::leftimg leftimg_1;
+        protected global::WebSite.cn.leftimg leftimg_1;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl divLogin;
         protected global::System.Web.UI.WebControls.TextBox txtCardCode;
         protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;
@@ -16,6 +16,6 @@ namespace WebSite.cn
         protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator3;
         protected global::System.Web.UI.WebControls.Label lblMessage;
         protected global::System.Web.UI.WebControls.Button txtSubmit;
-        protected global::bottom bottom_1;
+        protected global::WebSite.cn.bottom bottom_1;
     }
 }

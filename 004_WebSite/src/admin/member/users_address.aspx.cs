@@ -8,8 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 
-using Maticsoft.DAL;
-using Maticsoft.Model;
 
 namespace WebSite.admin.member
 {

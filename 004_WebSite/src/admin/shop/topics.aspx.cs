@@ -6,8 +6,6 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using Maticsoft.BLL;
-using Maticsoft.Model;
 using CuteEditor;
 
 namespace WebSite.admin.shop

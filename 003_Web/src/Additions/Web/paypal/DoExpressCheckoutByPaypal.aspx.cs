@@ -25,6 +25,9 @@ namespace Web.paypal
         protected string remindSetXmlPath = "/xml/remind_set.xml";
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            //PayPal带回的token（设置Session["TOKEN"]的SetExpressCheckout步骤不在项目中）
+            if (Session["TOKEN"] == null)
+                Session["TOKEN"] = Request.QueryString["token"];
             NVPCallerServices caller = Old_App_Code.PayPalAPI.PayPalAPIInitialize();
 
             NVPCodec encoder = new NVPCodec();

@@ -3,9 +3,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using Maticsoft.SqlServerDAL;
 using Gift.Utile;
-using Gift.SqlFaction;
 using Maticsoft.Common;
 using System.Data;
 

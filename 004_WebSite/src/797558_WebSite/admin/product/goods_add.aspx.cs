@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Maticsoft.SqlFaction;
 using Maticsoft.Common;
 using System.Drawing;
 using System.Drawing.Imaging;

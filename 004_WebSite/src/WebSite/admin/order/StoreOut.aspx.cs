@@ -7,8 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using Maticsoft.DBUtility;//Please add references
-using Maticsoft.DAL;
 using Gift.DAL;
 
 namespace WebSite.admin.order

@@ -4,8 +4,6 @@ using System.Data.SqlClient;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Maticsoft.DBUtility;
-using Gift.Model.publics;
 using Gift.Model.ENUM;
 
 namespace WebSite.admin.order

@@ -4,8 +4,6 @@ using System.Text.RegularExpressions;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Litchi.BLL;
-using Litchi.Model;
 using System.Data.SqlClient;
 using Gift.Model;
 using Gift.Model.ENUM;

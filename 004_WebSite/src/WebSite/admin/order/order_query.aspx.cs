@@ -3,9 +3,6 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 using Gift.DAL;
 using Gift.Model;
-using Gift.Model.publics;
-using Maticsoft.DBUtility;//Please add references
-using Maticsoft.DAL;
 
 namespace WebSite.admin.order
 {

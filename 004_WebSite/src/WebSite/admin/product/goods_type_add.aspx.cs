@@ -9,8 +9,6 @@ namespace WebSite.admin.product
 	using System.Web.UI.HtmlControls;
 	using System.Data.SqlClient;
     using Gift;
-    using Utile;
-    using DAL;
 
 	public partial class goods_type_add : System.Web.UI.Page
 	{

@@ -8,8 +8,6 @@ namespace WebSite.admin.shop
 	using System.Web.UI.HtmlControls;
 	using System.Data.SqlClient;
     using Gift;
-    using Utile;
-    using DAL;
 
 	public partial class pack : System.Web.UI.Page
 	{

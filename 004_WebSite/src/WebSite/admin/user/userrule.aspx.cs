@@ -29,7 +29,7 @@ namespace WebSite.admin.user
         {
             if (!IsPostBack)
             {
-                ValidateLoginRule(ENUM.ERule.系统角色管理);
+                ValidateLoginRule(Gift.Model.ENUM.ERule.系统角色管理);
                 BuildRuleList();
             }
         }

@@ -12,12 +12,9 @@ using System.Collections.Generic;
 using System.Text;
 using Gift.DAL;
 using Gift.Model;
-using Gift.Common;
 
-using Maticsoft.TemplateEngine;
 
 using CuteEditor;
-using Maticsoft.DBUtility;
 
 namespace WebSite.admin.order
 {

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="Web.backstage.goods_batch_add1" %>

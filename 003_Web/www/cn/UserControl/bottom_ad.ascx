@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Web.cn.UserControl.bottom_ad" %>
+<%= bottomAdBind() %>

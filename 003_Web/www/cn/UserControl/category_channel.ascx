@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Web.cn.UserControl.channel_navigation" %>
+<%= CategoryBestBind() %>

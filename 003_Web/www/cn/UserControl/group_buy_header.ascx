@@ -1,0 +1,3 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Web.cn.UserControl.group_buy_header" %>
+<%= UserBind() %>
+<%= GroupBuyCategoryBind() %>

@@ -1,0 +1,15 @@
+namespace WebSite.admin.shop
+{
+    public partial class wholesale
+    {
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+        protected global::System.Web.UI.WebControls.Label LblCurrentIndex;
+        protected global::System.Web.UI.WebControls.Label LblPageCount;
+        protected global::System.Web.UI.WebControls.Label LblRecordCount;
+        protected global::System.Web.UI.WebControls.LinkButton btnFirst;
+        protected global::System.Web.UI.WebControls.LinkButton btnPrev;
+        protected global::System.Web.UI.WebControls.LinkButton btnNext;
+        protected global::System.Web.UI.WebControls.LinkButton btnLast;
+        protected global::System.Web.UI.WebControls.DropDownList ddlCurrentPage;
+    }
+}

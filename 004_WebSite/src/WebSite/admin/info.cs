@@ -1,0 +1,9 @@
+namespace WebSite.admin
+{
+    /// <summary>
+    /// 同 WebSite.info
+    /// </summary>
+    public class info : WebSite.info
+    {
+    }
+}

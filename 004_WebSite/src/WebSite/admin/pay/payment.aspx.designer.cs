@@ -1,0 +1,7 @@
+namespace WebSite.admin.pay
+{
+    public partial class payment
+    {
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+    }
+}

@@ -1,0 +1,17 @@
+namespace WebSite.admin.product
+{
+    public partial class CardType
+    {
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+        protected global::System.Web.UI.WebControls.Label LblCurrentIndex;
+        protected global::System.Web.UI.WebControls.Label LblPageCount;
+        protected global::System.Web.UI.WebControls.Label LblRecordCount;
+        protected global::System.Web.UI.WebControls.LinkButton btnFirst;
+        protected global::System.Web.UI.WebControls.LinkButton btnPrev;
+        protected global::System.Web.UI.WebControls.LinkButton btnNext;
+        protected global::System.Web.UI.WebControls.LinkButton btnLast;
+        protected global::System.Web.UI.WebControls.DropDownList ddlCurrentPage;
+        protected global::System.Web.UI.WebControls.TextBox txtCardType;
+        protected global::System.Web.UI.WebControls.DropDownList ddlProfessionArea;
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Application Language="C#" Inherits="WebSite.admin.global_asax" %>

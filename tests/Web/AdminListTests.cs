@@ -1,0 +1,76 @@
+namespace ShopTests.Web
+{
+    /// <summary>The admin's plain list pages: brand_list, logistics_company_list and delivery_way_list, with PageListNo's pager.</summary>
+    public class AdminListTests
+    {
+        private static string Sql(string sql) => Convert.ToString(Browser.Scalar("web", sql));
+
+        [Fact]
+        public async Task BrandListSearchesAndPagesAndItsDeleteRemovesTheLogoAndStepsBackFromAnEmptiedLastPage()
+        {
+            var b = new Browser();
+            await b.AdminLogin();
+            var u = Guid.NewGuid().ToString("N")[..8];
+            var logo = $"/cn/brand_{u}.png";
+            File.WriteAllBytes(Browser.WebRoot(logo), Browser.Png);
+            var ids = new[] { "a", "b", "c" }.Select(n => Sql($"insert into tb_brand(brandName,brandLogo,sortOrder) values('{n}{u}','{(n == "c" ? logo : "")}',0); select last_insert_id()")).ToList();
+
+            await b.Get(Browser.Web + $"/backstage/brand_list.aspx?t=brandName&kw={u}&ps=2&or=brandName&ot=0");
+            Assert.Contains("总记录数：<strong>3</strong>共2页", b.Html);
+            Assert.Contains($"a{u}", b.Html);
+            Assert.Contains($"b{u}", b.Html);
+            Assert.DoesNotContain($"c{u}", b.Html);
+            Assert.Contains($"<a href=\"?p=2&t=brandName&kw={u}&ps=2&or=brandName&ot=0\">2</a>", b.Html);
+
+            await b.Get(Browser.Web + $"/backstage/brand_list.aspx?p=2&t=brandName&kw={u}&ps=2&or=brandName&ot=0");
+            Assert.Contains($"c{u}", b.Html);
+            Assert.Equal(System.Net.HttpStatusCode.OK, (await b.FetchBytes(Browser.Web + logo)).Status);
+            await b.PostBack(new Dictionary<string, string> { ["Item"] = ids[2] }, "btnDelete");
+            Assert.Contains("p=1", b.Url);
+            Assert.Contains("总记录数：<strong>2</strong>共1页", b.Html);
+            Assert.Equal("0", Sql($"select count(*) from tb_brand where id={ids[2]}"));
+            Assert.False(File.Exists(Browser.WebRoot(logo)));
+
+            await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "rptBrand$ctl00$lbtnDelete" });
+            await b.PostBack(new Dictionary<string, string> { ["Item"] = ids[1] }, "btnDelete");
+            Assert.Equal("0", Sql($"select count(*) from tb_brand where brandName like '%{u}'"));
+        }
+
+        [Fact]
+        public async Task LogisticsCompanyListSearchesSortsAndDeletes()
+        {
+            var b = new Browser();
+            await b.AdminLogin();
+            var u = Guid.NewGuid().ToString("N")[..8];
+            var first = Sql($"insert into tb_logisticsCompany(logisticsCompanyName,logisticsCompanyUrl,sortOrder) values('x{u}','http://x.example',1); select last_insert_id()");
+            var second = Sql($"insert into tb_logisticsCompany(logisticsCompanyName,logisticsCompanyUrl,sortOrder) values('y{u}','http://y.example',2); select last_insert_id()");
+
+            await b.Get(Browser.Web + $"/backstage/logistics_company_list.aspx?t=logisticsCompanyName&kw={u}&or=sortOrder&ot=1");
+            Assert.True(b.Html.IndexOf($"y{u}") < b.Html.IndexOf($"x{u}"));
+            Assert.Contains("http://x.example", b.Html);
+            await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "rptLogisticsCompany$ctl00$lbtnDelete" });
+            Assert.Equal("0", Sql($"select count(*) from tb_logisticsCompany where id={second}"));
+            Assert.Contains($"x{u}", b.Html);
+            await b.PostBack(new Dictionary<string, string> { ["Item"] = first }, "btnDelete");
+            Assert.DoesNotContain($"x{u}", b.Html);
+            Assert.Equal("0", Sql($"select count(*) from tb_logisticsCompany where id={first}"));
+        }
+
+        [Fact]
+        public async Task DeliveryWayListShowsTheDefaultLogisticsCompanyAndDeletes()
+        {
+            var b = new Browser();
+            await b.AdminLogin();
+            var u = Guid.NewGuid().ToString("N")[..8];
+            var company = Sql($"insert into tb_logisticsCompany(logisticsCompanyName) values('L{u}'); select last_insert_id()");
+            var way = Sql($"insert into tb_deliveryWay(deliveryWayName,defaultLogisticsCompany,sortOrder) values('W{u}',{company},-1000); select last_insert_id()");
+
+            await b.Get(Browser.Web + "/backstage/delivery_way_list.aspx?or=sortOrder&ot=0");
+            Assert.Contains($"<td>W{u}</td>\n<td>L{u}</td>", b.Html.Replace("\r", ""));
+            await b.PostBack(new Dictionary<string, string> { ["Item"] = way }, "btnDelete");
+            Assert.DoesNotContain($"W{u}", b.Html);
+            Assert.Equal("0", Sql($"select count(*) from tb_deliveryWay where id={way}"));
+            Sql($"delete from tb_logisticsCompany where id={company}");
+        }
+    }
+}
