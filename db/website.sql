@@ -497,7 +497,7 @@ CREATE TABLE DB_Temp (
 CREATE TABLE DB_Topic (
   topicid INT AUTO_INCREMENT PRIMARY KEY, -- the code writes max+1
   topic VARCHAR(255),
-  topicopen TINYINT(1) DEFAULT 0,
+  topicopen INT DEFAULT 0, -- a radio list's value, written bare and read back as its SelectedValue
   topictitle VARCHAR(255),
   topicpage VARCHAR(255),
   topicorder INT DEFAULT 0,
@@ -640,6 +640,9 @@ INSERT INTO DB_Shopvode (vodeid, vodewidth, vodeheight, vodename1, vodename2, vo
 VALUES (1, 100, 40, 1, 1, 1, 1, 1);
 
 INSERT INTO DB_Language (languageid, languages, visible, istrue) VALUES (1, '简体中文', 1, 1);
+
+-- the cart counter that the storefront adds one to for each new cart (its tempno cookie)
+INSERT INTO DB_Temp (tempid) VALUES (0);
 
 INSERT INTO tbRule (ruleID, parentID, Name, Description, level) VALUES
   (101, 0, NULL, '商品管理', 0),

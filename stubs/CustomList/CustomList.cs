@@ -1,6 +1,7 @@
 // Stand-in for the CustomList paged list control (CustomList.CustomList), which no package registry serves:
 // a DataList (templates, DataSource/DataBind, ItemDataBound) that shows one page of its data, PageSize items,
-// page CurrentPageIndex, with "previous / next" links under it that raise PageChanged.
+// page CurrentPageIndex, with "previous / next" links under it that raise PageChanged. The pages bind it only in
+// PageChanged, so it raises PageChanged itself when a page first loads (for page ?page=n, 1-based, else the first).
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -29,6 +30,14 @@ namespace CustomList
         {
             get { return ViewState["PageCount"] == null ? 0 : (int)ViewState["PageCount"]; }
             set { ViewState["PageCount"] = value; }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            int page;
+            if (!Page.IsPostBack && PageChanged != null)
+                PageChanged(this, new DataGridPageChangedEventArgs(this, int.TryParse(Page.Request.QueryString["page"], out page) && page > 0 ? page - 1 : 0));
         }
 
         public override void DataBind()

@@ -8,7 +8,7 @@
 //   convert(decimal(p,s), x)      -> cast(x as decimal(p,s))   (numeric too)
 //   @@identity                    -> last_insert_id()
 //   [name]                        -> `name`
-//   insert ... values(...) select -> insert ... values(...); select   (T-SQL needs no ';' between statements)
+//   insert ... values(...) select -> insert ... values(...); select   (also update/insert/delete: T-SQL needs no ';')
 //   isnull(a, b)                  -> ifnull(a, b)
 //   a + 'text' + b                -> concat(a, 'text', b)   (a '+' next to a text literal joins text)
 //   'True' / 'False'              -> 1 / 0   (text written into bit columns, Access style; true/false stay)
@@ -241,9 +241,9 @@ namespace Microsoft.ApplicationBlocks.Data
                         {
                             afterValues = true;
                         }
-                        else if (token.Is("select") && limits.Count == 1 && afterValues)
+                        else if ((token.Is("select") || token.Is("update") || token.Is("insert") || token.Is("delete")) && limits.Count == 1 && afterValues)
                         {
-                            // "insert ... values(...) select @@identity": a second statement without a ';'.
+                            // "insert ... values(...) select @@identity" (or update/insert/delete): a second statement without a ';'.
                             AppendLimit(sb, limits[0]);
                             limits[0] = null;
                             afterValues = false;

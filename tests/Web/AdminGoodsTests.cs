@@ -166,12 +166,14 @@ namespace ShopTests.Web
             var xls = await b.PostBackWithFiles(Array.Empty<(string, string)>(), new[] { ("fileExcel", "", Array.Empty<byte>()) }, "btnExport");
             Assert.Equal(new byte[] { 0xD0, 0xCF, 0x11, 0xE0 }, xls[..4]);
             Assert.Contains("G" + u, Encoding.Latin1.GetString(xls));
+            Assert.DoesNotContain("__MSPVSTATE", Encoding.Latin1.GetString(xls));
 
             var head = "商品序号,商品分类,品牌,商品名称,商品编号,产地,是否精品,是否新品,是否上架,是否热销,是否打折促销,是否参与会员打折,是否订单满额免运费,是否订单满额打折,是否订单满额减少,是否订单满额赠送礼品,是否订单满额赠送积分,是否免运费,运费模版,销售序号,商品条形码,商品货号,销售价格,市场价格,成本价格,购买商品赠送积分,重量,单位,库存";
             var flags = string.Join(",", Enumerable.Repeat("0", 11)) + ",1,0";
             var sheet = Xlsx("商品列表", head,
                 $"{id},{c.Category},{c.Brand},H{u},,,{flags},{entity},X{u},Y{u},66,70,50,0,1,克,9",
                 $",{c.Category},{c.Brand},N{u},,,{flags},,P{u},Q{u},11,13,9,0,1,克,6");
+            await b.Get(Browser.Web + "/backstage/goods_list.aspx");
             await b.PostBackWithFiles(Array.Empty<(string, string)>(), new[] { ("fileExcel", "goods.xlsx", sheet) }, "btnImport");
             Assert.Contains("共更新2条商品信息", b.Html);
 

@@ -47,7 +47,7 @@ namespace ShopTests.Web
             Insert($"insert into tb_freightWay(freightTemplate,deliveryWay,region,defaultFreight,increasedFreight) values({template},{way},'{region}',{first},{more})");
         }
 
-        /// <summary>An article type under the root type of that name (made if missing); returns its typeIdentity and id.</summary>
+        /// <summary>The article type of that name under the root type rootName (both made if missing); returns its typeIdentity and id.</summary>
         public static (int identity, string id) ArticleType(string rootName, string name)
         {
             var root = Scalar($"select id from tb_articleType where typeName='{rootName}' and parentId='{Root}' order by typeIdentity limit 1")?.ToString();
@@ -56,6 +56,8 @@ namespace ShopTests.Web
                 root = Guid.NewGuid().ToString();
                 Insert($"insert into tb_articleType(id,typeName,rootId) values('{root}','{rootName}','{root}')");
             }
+            var type = (string)Scalar($"select concat(typeIdentity,' ',id) from tb_articleType where typeName='{name}' and parentId='{root}' order by typeIdentity limit 1");
+            if (type != null) return (int.Parse(type.Split(' ')[0]), type.Split(' ')[1]);
             var id = Guid.NewGuid().ToString();
             return (Insert($"insert into tb_articleType(id,parentId,parentIdStr,depth,typeName) values('{id}','{root}','{Root},{root}',1,'{name}')"), id);
         }

@@ -120,7 +120,7 @@ namespace ShopTests.Web
         }
 
         [Fact]
-        public async Task HelpNewsAndJobPagesShowTheirRows()
+        public async Task HelpNewsJobPagesAndTheFooterShowTheirRows()
         {
             var helpType = ArticleType("帮助中心", Unique("帮助类"));
             var help = Unique("帮助文章");
@@ -128,11 +128,14 @@ namespace ShopTests.Web
             var newsType = ArticleType("资讯中心", Unique("资讯类"));
             var news = Unique("新闻");
             var newsId = Insert($"insert into tb_article(articleTilte,articleType,articleContent,author) values('{news}',{newsType.identity},'新闻正文{news}','作者')");
+            var guide = Unique("新手");
+            var guideId = Insert($"insert into tb_article(articleTilte,articleType) values('{guide}',{ArticleType("帮助中心", "新手指南").identity})");
             var job = Unique("职位");
             Insert($"insert into tb_recruitment(jobTitle,workAddress,recruitmentCount,startDate,endDate,skill) values('{job}','上海',2,'2026-01-01','2026-12-31','C#')");
             var b = new Browser();
             await b.Get(Cn + "help_center/help_list.html");
             Assert.Contains($"<a href=\"help_detail.html?id={helpId}\">{help}</a>", b.Html);
+            Assert.Contains($"<dt>新手指南</dt>\n<dd><a href=\"/cn/help_center/help_detail.html?id={guideId}\">{guide}</a></dd>", b.Html);
             await b.Get(Cn + "news_center/news_list.html?at=" + newsType.id);
             Assert.Contains($"<a href=\"news_detail.html?id={newsId}\">{news}</a>", b.Html);
             await b.Get(Cn + "news_center/news_detail.html?id=" + newsId);

@@ -687,7 +687,7 @@ namespace Web.cn
                     sb.AppendLine("<form id=\"formComment\" action=\"\" defaultbutton=\"btnGoodsComment\" >");
                     sb.AppendLine("<p><label for=\"txtaContent\">评论内容：</label><textarea id=\"txtaContent\" name=\"content\"></textarea><span id=\"spContent\">*最多可输入200个字符</span></p>");
                     sb.AppendLine("<p><label for=\"txtContact\">联系方式：</label><input id=\"txtContact\" name=\"contact\" type=\"text\" maxlength=\"50\" /><span> 最多可输入50个字符</span></p>");
-                    sb.AppendLine("<label for=\"txtCommentCode\">验证码：</label><input id=\"txtCommentCode\" type=\"text\" maxlength=\"4\" /><img id=\"imgCheckCommentCode\" class=\"imgCode\" src=\"/code.aspx?t=conmment\" alt=\"看不清楚,换一张\" onclick=\"this.src = '/code.aspx?a=' + Math.random();+'&t=conmment'\" /><span id=\"spCommentCode\"></span>");
+                    sb.AppendLine("<label for=\"txtCommentCode\">验证码：</label><input id=\"txtCommentCode\" type=\"text\" maxlength=\"4\" /><img id=\"imgCheckCommentCode\" class=\"imgCode\" src=\"/code.aspx?t=conmment\" alt=\"看不清楚,换一张\" onclick=\"this.src = '/code.aspx?t=conmment&a=' + Math.random();\" /><span id=\"spCommentCode\"></span>");
                     sb.AppendLine("<p><input id=\"btnGoodsComment\" class=\"submit\" type=\"submit\" value=\"确定提交\" /></p>");
                     sb.AppendLine("</form>");
                     sb.AppendLine("</div>");

@@ -26,7 +26,7 @@ namespace WebSite.cn
             cname = re.replace(Request.Form["cname"]);
             tel = re.replace(Request.Form["tel"]);
             phone = re.replace(Request.Form["phone"]);
-            post = re.replace(Request.Form["address"]);
+            post = re.replace(Request.Form["post"]);
             email = re.replace(Request.Form["email"]);
             address = re.replace(Request.Form["address"]);
             content = re.replace(Request.Form["content"]);

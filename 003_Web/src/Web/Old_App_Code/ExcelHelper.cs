@@ -55,6 +55,9 @@ namespace Web.Old_App_Code
                 response.ContentType = "application/vnd.ms-excel";
                 response.AddHeader("Content-Disposition", "attachment; filename=" + HttpUtility.UrlEncode(fileName, Encoding.UTF8));
                 response.BinaryWrite(ms.ToArray());
+                // Mono's End() may complete the request without stopping the page: keep what the page renders after it out of the file
+                response.Flush();
+                response.SuppressContent = true;
                 response.End();
             }
         }

@@ -141,7 +141,7 @@ namespace WebSite.admin.shop
             }
             if (propinpai.SelectedValue.ToString() != "0")
             {
-                strSql = strSql + " and typeid=" + propinpai.SelectedValue.ToString();
+                strSql = strSql + " and propinpai=" + propinpai.SelectedValue.ToString();
             }
             if (re.replace(keyname.Value.ToString()) != "")
             {

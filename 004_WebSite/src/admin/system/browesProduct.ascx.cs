@@ -9,7 +9,7 @@ namespace WebSite.cn
         private string _clientIP;
         public string ClientIP
         {
-            get { return _clientIP; }
+            get { return _clientIP ?? Request.UserHostAddress; }
             set { _clientIP = value; }
         }
         private string _browesProductHTML = string.Empty;

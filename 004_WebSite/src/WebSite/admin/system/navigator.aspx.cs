@@ -57,7 +57,7 @@ namespace WebSite.admin.system
                             }
                             Label1.Text = Label1.Text + "<td width=12%><input id='Text1' type='text' name='order_" + dr["classid"].ToString() + "' size='3' value='" + dr["classorder"].ToString() + "' /></td>";
                             Label1.Text = Label1.Text + "<td width=12%>" + dr["classpcs"].ToString() + "</td>";
-                            Label1.Text = Label1.Text + "<td width=20%><a href='navigator_edit.aspx?cid=" + dr["classid"].ToString() + "'>编辑</a>";
+                            Label1.Text = Label1.Text + "<td width=20%><a href='navigatora_edit.aspx?cid=" + dr["classid"].ToString() + "'>编辑</a>";
                             if (dr["system"].ToString() == "False")
                             {
                                 Label1.Text = Label1.Text + "|<a href='navigator.aspx?action=del&amp;cid=" + dr["classid"].ToString() + "'>移除</a>";
@@ -70,7 +70,7 @@ namespace WebSite.admin.system
                         else
                         {
                             Label1.Text = Label1.Text + "<table width='100%' border='0' cellpadding='0' cellspacing='0'><tr><td width=5%><input id='Checkbox1' type='checkbox' name='chk' value=" + dr["classid"].ToString() + " /></td><td align=left height=22 width=30%>" + space;
-                            Label1.Text = Label1.Text + "<a href='navigator_edit.aspx?cid=" + dr["classid"].ToString() + "&lan=cn'>" + dr["classname"].ToString() + "</a>";
+                            Label1.Text = Label1.Text + "<a href='navigatora_edit.aspx?cid=" + dr["classid"].ToString() + "&lan=cn'>" + dr["classname"].ToString() + "</a>";
                             if (dr["visible"].ToString() == "True")
                             {
 
@@ -84,7 +84,7 @@ namespace WebSite.admin.system
                             }
                             Label1.Text = Label1.Text + "<td width=12%><input id='Text1' type='text' name='order_" + dr["classid"].ToString() + "' size='3' value='" + dr["classorder"].ToString() + "' /></td>";
                             Label1.Text = Label1.Text + "<td width=12%>" + dr["classpcs"].ToString() + "</td>";
-                            Label1.Text = Label1.Text + "<td width=20%><a href='navigator_edit.aspx?cid=" + dr["classid"].ToString() + "'>编辑</a>";
+                            Label1.Text = Label1.Text + "<td width=20%><a href='navigatora_edit.aspx?cid=" + dr["classid"].ToString() + "'>编辑</a>";
                             if (dr["system"].ToString() == "False")
                             {
                                 Label1.Text = Label1.Text + "|<a href='navigator.aspx?action=del&amp;cid=" + dr["classid"].ToString() + "'>移除</a>";

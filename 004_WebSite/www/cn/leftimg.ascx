@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="WebSite.cn.leftimg" %>
+<%= topic %>
