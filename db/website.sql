@@ -63,7 +63,7 @@ CREATE TABLE DB_Card (
   cardid INT AUTO_INCREMENT PRIMARY KEY,
   cardcode VARCHAR(50),
   cardpas VARCHAR(50),
-  cardprice DECIMAL(18,2),
+  cardprice INT,                         -- whole face value: admin/order/OrderAdd int.Parses it
   cardtypeId INT,
   companyId INT,
   states INT DEFAULT 0,                  -- 0 made, 1 open, 2 used, 3 invalid, 4 issued, 5 member card open
@@ -109,6 +109,7 @@ CREATE TABLE DB_Comment (
 CREATE TABLE DB_Comment1 (
   commentid INT AUTO_INCREMENT PRIMARY KEY,
   memberid INT,
+  types INT DEFAULT 1,                   -- 1 a product's (comment_manage1 shows it as DB_Comment's)
   proid INT,
   content TEXT,
   ipadd VARCHAR(50),
@@ -201,8 +202,8 @@ CREATE TABLE DB_Model (
   width1 INT, height1 INT, width2 INT, height2 INT, width3 INT, height3 INT,
   width4 INT, height4 INT, width5 INT, height5 INT, width6 INT, height6 INT,
   gnames VARCHAR(255),
-  visible TINYINT(1) DEFAULT 1,
-  isright TINYINT(1) DEFAULT 0           -- the template in use
+  visible TINYINT(1) DEFAULT 0,          -- the template in use (chosen on template.aspx, shown on banner.aspx)
+  isright TINYINT(1) DEFAULT 1           -- listed on template.aspx
 );
 
 CREATE TABLE DB_Msg (
@@ -291,7 +292,7 @@ CREATE TABLE DB_Pay (
   paycontent TEXT,
   pay DECIMAL(18,2),                     -- fee
   payauthor VARCHAR(50),                 -- 银行转账 or 在线支付
-  flag TINYINT(1) DEFAULT 0              -- installed
+  flag INT DEFAULT 0                     -- installed: 1 (payment.aspx compares the grid cell's text with "1")
 );
 
 CREATE TABLE DB_Pinpai (
@@ -633,8 +634,13 @@ CREATE TABLE tbUserRuleRef (
 INSERT INTO DB_Shopconfig (shopid, shophuobi, shopwidth, shopheight, shopwidth1, shopheight1, shoppage,
   homeshowpnum1, homeshowpnum2, homeshowpnum3, homeshowpnum4, homeshowpnum5, homeshownnum, shopnum2,
   shopku, shopmoku, shophou, shopisfig, shopproping, shopmopic, shopisopen, shopwater1, shopwater2,
-  shopisflower, shopisflower1)
-VALUES (1, '￥', 120, 120, 300, 300, 20, 8, 8, 8, 8, 20, 10, 10, 1, 0, '元', 0, 0, '', 1, 0, 0, 0, 0);
+  shopisflower, shopisflower1, shoppricebi)
+VALUES (1, '￥', 120, 120, 300, 300, 20, 8, 8, 8, 8, 20, 10, 10, 1, 0, '元', 0, 0, '', 1, 0, 0, 0, 0, 1);
+
+-- the template in use, whose banners admin/banner.aspx manages
+INSERT INTO DB_Model (modelid, modelname, width1, height1, width2, height2, width3, height3, width4, height4,
+  width5, height5, width6, height6, visible, isright)
+VALUES (1, '默认模板', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 1);
 
 INSERT INTO DB_Shopvode (vodeid, vodewidth, vodeheight, vodename1, vodename2, vodename3, vodename4, isvode)
 VALUES (1, 100, 40, 1, 1, 1, 1, 1);

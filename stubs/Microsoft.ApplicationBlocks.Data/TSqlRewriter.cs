@@ -3,7 +3,7 @@
 // pro_GetPageList) into MariaDB SQL. It is a token-level rewriter for those constructs only, not a T-SQL parser:
 //   select top(n) / top n ...     -> ... limit n, at the end of that select (its statement or its parentheses)
 //   getdate()                     -> now()
-//   convert(nvarchar(n), x, 121)  -> left(date_format(x, '%Y-%m-%d %H:%i:%s.%f'), n)   (styles 120, 121, 23)
+//   convert(nvarchar(n), x, 121)  -> left(date_format(x, '%Y-%m-%d %H:%i:%s.%f'), n)   (styles 120, 121, 23, 111)
 //   convert(nvarchar(n), x)       -> cast(x as char(n))
 //   convert(decimal(p,s), x)      -> cast(x as decimal(p,s))   (numeric too)
 //   @@identity                    -> last_insert_id()
@@ -65,7 +65,8 @@ namespace Microsoft.ApplicationBlocks.Data
             { 20, new KeyValuePair<string, int>("%Y-%m-%d %H:%i:%s", 19) },
             { 121, new KeyValuePair<string, int>("%Y-%m-%d %H:%i:%s.%f", 23) },
             { 21, new KeyValuePair<string, int>("%Y-%m-%d %H:%i:%s.%f", 23) },
-            { 23, new KeyValuePair<string, int>("%Y-%m-%d", 10) }
+            { 23, new KeyValuePair<string, int>("%Y-%m-%d", 10) },
+            { 111, new KeyValuePair<string, int>("%Y/%m/%d", 10) }
         };
 
         /// <summary>Rewrites a T-SQL command text (or a fragment of one) into MariaDB SQL.</summary>

@@ -29,11 +29,11 @@ namespace WebSite
         }
 
         /// <summary>
-        /// 当前模板的编号（DB_Model.isright=1），没有时为 1
+        /// 当前模板的编号（DB_Model.visible=1，模板页所选，Flash 设置页所示），没有时为 1
         /// </summary>
         public static string model(string s)
         {
-            DataTable dt = SQLAccess.GreatDs("select top 1 modelid from DB_Model where isright=1 order by modelid").Tables[0];
+            DataTable dt = SQLAccess.GreatDs("select top 1 modelid from DB_Model where visible=1 order by modelid").Tables[0];
             return dt.Rows.Count == 0 ? "1" : dt.Rows[0]["modelid"].ToString();
         }
     }

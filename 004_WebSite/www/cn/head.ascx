@@ -13,7 +13,4 @@
 <a href="login.aspx">会员登录</a> |
 <a href="userinfo.aspx">会员中心</a> |
 <a href="logout.aspx">退出</a>
-<form method="post" action="products_category.aspx">
-<input type="text" name="keyname" /> <input type="submit" value="搜索" />
-</form>
 </div>

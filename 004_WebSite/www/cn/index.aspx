@@ -13,6 +13,9 @@
 <body>
 <uc:head ID="head_1" runat="server" />
 <uc:category ID="category_1" runat="server" />
+<form method="post" action="products_category.aspx">
+<input type="text" name="keyname" /> <input type="submit" value="搜索" />
+</form>
 <uc:pinpai ID="pinpai1" runat="server" />
 <uc:left_about ID="left_about1" runat="server" />
 <uc:leftimg ID="leftimg_1" runat="server" />

@@ -29,16 +29,16 @@ namespace WebSite.admin
 
         public void ImageButton1_Click(object sender, ImageClickEventArgs e)
         {
-            if (!Directory.Exists(Request.PhysicalApplicationPath + "\\" + re.replace(TextBox2.Text)))
+            if (!Directory.Exists(Request.PhysicalApplicationPath + "/" + re.replace(TextBox2.Text)))
             {
-                Directory.CreateDirectory(Request.PhysicalApplicationPath + "\\" + re.replace(TextBox2.Text));
+                Directory.CreateDirectory(Request.PhysicalApplicationPath + "/" + re.replace(TextBox2.Text));
             }
             if (!System.IO.File.Exists(Server.MapPath("../" + re.replace(TextBox1.Text))))
             {
                 Response.Write("<script language=javascript>alert('当前数据库不存在');window.history.go(-1);</script>");
                 Response.End();
             }
-            System.IO.File.Copy(Server.MapPath("../" + re.replace(TextBox1.Text)), Request.PhysicalApplicationPath + "\\Databackcopy\\" + re.replace(TextBox3.Text), true);
+            System.IO.File.Copy(Server.MapPath("../" + re.replace(TextBox1.Text)), Request.PhysicalApplicationPath + "/Databackcopy/" + re.replace(TextBox3.Text), true);
             Response.Write("<script language=javascript>alert('数据库备份成功');window.location.href='admin_db.aspx';</script>");
             
         }

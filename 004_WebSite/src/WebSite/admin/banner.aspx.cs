@@ -113,7 +113,7 @@ namespace WebSite.admin
             {
                 #region
                 string head = "pic001";
-                string mapPath = Server.MapPath("../uploadfile/flash") + "\\" + head;
+                string mapPath = Server.MapPath("../uploadfile/flash") + "/" + head;
 
                 if (!System.IO.Directory.Exists(mapPath))
                 {
@@ -137,7 +137,7 @@ namespace WebSite.admin
                     if (fileName.Length > 0)
                     {
                         fileExtension = System.IO.Path.GetExtension(files.FileName);
-                        string serverFileName = mapPath + "\\" + time + fileExtension;
+                        string serverFileName = mapPath + "/" + time + fileExtension;
                         files.SaveAs(serverFileName);
                         saveName = "flash\\" + head + "\\" + time + fileExtension;
                     }

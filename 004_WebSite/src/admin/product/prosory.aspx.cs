@@ -167,7 +167,7 @@ namespace WebSite.admin.product
                 {
                     if (e.Row.RowType == DataControlRowType.DataRow)
                     {
-                        hl.NavigateUrl = fun.geturl1("") + "products_details.aspx?categoryid=" + re.webinfo2("", e.Row.Cells[8].Text, info.languages("")) + "&typeid=" + e.Row.Cells[8].Text + "&pid=" + e.Row.Cells[7].Text;
+                        hl.NavigateUrl = fun.geturl1("") + "products_details.aspx?categoryid=" + re.webinfo2("", e.Row.Cells[7].Text, info.languages("")) + "&typeid=" + e.Row.Cells[7].Text + "&pid=" + e.Row.Cells[8].Text;
 
                         e.Row.Cells[1].Width = 150;
 

@@ -169,7 +169,7 @@ namespace WebSite.admin.product
                     {
                         foreach (DataRow row2 in myDataTable2.Rows)
                         {
-                            pronames = pronames + "<td><input id='price" + row2["rankid"].ToString() + "_" + row["proid"].ToString() + "' name='price" + row2["rankid"].ToString() + "_" + row["proid"].ToString() + "' onkeyup='pricenum(proprice5_" + row["proid"].ToString() + ",this,pricevalue" + row2["rankid"].ToString() + "_" + row["proid"].ToString() + ")' value='" + row2["price1"].ToString() + "' size=1 />% <font color=#666666>(<span id=pricevalue" + row2["rankid"].ToString() + "_" + row["proid"].ToString() + ">" + row2["DB_Memberprice.price"].ToString() + "</span>)</font></td>";
+                            pronames = pronames + "<td><input id='price" + row2["rankid"].ToString() + "_" + row["proid"].ToString() + "' name='price" + row2["rankid"].ToString() + "_" + row["proid"].ToString() + "' onkeyup='pricenum(proprice5_" + row["proid"].ToString() + ",this,pricevalue" + row2["rankid"].ToString() + "_" + row["proid"].ToString() + ")' value='" + row2["price1"].ToString() + "' size=1 />% <font color=#666666>(<span id=pricevalue" + row2["rankid"].ToString() + "_" + row["proid"].ToString() + ">" + row2["price"].ToString() + "</span>)</font></td>";
                         }
                     }
 

@@ -90,7 +90,7 @@ namespace WebSite.admin.company
         {
             if (txtUserName.Text.Trim() == "" || txtPassword.Text.Trim() == "" || txtEmail.Text.Trim() == "" || txtName.Text.Trim() == "")
             {
-                Response.Write("<script language='javascript'>alert('登录名称、密码、电子邮件、公司名称不能为空！');window.location.href='companyManager.aspx';</script>");
+                Response.Write("<script language='javascript'>alert('登录名称、密码、电子邮件、公司名称不能为空！');window.location.href='CompanyManager.aspx';</script>");
                 Response.End();
             }
             var model = new tbCompany();

@@ -361,7 +361,7 @@ namespace WebSite.admin.order
                         //每一专区已在购物清单下的金额总计
                         decimal tempPrice = theCar.GetSumPriceByProdId(
                             int.Parse(((HyperLink)GridView1.Rows[int.Parse(e.CommandArgument.ToString())].Cells[0].Controls[0]).Text),
-                            int.Parse(lblProfessionTypeId.Text), aaa);
+                            int.Parse(lblProfessionTypeId.Text), this.lblOrderCode.Text.Trim());
 
                         //专区余额计算
                         money = decimal.Parse(ht[int.Parse(lblProfessionTypeId.Text)].ToString())

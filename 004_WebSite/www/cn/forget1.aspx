@@ -1,0 +1,11 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="WebSite.cn.forget1" %>
+<%@ Register TagPrefix="uc" TagName="head" Src="head.ascx" %>
+<%@ Register TagPrefix="uc" TagName="bottom" Src="bottom.ascx" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server"><meta charset="utf-8" /><title>找回密码</title></head>
+<body>
+<uc:head ID="head_1" runat="server" />
+<uc:bottom ID="bottom_1" runat="server" />
+</body>
+</html>
