@@ -232,7 +232,7 @@ CREATE TABLE DB_News (
   newsorder INT DEFAULT 0,
   visible TINYINT(1) DEFAULT 1,
   isnew TINYINT(1) DEFAULT 0,
-  ishot TINYINT(1) DEFAULT 0,
+  ishot INT DEFAULT 0,                   -- 0/1, the value of admin/title/addnews's ishot list
   author VARCHAR(50),
   rootin VARCHAR(100),
   email VARCHAR(100),
@@ -410,8 +410,8 @@ CREATE TABLE DB_Shoppro (
   procode VARCHAR(100),
   typeid INT,
   propinpai INT,
-  proprice1 DECIMAL(18,2),               -- shop price
-  proprice2 DECIMAL(18,2),
+  proprice1 DECIMAL(18,2) DEFAULT 0,     -- shop price (member_rank_add copies it into DB_Memberprice as a number)
+  proprice2 DECIMAL(18,2) DEFAULT 0,    -- prosory's copy writes it back unquoted
   proprice3 DECIMAL(18,2),               -- market price
   proprice4 DECIMAL(18,2),               -- promotion price
   proprice5 DECIMAL(18,2),               -- cost
@@ -426,8 +426,8 @@ CREATE TABLE DB_Shoppro (
   propic2 VARCHAR(255),
   procontent LONGTEXT,
   procontenten LONGTEXT,
-  proweight1 DECIMAL(18,2),
-  proweight2 DECIMAL(18,2),
+  proweight1 VARCHAR(50),               -- written as text (goods_add03, prosory's copy)
+  proweight2 VARCHAR(50),
   proku1 INT,                            -- stock
   proku2 INT,
   proisnew1 TINYINT(1) DEFAULT 0,        -- hot

@@ -9,8 +9,8 @@ namespace ShopTests.WebSite
 
         private static object Sql(string sql) => Browser.Scalar("website", sql);
 
-        private static long NewTopic(string name, int order, int location, int visible = 1, int isnew = 0) =>
-            Convert.ToInt64(Sql($"insert into DB_Topic (topic,topicorder,visible,isnew,location,languages,topicpage) values ('{name}',{order},{visible},{isnew},{location},1,'10'); select last_insert_id()"));
+        private static long NewTopic(string name, int order, int location) =>
+            Convert.ToInt64(Sql($"insert into DB_Topic (topic,topicorder,visible,isnew,location,languages,topicpage) values ('{name}',{order},1,0,{location},1,'10'); select last_insert_id()"));
 
         /// <summary>The name of the input with the given ID in the grid row that shows the text.</summary>
         private static string RowInput(string html, string rowText, string id)
@@ -26,8 +26,8 @@ namespace ShopTests.WebSite
             if (b.Html.Contains("id=\"btnLast\"")) await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "btnLast" });
         }
 
-        /// <summary>A list page's last page, where the newest rows are.</summary>
-        private static async Task<string> ListAll(Browser b, string page)
+        /// <summary>A list's last page, where the rows listed last are.</summary>
+        private static async Task<string> LastPageOf(Browser b, string page)
         {
             await b.Get(Shop + page);
             await LastPage(b);
@@ -76,8 +76,7 @@ namespace ShopTests.WebSite
             Assert.Contains("href=\"shop/topic_add.aspx\"", await b.Get(Browser.WebSite + "/admin/left.aspx"));
             await b.Get(Shop + "topic_add.aspx");
             await b.PostBackFiles(new Dictionary<string, string>(), "Button1", ("file1", "t.png", Browser.Png));
-            string pic = Regex.Match(b.Html, "name=\"pic\"[^>]*value=\"([^\"]*)\"|value=\"([^\"]*)\"[^>]*name=\"pic\"").Value;
-            pic = Regex.Match(pic, "/uploadfile/flash/[0-9]+\\.png").Value;
+            string pic = Regex.Match(b.Html, "value=\"(/uploadfile/flash/[0-9]+\\.png)\"").Groups[1].Value;
             string file = Path.Combine(WebSiteRoot(), "uploadfile", "flash", Path.GetFileName(pic));
             Assert.Equal(Browser.Png, File.ReadAllBytes(file));
 
@@ -126,7 +125,7 @@ namespace ShopTests.WebSite
                 ["topic"] = name + "y", ["topictitle"] = "t", ["topicpage"] = "8", ["topicorder"] = "2", ["topicopen"] = "1", ["pic"] = "", ["picurl"] = "", ["visible"] = "on"
             }));
             Assert.Equal("1|0|1", Sql($"select concat_ws('|',topicopen,isnew,visible) from DB_Topic where topicid={id}"));
-            Assert.Contains(name + "y<", await ListAll(b, "topics.aspx"));
+            Assert.Contains(name + "y<", await LastPageOf(b, "topics.aspx"));
             Sql($"delete from DB_Topic where topicid={id}");
         }
 
@@ -196,7 +195,7 @@ namespace ShopTests.WebSite
             Sql($"insert into DB_sale (wholesaleid,proid,nums,prices) values ({wid},{pro},5,1.5)");
             var b = new Browser();
             await b.WebSiteAdminLogin();
-            string row = Regex.Match(await ListAll(b, "wholesale.aspx"), $"<tr[^>]*>(?:(?!</tr>).)*{tag}-g<.*?</tr>", RegexOptions.Singleline).Value;
+            string row = Regex.Match(await LastPageOf(b, "wholesale.aspx"), $"<tr[^>]*>(?:(?!</tr>).)*{tag}-g<.*?</tr>", RegexOptions.Singleline).Value;
             Assert.Contains($",{tag}-r<", row);
             Assert.Contains($"wholesale.aspx?action=yes1&amp;wid={wid}", row);
 

@@ -23,8 +23,12 @@ namespace ShopTests.WebSite
             Insert($"insert into DB_Productclass(parentid,classname,visible,languages) values({parent},'{name}',1,1)");
 
         /// <summary>A shown product in stock (10), market price = price + 10; set = more DB_Shoppro columns.</summary>
-        public static int Product(string name, decimal price, int typeid, string set = "") =>
-            Insert($"insert into DB_Shoppro set proname='{name}',procode='NO{name}',typeid={typeid},proprice1={price},proprice3={price + 10},proprice4=0,proscore1=0,proku1=10,visible=1,proisshow=1,languages=1{set}");
+        public static int Product(string name, decimal price, int typeid, string set = "")
+        {
+            var id = Insert($"insert into DB_Shoppro set proname='{name}',procode='NO{name}',typeid={typeid},proprice1={price},proprice3={price + 10},proprice4=0,proscore1=0,proku1=10,visible=1,proisshow=1,languages=1");
+            if (set != "") Scalar($"update DB_Shoppro set {set.TrimStart(',')} where proid={id}");
+            return id;
+        }
 
         /// <summary>A profession area with one card type in it; returns both ids.</summary>
         public static (int area, int type) CardType(string name)

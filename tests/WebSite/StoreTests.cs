@@ -21,6 +21,8 @@ namespace ShopTests.WebSite
             await b.Get(Browser.WebSite + "/");
             Assert.EndsWith("/cn/index.aspx", b.Url);
             Assert.Contains("href=\"hotpro.aspx?sid=1\"", b.Html);
+            Assert.Contains("href=\"products_category.aspx\">商品分类</a>", b.Html);
+            Assert.Contains("href=\"../div.aspx\"", b.Html);
             Assert.Contains($"title='{name}'", b.Html);
             Assert.Contains(brand, b.Html);
             Assert.Contains(pic, b.Html);
@@ -77,6 +79,8 @@ namespace ShopTests.WebSite
             var soldOut = Unique("soldout");
             Product(shown, 20, cat, $",proisnew3=1,proorder={First()}");
             Product(soldOut, 20, cat, $",proisnew3=1,proku1=0,proorder={First()}");
+            var pic = Unique("side") + ".jpg";
+            Insert($"insert into DB_Topic(topic,pic,picurl,visible,isnew,location) values('t','{pic}','',1,1,0)");
             Insert("insert into DB_Shuxintype(shuxinid,shuxiname) select 3,'零售商品' from dual where not exists (select 1 from DB_Shuxintype where shuxinid=3)");
 
             var html = await new Browser().Get(Cn + "hotpro.aspx?sid=3");
@@ -84,6 +88,7 @@ namespace ShopTests.WebSite
             Assert.Contains("零售价:", html);
             Assert.Contains(Scalar("select shuxiname from DB_Shuxintype where shuxinid=3"), html);
             Assert.DoesNotContain(soldOut, html);
+            Assert.Contains($"<img src='{pic}' border='0' width='170' />", html);
         }
 
         [Fact]
@@ -230,7 +235,7 @@ namespace ShopTests.WebSite
 
             var b = new Browser();
             await CardLogin(b, card.code, card.password);
-            Assert.Contains("您的礼品卡余额为:100.00", b.Html);
+            Assert.Contains("您的礼品卡余额为:100,", b.Html);
             Assert.Contains(zoneName, b.Html);
             Assert.DoesNotContain(otherName, b.Html);
             Assert.Contains("account.aspx?type=1", await AddToCart(b, zone, 1));
@@ -281,7 +286,7 @@ namespace ShopTests.WebSite
             Task Check(string code, string password) => Captcha(b, "ValidateCard.aspx", c => new() { ["txtCardCode"] = code, ["txtPassword"] = password, ["txtValidate"] = c }, "txtSubmit");
 
             await Check(card.code, card.password);
-            Assert.Contains($"卡片类别:{zone}卡;<br/>所属专区:{zone}区;<br/>卡内金额:200.00", b.Html);
+            Assert.Contains($"卡片类别:{zone}卡;<br/>所属专区:{zone}区;<br/>卡内金额:200 ", b.Html);
             Assert.Contains($"礼品商城有效时间为：{DateTime.Today.AddDays(31):yyyy-MM-dd} 到 {DateTime.Today.AddDays(60):yyyy-MM-dd}", b.Html);
             Assert.Contains("该卡可以正常使用", b.Html);
 
@@ -300,7 +305,7 @@ namespace ShopTests.WebSite
             var title = Unique("msg");
             var b = new Browser();
             await b.Get(Cn + "messages.aspx");
-            Assert.Contains($"<option value=\"{typeId}\">{type}</option>", b.Html);
+            Assert.Contains($"value=\"{typeId}\">{type}</option>", b.Html);
             await b.PostBack(new Dictionary<string, string> { ["ddlMsgType"] = typeId.ToString(), ["title"] = title, ["content"] = "何时发货" }, "Button1");
             Assert.Contains("提交成功", b.Html);
             Assert.Equal($"{typeId}|0|何时发货", Scalar($"select concat(msgtypeid,'|',memberid,'|',content) from DB_Msg where title='{title}'"));

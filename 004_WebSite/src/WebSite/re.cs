@@ -77,6 +77,8 @@ namespace WebSite
             HttpCookie cookie = new HttpCookie(name, value);
             cookie.Expires = DateTime.Now.AddDays(days);
             HttpContext.Current.Response.Cookies.Add(cookie);
+            // .NET also shows a cookie added to the response in Request.Cookies (ReadCookie right after); Mono does not
+            HttpContext.Current.Request.Cookies.Set(cookie);
         }
 
         private static string Tree(string table, string classid, string where)

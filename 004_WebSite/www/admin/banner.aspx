@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="WebSite.admin.banner" %>
+<%@ Page Language="C#" AutoEventWireup="true" EnableEventValidation="false" Inherits="WebSite.admin.banner" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>Flash 设置</title></head>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="WebSite.admin.language" %>
+<%@ Page Language="C#" AutoEventWireup="true" EnableEventValidation="false" Inherits="WebSite.admin.language" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>语言设置</title></head>

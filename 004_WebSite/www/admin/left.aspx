@@ -47,9 +47,9 @@
 <tr id="trUserLeaveWord" runat="server" visible="false"><td><a href="member/member_msg.aspx" target="main">会员留言</a></td></tr>
 <tr id="trLeaveWordType" runat="server" visible="false"><td><a href="member/member_msg.aspx" target="main">留言类型</a></td></tr>
 <tr id="trSystemConfiguration" runat="server" visible="false"><th>系统设置</th></tr>
-<tr id="trStoreConfiguration" runat="server" visible="false"><td><a href="system/shop_config03.aspx" target="main">商店设置</a></td></tr>
+<tr id="trStoreConfiguration" runat="server" visible="false"><td><a href="system/shop_config03.aspx" target="main">商店设置</a><br /><a href="system/shop_config02.aspx" target="main">基本设置</a><br /><a href="system/captcha_manage.aspx" target="main">验证码设置</a><br /><a href="pay/payment.aspx" target="main">支付方式</a><br /><a href="language.aspx" target="main">语言设置</a><br /><a href="template.aspx" target="main">模板设置</a><br /><a href="link/link.aspx" target="main">友情链接</a><br /><a href="admin_db.aspx" target="main">数据库</a></td></tr>
 <tr id="trFlashConfiguration" runat="server" visible="false"><td><a href="banner.aspx" target="main">Flash 设置</a></td></tr>
-<tr id="trAddMenu" runat="server" visible="false"><td><a href="system/navigatora_edit.aspx" target="main">添加栏目</a></td></tr>
+<tr id="trAddMenu" runat="server" visible="false"><td><a href="system/navigatora_edit.aspx" target="main">添加栏目</a><br /><a href="system/navigatora.aspx" target="main">网站栏目</a></td></tr>
 <tr id="trSelfConfigurationMenu" runat="server" visible="false"><td><a href="system/navigator.aspx" target="main">自定义菜单</a></td></tr>
 <tr id="trAddMessage" runat="server" visible="false"><td><a href="member/member_msg_add.aspx" target="main">添加信息</a></td></tr>
 <tr id="trMessageManager" runat="server" visible="false"><td><a href="member/member_msg.aspx" target="main">信息管理</a></td></tr>

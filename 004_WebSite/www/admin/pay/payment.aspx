@@ -11,7 +11,7 @@
 <asp:BoundField DataField="paycontent" HeaderText="说明" />
 <asp:BoundField DataField="pay" HeaderText="手续费" />
 <asp:BoundField DataField="payauthor" HeaderText="类型" />
-<asp:TemplateField />
+<asp:TemplateField><ItemTemplate></ItemTemplate></asp:TemplateField>
 <asp:BoundField DataField="flag" />
 <asp:BoundField DataField="payid" />
 <asp:TemplateField HeaderText="操作"><ItemTemplate><a href="payment.aspx?action=install&amp;pid=<%# Eval("payid") %>">安装</a></ItemTemplate></asp:TemplateField>

@@ -131,22 +131,22 @@ namespace WebSite.admin.product
                     Response.End();
                 }
                 string imgPath = Server.MapPath("../../uploadfile/product");
-                image = System.Drawing.Image.FromFile(imgPath + "\\" + imageName);
+                image = System.Drawing.Image.FromFile(imgPath + "/" + imageName);
                 if (Convert.ToInt32(info.info1("", "shopwidth")) > 0 && Convert.ToInt32(info.info1("", "shopheight")) > 0)
                 {
-                    MakeThumbnail(imgPath + "\\" + imageName, imgPath + "\\small" + imageName, Convert.ToInt32(info.info1("", "shopwidth")), "HW");
+                    MakeThumbnail(imgPath + "/" + imageName, imgPath + "/small" + imageName, Convert.ToInt32(info.info1("", "shopwidth")), "HW");
                 }
                 else if (Convert.ToInt32(info.info1("", "shopwidth")) > 0 && Convert.ToInt32(info.info1("", "shopheight")) == 0)
                 {
-                    MakeThumbnail(imgPath + "\\" + imageName, imgPath + "\\small" + imageName, Convert.ToInt32(info.info1("", "shopwidth")), "W");
+                    MakeThumbnail(imgPath + "/" + imageName, imgPath + "/small" + imageName, Convert.ToInt32(info.info1("", "shopwidth")), "W");
                 }
                 else if (Convert.ToInt32(info.info1("", "shopwidth")) == 0 && Convert.ToInt32(info.info1("", "shopheight")) > 0)
                 {
-                    MakeThumbnail(imgPath + "\\" + imageName, imgPath + "\\small" + imageName, 120, "H");
+                    MakeThumbnail(imgPath + "/" + imageName, imgPath + "/small" + imageName, 120, "H");
                 }
                 else
                 {
-                    MakeThumbnail(imgPath + "\\" + imageName, imgPath + "\\small" + imageName, 120, "HW");
+                    MakeThumbnail(imgPath + "/" + imageName, imgPath + "/small" + imageName, 120, "HW");
                 }
                 this.smallpic.Text = "small" + imageName;
                 image.Dispose();

@@ -588,7 +588,7 @@ namespace WebSite.admin.product
             }
             else
             {
-                Response.Redirect("StoreOut.aspx?companyid=" + ddlCompany0.SelectedItem.Value + "&cardCodeFrom=" + cardcodeFrom.Value + "&cardCodeTo=" + cardcodeTo.Value);
+                Response.Redirect("../order/StoreOut.aspx?companyid=" + ddlCompany0.SelectedItem.Value + "&cardCodeFrom=" + cardcodeFrom.Value + "&cardCodeTo=" + cardcodeTo.Value);
             }
         }
     }

@@ -68,7 +68,7 @@ namespace WebSite.admin.product
                 if (newsString.Length <= 0)
                 {
                     string ymd = "pic003";
-                    string pdir = Server.MapPath("../../uploadfile/PicBase") + "\\" + ymd;
+                    string pdir = Server.MapPath("../../uploadfile/PicBase") + "/" + ymd;
                     if (!System.IO.Directory.Exists(pdir))
                     {
                         System.IO.Directory.CreateDirectory(pdir);
@@ -88,7 +88,7 @@ namespace WebSite.admin.product
                         if (fname.Length > 0)
                         {
                             kzm = System.IO.Path.GetExtension(thisFile.FileName);
-                            string thisPath = pdir + "\\" + filename + kzm;
+                            string thisPath = pdir + "/" + filename + kzm;
                             thisFile.SaveAs(thisPath);
                             dzpath = "PicBase\\" + ymd + "\\" + filename + kzm;
                         }

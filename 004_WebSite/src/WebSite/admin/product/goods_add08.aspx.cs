@@ -78,38 +78,38 @@ namespace WebSite.admin.product
                             {
                                 case 1:
                                     if (param_1.ToString() == rsv["shuxinvalueid"].ToString())
-                                    { shuxinstr1 = shuxinstr1 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
-                                    else { shuxinstr1 = shuxinstr1 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    { shuxinstr1 = shuxinstr1 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    else { shuxinstr1 = shuxinstr1 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
                                     break;
                                 case 2:
                                     if (param_2.ToString() == rsv["shuxinvalueid"].ToString())
-                                    { shuxinstr2 = shuxinstr2 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
-                                    else { shuxinstr2 = shuxinstr2 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    { shuxinstr2 = shuxinstr2 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    else { shuxinstr2 = shuxinstr2 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
                                     break;
                                 case 3:
                                     if (param_3.ToString() == rsv["shuxinvalueid"].ToString())
-                                    { shuxinstr3 = shuxinstr3 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
-                                    else { shuxinstr3 = shuxinstr3 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    { shuxinstr3 = shuxinstr3 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    else { shuxinstr3 = shuxinstr3 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
                                     break;
                                 case 4:
                                     if (param_4.ToString() == rsv["shuxinvalueid"].ToString())
-                                    { shuxinstr4 = shuxinstr4 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
-                                    else { shuxinstr4 = shuxinstr4 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    { shuxinstr4 = shuxinstr4 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    else { shuxinstr4 = shuxinstr4 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
                                     break;
                                 case 5:
                                     if (param_5.ToString() == rsv["shuxinvalueid"].ToString())
-                                    { shuxinstr5 = shuxinstr5 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
-                                    else { shuxinstr5 = shuxinstr5 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    { shuxinstr5 = shuxinstr5 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    else { shuxinstr5 = shuxinstr5 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
                                     break;
                                 case 6:
                                     if (param_6.ToString() == rsv["shuxinvalueid"].ToString())
-                                    { shuxinstr6 = shuxinstr6 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
-                                    else { shuxinstr6 = shuxinstr6 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    { shuxinstr6 = shuxinstr6 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    else { shuxinstr6 = shuxinstr6 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
                                     break;
                                 case 7:
                                     if (param_7.ToString() == rsv["shuxinvalueid"].ToString())
-                                    { shuxinstr7 = shuxinstr7 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
-                                    else { shuxinstr7 = shuxinstr7 + "<input name='parameter_" + rs["shuxinid"].ToString() + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    { shuxinstr7 = shuxinstr7 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' checked />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
+                                    else { shuxinstr7 = shuxinstr7 + "<input name='parameter_" + i + "' type='radio' value='" + rsv["shuxinvalueid"].ToString() + "' />" + rsv["shuxinname"].ToString() + " &nbsp;"; }
                                     break;
                             }
                         }

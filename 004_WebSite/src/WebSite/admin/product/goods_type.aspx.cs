@@ -36,7 +36,7 @@ namespace WebSite.admin.product
             if (errStr.Length <= 0)
             {
                 string time02 = "pic002";
-                string savePath0 = Server.MapPath("../../uploadfile/flash") + "\\" + time02;
+                string savePath0 = Server.MapPath("../../uploadfile/flash") + "/" + time02;
                 if (!System.IO.Directory.Exists(savePath0))
                 {
                     System.IO.Directory.CreateDirectory(savePath0);
@@ -56,7 +56,7 @@ namespace WebSite.admin.product
                     if (imgname.Length > 0)
                     {
                         fileType1 = System.IO.Path.GetExtension(upFile.FileName);
-                        string savePath1 = savePath0 + "\\" + strRoad + fileType1;
+                        string savePath1 = savePath0 + "/" + strRoad + fileType1;
                         upFile.SaveAs(savePath1);
                         htmlimg2 = "flash\\" + time02 + "\\" + strRoad + fileType1 + "";
                     }

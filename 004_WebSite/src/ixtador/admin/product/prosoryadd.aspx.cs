@@ -122,22 +122,22 @@ namespace WebSite.admin.product
             {
                 this.imageName = MyUpload.s;
                 string serverPath = Server.MapPath("../../uploadfile/product");
-                image = Image.FromFile(serverPath + "\\" + this.imageName);
+                image = Image.FromFile(serverPath + "/" + this.imageName);
                 if (Convert.ToInt32(info.info1("", "shopwidth")) > 0 && Convert.ToInt32(info.info1("", "shopheight")) > 0)
                 {
-                    MakeThumbnail(serverPath + "\\" + this.imageName, serverPath + "\\small" + this.imageName, Convert.ToInt32(info.info1("", "shopwidth")), Convert.ToInt32(info.info1("", "shopheight")), "HW");
+                    MakeThumbnail(serverPath + "/" + this.imageName, serverPath + "/small" + this.imageName, Convert.ToInt32(info.info1("", "shopwidth")), Convert.ToInt32(info.info1("", "shopheight")), "HW");
                 }
                 else if (Convert.ToInt32(info.info1("", "shopwidth")) > 0 && Convert.ToInt32(info.info1("", "shopheight")) == 0)
                 {
-                    MakeThumbnail(serverPath + "\\" + this.imageName, serverPath + "\\small" + this.imageName, Convert.ToInt32(info.info1("", "shopwidth")), 120, "W");
+                    MakeThumbnail(serverPath + "/" + this.imageName, serverPath + "/small" + this.imageName, Convert.ToInt32(info.info1("", "shopwidth")), 120, "W");
                 }
                 else if (Convert.ToInt32(info.info1("", "shopwidth")) == 0 && Convert.ToInt32(info.info1("", "shopheight")) > 0)
                 {
-                    MakeThumbnail(serverPath + "\\" + this.imageName, serverPath + "\\small" + this.imageName, 120, Convert.ToInt32(info.info1("", "shopheight")), "H");
+                    MakeThumbnail(serverPath + "/" + this.imageName, serverPath + "/small" + this.imageName, 120, Convert.ToInt32(info.info1("", "shopheight")), "H");
                 }
                 else
                 {
-                    MakeThumbnail(serverPath + "\\" + this.imageName, serverPath + "\\small" + this.imageName, 120, 120, "HW");
+                    MakeThumbnail(serverPath + "/" + this.imageName, serverPath + "/small" + this.imageName, 120, 120, "HW");
                 }
                 this.smallpic.Text = "small" + this.imageName;
                 image.Dispose();

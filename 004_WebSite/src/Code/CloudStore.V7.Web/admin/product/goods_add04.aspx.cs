@@ -55,7 +55,7 @@ namespace WebSite.admin.product
                 {
                     string newpath = "pic001";
                     //上传目录相对路径
-                    string path = Server.MapPath("../../uploadfile/PicBase") + "\\" + newpath;
+                    string path = Server.MapPath("../../uploadfile/PicBase") + "/" + newpath;
                     //判断目录是否存在，如果不存在，创建该目录
                     if (!Directory.Exists(path))
                     {
@@ -76,7 +76,7 @@ namespace WebSite.admin.product
                         if (savepath.Length > 0)
                         {
                             fileExtension = System.IO.Path.GetExtension(uplFile.FileName);
-                            string posattr = path + "\\" + oevar_uploadfilepath + fileExtension;
+                            string posattr = path + "/" + oevar_uploadfilepath + fileExtension;
                             uplFile.SaveAs(posattr);
                             oevar_uploadfilepath = "PicBase\\" + newpath + "\\" + oevar_uploadfilepath + fileExtension;
                         }
