@@ -1,3 +1,6 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
 namespace ShopTests
 {
     public partial class Browser
@@ -19,6 +22,50 @@ namespace ShopTests
                 if (!Html.Contains("验证码错误")) break;
             }
             Assert.EndsWith("/admin/index.html", Url);
+        }
+
+        /// <summary>The current form's values as a browser posts them: text, password and hidden inputs, the checked
+        /// boxes and radios, the selected (or first) option of each list and the text areas.</summary>
+        public Dictionary<string, string> FormValues()
+        {
+            var form = new Dictionary<string, string>();
+            string Attr(string tag, string name) => Regex.Match(tag, "\\b" + name + "=[\"']([^\"']*)[\"']").Groups[1].Value;
+            foreach (Match m in Regex.Matches(Html, "<input[^>]*>", RegexOptions.IgnoreCase))
+            {
+                string name = Attr(m.Value, "name"), type = Attr(m.Value, "type").ToLower();
+                if (name == "" || type is "submit" or "image" or "button" or "file" || (type is "checkbox" or "radio" && !m.Value.Contains("checked"))) continue;
+                form[name] = WebUtility.HtmlDecode(type is "checkbox" or "radio" && Attr(m.Value, "value") == "" ? "on" : Attr(m.Value, "value"));
+            }
+            foreach (Match m in Regex.Matches(Html, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+                form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value).TrimStart('\r', '\n');
+            foreach (Match m in Regex.Matches(Html, "<select[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                var options = Regex.Matches(m.Groups[2].Value, "<option([^>]*)>([^<]*)</option>");
+                var chosen = options.FirstOrDefault(o => o.Groups[1].Value.Contains("selected")) ?? options.FirstOrDefault();
+                if (chosen != null) form[m.Groups[1].Value] = WebUtility.HtmlDecode(chosen.Groups[1].Value.Contains("value=") ? Attr(chosen.Value, "value") : chosen.Groups[2].Value);
+            }
+            return form;
+        }
+
+        /// <summary>Posts the form as a browser does with the given fields changed (a null value leaves the field out,
+        /// as an unchecked box), pressing the button, or the image button when its name ends with ".x".</summary>
+        public Task<string> Submit(string button, Dictionary<string, string> changes = null)
+        {
+            var form = FormValues();
+            foreach (var c in changes ?? new Dictionary<string, string>())
+                if (c.Value == null) form.Remove(c.Key); else form[c.Key] = c.Value;
+            if (!button.EndsWith(".x")) return PostBack(form, button);
+            form[button] = "1";
+            form[button[..^2] + ".y"] = "1";
+            return PostBack(form);
+        }
+
+        /// <summary>A path under the gift-card site's web root (004_WebSite/www) on this machine.</summary>
+        public static string WebSiteRoot(string path = "")
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, "004_WebSite", "www"))) dir = dir.Parent;
+            return Path.Combine(dir.FullName, "004_WebSite", "www", path.Replace('/', Path.DirectorySeparatorChar));
         }
     }
 }
