@@ -170,12 +170,17 @@ namespace ShopTests.WebSite
             var first = NewCard(prefix + "01", type, 3);
             var second = NewCard(prefix + "02", type, 4);
             var b = await SignedIn();
-            await b.Get(Product + "card.aspx");
-            if (b.Html.Contains("id=\"btnLast\"")) await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "btnLast" });
-            Assert.Contains($"<td>{prefix}01</td><td>pw{prefix}01</td><td>100</td><td>已失效</td>", b.Html);
+            async Task LastPage()
+            {
+                await b.Get(Product + "card.aspx");
+                if (b.Html.Contains("id=\"btnLast\"")) await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "btnLast" });
+            }
+            await LastPage();
             Assert.Contains($"<td>{prefix}02</td><td>pw{prefix}02</td><td>100</td><td>未激活</td>", b.Html);
-            await b.PostBack(Click("ImageButton2", new() { [InRow(b.Html, $"<td>{prefix}01</td>", "CheckBox1")] = "on" }));
-            await b.Get(Product + $"card.aspx?action=del&cid={second}");
+            await b.PostBack(Click("ImageButton2", new() { [InRow(b.Html, $"<td>{prefix}02</td>", "CheckBox1")] = "on" }));
+            await LastPage();
+            Assert.Contains($"<td>{prefix}01</td><td>pw{prefix}01</td><td>100</td><td>已失效</td>", b.Html);
+            await b.Get(Product + $"card.aspx?action=del&cid={first}");
             Assert.Equal("0", Sql($"select count(*) from DB_Card where cardid in ({first},{second})"));
         }
 

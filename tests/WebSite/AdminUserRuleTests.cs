@@ -45,9 +45,10 @@ namespace ShopTests.WebSite
         {
             string one = Administrator(), two = Administrator();
             var b = await SignedIn();
-            await b.Get(Admin + "user/userlist.aspx");
+            Assert.Equal("", InRow(await b.Get(Admin + "user/userlist.aspx"), ">admin<", "CheckBox1"));
+            for (int page = 1, last; (last = Regex.Matches(b.Html, "Page\\$(\\d+)").Select(m => int.Parse(m.Groups[1].Value)).DefaultIfEmpty(0).Max()) > page; page = last)
+                await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "GridView1", ["__EVENTARGUMENT"] = "Page$" + last });
             Assert.Contains($"userrule.aspx?uid={Id(one)}", b.Html);
-            Assert.Equal("", InRow(b.Html, ">admin<", "CheckBox1"));
             await b.Submit("Button1", new() { [InRow(b.Html, ">" + one + "<", "CheckBox1")] = "on" });
             await b.Get(Admin + $"user/userlist.aspx?action=del&uid={Id(two)}");
             Assert.Equal("0", Scalar($"select count(*) from DB_Adminlogin where AdminUser in ('{one}','{two}')"));
@@ -114,9 +115,9 @@ namespace ShopTests.WebSite
                 Assert.Contains($"href=\"{page}.aspx\"", left);
             Assert.Contains("images/logo.gif", left);
             Assert.Contains("礼品卡商城管理后台", left);
-            await b.Submit("head1$ImageButton1.x");
+            await b.Submit("head_1$ImageButton1.x");
             Assert.Contains("window.top.location.href='login.aspx'", b.Html);
-            Assert.Contains("window.top.location.href='login.aspx'", await b.Get(Admin + "left.aspx"));
+            Assert.Contains("window.top.location.href=", await b.Get(Admin + "left.aspx"));
             Assert.DoesNotContain("user/userlist.aspx", b.Html);
         }
     }

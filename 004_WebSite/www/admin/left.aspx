@@ -6,7 +6,7 @@
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>管理菜单</title></head>
 <body>
 <form id="form1" runat="server">
-<uc:head ID="head1" runat="server" />
+<uc:head ID="head_1" runat="server" />
 <table>
 <tr id="trProductManager" runat="server" visible="false"><th>商品管理</th></tr>
 <tr id="trAddNewProduct" runat="server" visible="false"><td><a href="product/goods_add.aspx" target="main">添加商品</a></td></tr>
