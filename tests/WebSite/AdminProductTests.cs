@@ -257,7 +257,7 @@ namespace ShopTests.WebSite
         {
             var u = Unique("g7");
             var pid = Product(u, 10, 0);
-            var news = Insert($"insert into DB_News(newsname,visible,languages) values('文{u}',1,1)");
+            var news = Insert($"insert into DB_News(typeid,newsname,visible,languages) values(0,'文{u}',1,1)");
             var b = await SignedIn();
             await b.Get(Pages + "goods_add07.aspx?pid=" + pid);
             await b.PostBack(Click("ImageButton2", new() { ["keyname"] = u }));
@@ -295,6 +295,7 @@ namespace ShopTests.WebSite
             var u = Unique("pa");
             var type = Category("配" + u, 268);
             var rank = Rank("级" + u, 80);
+            var other = Rank("另" + u, 90);
             var b = await SignedIn();
             await b.Get(Pages + "prosoryadd.aspx");
             var form = Click("ImageButton1", new()
@@ -311,9 +312,9 @@ namespace ShopTests.WebSite
             Assert.Equal($"{type} 1 1 100.00 50.00 内容", Sql($"select concat_ws(' ',typeid,protype,spe,proprice1,proprice5,procontent) from DB_Shoppro where proid={pid}"));
             Assert.Equal("大号 10.00", Sql($"select concat_ws(' ',spename,speprice) from DB_Spe where proid={pid}"));
             Assert.Equal("80.00", Sql($"select price from DB_Memberprice where productid={pid} and rankid={rank}"));
-            Assert.Equal("66.00", Sql($"select max(price) from DB_Memberprice where productid={pid} and rankid<>{rank}"));
+            Assert.Equal("66.00", Sql($"select price from DB_Memberprice where productid={pid} and rankid={other}"));
             Assert.Contains($"name=\"proprice2_{rank}\" value=\"80.00\"", await b.Get(Pages + "prosoryadd.aspx?pid=" + pid));
-            Sql($"delete from DB_Memberprice where rankid={rank}; delete from DB_Memberank where rankid={rank}");
+            Sql($"delete from DB_Memberprice where rankid in ({rank},{other}); delete from DB_Memberank where rankid in ({rank},{other})");
         }
 
         [Fact]
