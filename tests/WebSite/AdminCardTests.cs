@@ -135,6 +135,7 @@ namespace ShopTests.WebSite
                 await b.PostBack(Click("ibtnSearch", new() { ["cardcode"] = prefix + code }));
                 Assert.Contains($"<td>{prefix}{code}</td><td>100</td>{shown}</td>", b.Html);
             }
+            Browser.Scalar("website", $"delete from DB_Order where ordercode='Q{u}'");
         }
 
         [Fact]
