@@ -31,17 +31,37 @@ namespace ShopTests
         /// <summary>Posts the current page's form back: its hidden fields, the given fields, and the button.</summary>
         public async Task<string> PostBack(IDictionary<string, string> fields, string button = null)
         {
+            var form = HiddenFields();
+            foreach (var f in fields) form[f.Key] = f.Value;
+            if (button != null) form[button] = "x";
+            var req = new HttpRequestMessage(HttpMethod.Post, FormAction()) { Content = new FormUrlEncodedContent(form) };
+            return await Send(req);
+        }
+
+        /// <summary>The current page's hidden inputs (__VIEWSTATE, __EVENTVALIDATION, __MSPVSTATE, ...) by name.</summary>
+        public Dictionary<string, string> HiddenFields()
+        {
             var form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(Html, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
             {
                 var name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
                 if (name != "") form[name] = WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
             }
-            foreach (var f in fields) form[f.Key] = f.Value;
-            if (button != null) form[button] = "x";
-            var action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            var req = new HttpRequestMessage(HttpMethod.Post, new Uri(new Uri(Url), action)) { Content = new FormUrlEncodedContent(form) };
-            return await Send(req);
+            return form;
+        }
+
+        /// <summary>Where the current page's form posts to.</summary>
+        public Uri FormAction()
+        {
+            return new Uri(new Uri(Url), WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value));
+        }
+
+        /// <summary>A path under a site's web root on this machine (site: "003_Web" or "004_WebSite").</summary>
+        public static string SiteRoot(string site, string path)
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, site, "www"))) dir = dir.Parent;
+            return Path.Combine(dir.FullName, site, "www", path.TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
         }
 
         private async Task<string> Send(HttpRequestMessage req)

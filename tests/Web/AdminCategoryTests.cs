@@ -50,7 +50,7 @@ namespace ShopTests.Web
             await b.Get(Browser.Web + "/backstage/category_list.aspx?t=categoryName&kw=D" + u);
             await b.PostBack(new Dictionary<string, string> { ["Item"] = id }, "btnDelete");
             Assert.Equal("0", Sql($"select count(*) from tb_category where id='{id}'"));
-            foreach (var image in images) File.Delete(Browser.WebRoot(image));
+            foreach (var image in images) File.Delete(Browser.WebRootPath(image));
         }
 
         [Fact]

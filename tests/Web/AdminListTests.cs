@@ -12,7 +12,7 @@ namespace ShopTests.Web
             await b.AdminLogin();
             var u = Guid.NewGuid().ToString("N")[..8];
             var logo = $"/cn/brand_{u}.png";
-            File.WriteAllBytes(Browser.WebRoot(logo), Browser.Png);
+            File.WriteAllBytes(Browser.WebRootPath(logo), Browser.Png);
             var ids = new[] { "a", "b", "c" }.Select(n => Sql($"insert into tb_brand(brandName,brandLogo,sortOrder) values('{n}{u}','{(n == "c" ? logo : "")}',0); select last_insert_id()")).ToList();
 
             await b.Get(Browser.Web + $"/backstage/brand_list.aspx?t=brandName&kw={u}&ps=2&or=brandName&ot=0");
@@ -29,7 +29,7 @@ namespace ShopTests.Web
             Assert.Contains("p=1", b.Url);
             Assert.Contains("总记录数：<strong>2</strong>共1页", b.Html);
             Assert.Equal("0", Sql($"select count(*) from tb_brand where id={ids[2]}"));
-            Assert.False(File.Exists(Browser.WebRoot(logo)));
+            Assert.False(File.Exists(Browser.WebRootPath(logo)));
 
             await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "rptBrand$ctl00$lbtnDelete" });
             await b.PostBack(new Dictionary<string, string> { ["Item"] = ids[1] }, "btnDelete");

@@ -1,6 +1,5 @@
 using System.Net;
 using System.Text;
-using System.Text.RegularExpressions;
 
 namespace ShopTests
 {
@@ -16,16 +15,10 @@ namespace ShopTests
         /// </summary>
         public async Task<byte[]> PostBackWithFiles(IEnumerable<(string Name, string Value)> fields, IEnumerable<(string Name, string FileName, byte[] Content)> files, string button)
         {
-            var all = new List<(string Name, string Value)>();
-            foreach (Match m in Regex.Matches(Html, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
-            {
-                var name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
-                if (name.StartsWith("__")) all.Add((name, WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value)));
-            }
+            var all = HiddenFields().Where(f => f.Key.StartsWith("__")).Select(f => (f.Key, f.Value)).ToList();
             all.AddRange(fields);
             all.Add((button, "x"));
-            var action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            return await PostFiles(new Uri(new Uri(Url), action).ToString(), all, files);
+            return await PostFiles(FormAction().ToString(), all, files);
         }
 
         /// <summary>Posts fields and files as multipart/form-data to a URL; returns the answer's bytes (Html holds it as text).</summary>
@@ -49,12 +42,9 @@ namespace ShopTests
         }
 
         /// <summary>Calls an [AjaxMethod] of a Web.Old_App_Code class as the pages' AjaxPro proxies do; returns the answer's JSON.</summary>
-        public async Task<string> CallAjaxPro(string type, string method, string jsonArguments)
+        public Task<string> CallAjaxPro(string type, string method, string jsonArguments)
         {
-            var req = new HttpRequestMessage(HttpMethod.Post, Web + "/ajaxpro/Web.Old_App_Code." + type + ",Web.ashx") { Content = new StringContent(jsonArguments, Encoding.UTF8, "application/json") };
-            req.Headers.Add("X-AjaxPro-Method", method);
-            var res = await http.SendAsync(req);
-            return await res.Content.ReadAsStringAsync();
+            return AjaxProCall("/ajaxpro/Web.Old_App_Code." + type + ",Web.ashx", method, jsonArguments);
         }
 
         /// <summary>GETs a URL of the site (with a Range header if given); returns the status and the body's bytes.</summary>
@@ -66,12 +56,5 @@ namespace ShopTests
             return (res.StatusCode, await res.Content.ReadAsByteArrayAsync());
         }
 
-        /// <summary>The Web shop's web root on this machine, to tidy away the files a test's uploads left there.</summary>
-        public static string WebRoot(string path = "")
-        {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "003_Web", "www"))) dir = dir.Parent;
-            return Path.Combine(dir.FullName, "003_Web", "www") + path.Replace('/', Path.DirectorySeparatorChar);
-        }
     }
 }

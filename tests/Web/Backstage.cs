@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 
 namespace ShopTests
@@ -11,25 +10,11 @@ namespace ShopTests
         /// input left empty), and the button.</summary>
         public async Task<string> PostBackFiles(IDictionary<string, string> fields, string button, params (string Name, string FileName, byte[] Data)[] files)
         {
-            var form = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(Html, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
-            {
-                var name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
-                if (name != "") form[name] = WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
-            }
+            var form = HiddenFields();
             foreach (var f in fields) form[f.Key] = f.Value;
             form[button] = "x";
-            var content = new MultipartFormDataContent();
-            foreach (var f in form) content.Add(new StringContent(f.Value), f.Key);
-            foreach (var file in files)
-            {
-                var part = new ByteArrayContent(file.Data);
-                part.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = $"\"{file.Name}\"", FileName = $"\"{file.FileName}\"" };
-                part.Headers.ContentType = new MediaTypeHeaderValue(file.FileName == "" ? "application/octet-stream" : "image/jpeg");
-                content.Add(part);
-            }
-            var action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-            return await Send(new HttpRequestMessage(HttpMethod.Post, new Uri(new Uri(Url), action)) { Content = content });
+            await PostFiles(FormAction().ToString(), form.Select(f => (f.Key, f.Value)), files);
+            return Html;
         }
 
         /// <summary>The message of the alert() that a page registers after a save (its "defer" startup script), or "".</summary>
@@ -46,9 +31,7 @@ namespace ShopTests
         /// <summary>A file under the Web shop's web root (003_Web/www), by its URL path.</summary>
         public static string WebRootPath(string urlPath)
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "003_Web", "www"))) dir = dir.Parent;
-            return Path.Combine(dir.FullName, "003_Web", "www", urlPath.TrimStart('/'));
+            return SiteRoot("003_Web", urlPath);
         }
     }
 }

@@ -34,13 +34,6 @@ namespace ShopTests.WebSite
             return b.Html;
         }
 
-        private static string WebSiteRoot()
-        {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "004_WebSite", "www"))) dir = dir.Parent;
-            return Path.Combine(dir.FullName, "004_WebSite", "www");
-        }
-
         private static Dictionary<string, string> Image(string button, Dictionary<string, string> fields = null)
         {
             fields ??= new Dictionary<string, string>();
@@ -77,7 +70,7 @@ namespace ShopTests.WebSite
             await b.Get(Shop + "topic_add.aspx");
             await b.PostBackFiles(new Dictionary<string, string>(), "Button1", ("file1", "t.png", Browser.Png));
             string pic = Regex.Match(b.Html, "value=\"(/uploadfile/flash/[0-9]+\\.png)\"").Groups[1].Value;
-            string file = Path.Combine(WebSiteRoot(), "uploadfile", "flash", Path.GetFileName(pic));
+            string file = Path.Combine(Browser.WebSiteRoot(), "uploadfile", "flash", Path.GetFileName(pic));
             Assert.Equal(Browser.Png, File.ReadAllBytes(file));
 
             await b.PostBack(Image("ImageButton1", new()

@@ -63,9 +63,7 @@ namespace ShopTests
         /// <summary>A path under the gift-card site's web root (004_WebSite/www) on this machine.</summary>
         public static string WebSiteRoot(string path = "")
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "004_WebSite", "www"))) dir = dir.Parent;
-            return Path.Combine(dir.FullName, "004_WebSite", "www", path.Replace('/', Path.DirectorySeparatorChar));
+            return SiteRoot("004_WebSite", path);
         }
     }
 }
