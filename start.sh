@@ -8,7 +8,7 @@ ROOT="$(cd "$(dirname "$0")" && pwd)"
 D="$ROOT/.data"
 stop() {
     [ -f "$D/nginx.pid" ] && kill "$(cat "$D/nginx.pid")" 2>/dev/null || true
-    for s in web website; do [ -f "$D/$s.pid" ] && kill "$(cat "$D/$s.pid")" 2>/dev/null || true; rm -f "$D/$s.pid"; done
+    for s in web website mail; do [ -f "$D/$s.pid" ] && kill "$(cat "$D/$s.pid")" 2>/dev/null || true; rm -f "$D/$s.pid"; done
     "$ROOT/host/db.sh" stop
 }
 if [ "$1" = stop ]; then stop; exit 0; fi
@@ -21,6 +21,9 @@ site() {
         > "$D/$1.log" 2>&1 &
     echo $! > "$D/$1.pid"
 }
+# the gift-card site's mail (web.config's mailSettings) goes to this SMTP sink, which writes it into .data/mail.log
+nohup python3 -u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:2525 >> "$D/mail.log" 2>&1 &
+echo $! > "$D/mail.pid"
 site web 003_Web 9000
 site website 004_WebSite 9001
 sed "s|@ROOT@|$ROOT|g" "$ROOT/host/nginx.conf" > "$D/nginx.conf"

@@ -37,6 +37,22 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task ListPagesOpenedByAnotherAdministratorLeaveThisOnesBrandListPostable()
+        {
+            var u = Guid.NewGuid().ToString("N")[..8];
+            var id = Sql($"insert into tb_brand(brandName,brandLogo,sortOrder) values('d{u}','',0); select last_insert_id()");
+            var b = new Browser();
+            await b.AdminLogin();
+            await b.Get(Browser.Web + "/backstage/logistics_company_list.aspx");
+            await b.Get(Browser.Web + $"/backstage/brand_list.aspx?t=brandName&kw={u}");
+            var other = new Browser();
+            await other.AdminLogin();
+            await other.Get(Browser.Web + "/backstage/article_list.aspx");
+            await b.PostBack(new Dictionary<string, string> { ["Item"] = id }, "btnDelete");
+            Assert.Equal("0", Sql($"select count(*) from tb_brand where id={id}"));
+        }
+
+        [Fact]
         public async Task LogisticsCompanyListSearchesSortsAndDeletes()
         {
             var b = new Browser();

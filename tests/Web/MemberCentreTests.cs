@@ -7,14 +7,14 @@ namespace ShopTests.Web
         private const string Mc = Browser.Web + "/cn/member_center/";
 
         /// <summary>An order of the member with one goods line (goods, entity, gallery image); returns its number.</summary>
-        private static string NewOrder(int user, int deliveryStatus = 0)
+        private static string NewOrder(int user)
         {
             var no = Unique("PM_");
             var goods = Insert($"insert into tb_goods(goodsName) values('商品{no}')");
             var entity = Insert($"insert into tb_goodsEntitys(goods,salePrice) values({goods},12.50)");
             Insert($"insert into tb_goodGallery(goods,thumbImg,imgAlt) values({goods},'/cn/goods/t.jpg','图')");
             Insert($"insert into tb_orderGoodsEntitys(orderNo,goodsEntitys,price,amount) values('{no}',{entity},12.50,2)");
-            Insert($"insert into tb_order(orderNo,orderUser,deliveryStatus,consignee,address,goodsTotal,orderTotal,payment) values('{no}',{user},{deliveryStatus},'收货人{no}','地址{no}',25,25,'支付宝')");
+            Insert($"insert into tb_order(orderNo,orderUser,deliveryStatus,consignee,address,goodsTotal,orderTotal,payment) values('{no}',{user},0,'收货人{no}','地址{no}',25,25,'支付宝')");
             return no;
         }
 
@@ -70,10 +70,15 @@ namespace ShopTests.Web
         }
 
         [Fact]
-        public async Task ReceivingAnOrderIsConfirmed()
+        public async Task ReceivingAnOrderPlacedAtCheckoutIsConfirmed()
         {
+            var way = Unique("快递");
+            var (_, entity) = Goods(Unique("收货"), 10, set: $"freightTemplate={Freight(way, "0", 8, 2)}");
             var (b, id, _) = await Store.Member();
-            var no = NewOrder(id, deliveryStatus: 1);
+            var address = Insert($"insert into tb_userAddress(user,consignee,region,isDefault) values({id},'张三','广东',1)");
+            Assert.Equal("1", await b.PostFields(Cn + "shopping_cart.ashx", new Dictionary<string, string> { ["id"] = entity.ToString(), ["amount"] = "1" }));
+            var no = await b.PostFields(Cn + "order_info1.ashx", new Dictionary<string, string> { ["userAddress"] = address.ToString(), ["deliveryWay"] = $"{way},8.00", ["pay_bank"] = "directPay" });
+            Browser.Scalar("web", $"update tb_order set deliveryStatus=1 where orderNo='{no}'");
             await b.Get(Mc + "my_order.html");
             Assert.Contains($"aConfirm('{no}')", b.Html);
             Assert.Equal("1", await b.PostFields(Mc + "confirm_receiving1.ashx", new Dictionary<string, string> { ["orderNo"] = no }));

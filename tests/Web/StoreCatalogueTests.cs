@@ -48,7 +48,8 @@ namespace ShopTests.Web
             Goods(dear, 500, cid);
             var list = Cn + "goods_list.html?cid=" + cid;
             var b = new Browser();
-            await b.Get(list);
+            await b.Get(Cn + "help_center/goods_list.html?cid=" + cid);
+            Assert.Equal(list, b.Url);
             Assert.Contains(cheap, b.Html);
             Assert.Contains(dear, b.Html);
             Assert.Contains($"bid={brand}", b.Html);

@@ -314,6 +314,7 @@ namespace ShopTests.WebSite
             Assert.Equal("80.00", Sql($"select price from DB_Memberprice where productid={pid} and rankid={rank}"));
             Assert.Equal("66.00", Sql($"select price from DB_Memberprice where productid={pid} and rankid={other}"));
             Assert.Contains($"name=\"proprice2_{rank}\" value=\"80.00\"", await b.Get(Pages + "prosoryadd.aspx?pid=" + pid));
+            Assert.Contains("配件信息修改成功", await b.Submit("ImageButton1.x"));
             Sql($"delete from DB_Memberprice where rankid in ({rank},{other}); delete from DB_Memberank where rankid in ({rank},{other})");
         }
 

@@ -25,8 +25,9 @@ namespace ShopTests.WebSite
             Assert.Equal($"{p}|3|1|/cn/x.aspx|内容<b>{u}</b>|其它|1", Scalar($"select concat_ws('|',parentid,classorder,visible,classlink,classcontent,classpcs,languages) from DB_Class where classid={c}"));
             Assert.Equal("1", Scalar($"select Amount from DB_Class where classid={p}"));
 
-            await b.Get(System + "navigatora_edit.aspx?cid=" + c);
+            await b.Get(System + "navigatora_edit.aspx?cid=" + c + "&lan=en");
             Assert.Equal("子" + u, b.FormValues()["classname"]);
+            Assert.Equal("en", b.FormValues()["lan"]);
             await b.Submit("ImageButton1.x", new() { ["typeid"] = q.ToString(), ["classname"] = "孩" + u, ["classpcs"] = "底部", ["CheckBox1"] = null });
             Assert.Equal($"{q}|孩{u}|0|底部", Scalar($"select concat_ws('|',parentid,classname,visible,classpcs) from DB_Class where classid={c}"));
             Assert.Equal("0|1", Scalar($"select group_concat(Amount order by classid separator '|') from DB_Class where classid in ({p},{q})"));

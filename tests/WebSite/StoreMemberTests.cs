@@ -1,3 +1,4 @@
+using System.Text;
 using System.Text.RegularExpressions;
 using static ShopTests.WebSite.GiftStore;
 
@@ -98,11 +99,10 @@ namespace ShopTests.WebSite
         }
 
         [Fact]
-        public async Task ForgottenPasswordRefusesAnUnknownNameAndKeepsThePasswordWhenNoMailCanBeSent()
+        public async Task ForgottenPasswordRefusesAnUnknownNameAndMailsANewOneThatLogsIn()
         {
             var login = Unique("f");
-            var id = Member(login, "pw");
-            var pwd = Scalar($"select memberpwd from DB_Member where memberid={id}");
+            Member(login, "pw");
             var b = new Browser();
             await b.Get(Cn + "forget.aspx");
             await b.PostBack(new Dictionary<string, string> { ["usernamea"] = Unique("nobody") }, "btnContinue");
@@ -110,8 +110,12 @@ namespace ShopTests.WebSite
 
             await b.Get(Cn + "forget.aspx");
             await b.PostBack(new Dictionary<string, string> { ["usernamea"] = login }, "btnContinue");
-            Assert.Contains("新密码寄送失败", b.Html);
-            Assert.Equal(pwd, Scalar($"select memberpwd from DB_Member where memberid={id}"));
+            Assert.Contains("新密码已寄到您的电子邮件", b.Html);
+            var mail = File.ReadAllText(Path.Combine(Browser.WebSiteRoot(), "..", "..", ".data", "mail.log"));
+            var body = Regex.Match(mail, $"To: {login}@example.com'.*?b''\\s+b'([^']*)'", RegexOptions.Singleline).Groups[1].Value;
+            var password = Encoding.UTF8.GetString(Convert.FromBase64String(body)).Split('：')[1];
+            await MemberLogin(b, login, password);
+            Assert.Equal("userinfo.aspx", ScriptTarget(b.Html));
         }
 
         [Fact]

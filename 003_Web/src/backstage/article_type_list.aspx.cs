@@ -202,7 +202,7 @@ namespace Web.backstage {
         }
 
         protected override void SavePageStateToPersistenceMedium(object pViewState) {
-            LosFormatter loserFormatter = new LosFormatter(true, "article_type_list");
+            LosFormatter loserFormatter = new LosFormatter();
 
             System.IO.StringWriter writer = new System.IO.StringWriter();
             loserFormatter.Serialize(writer, pViewState);
@@ -222,7 +222,7 @@ namespace Web.backstage {
             byte[] viewStateBeforeDeCompression = System.Convert.FromBase64String(viewState);
             viewStateBeforeDeCompression = Web.Old_App_Code.ViewStateCompression.DeCompress(viewStateBeforeDeCompression);
 
-            LosFormatter loserFormatter = new LosFormatter(true, "article_type_list");
+            LosFormatter loserFormatter = new LosFormatter();
             return (loserFormatter.Deserialize(System.Convert.ToBase64String(viewStateBeforeDeCompression)));
 
         }

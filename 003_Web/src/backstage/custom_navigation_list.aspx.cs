@@ -135,7 +135,7 @@ namespace Web.backstage
 
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter mFormatter = new LosFormatter(true, viewStateMacModifier);
+            LosFormatter mFormatter = new LosFormatter();
             StringWriter mWriter = new StringWriter();
 
             mFormatter.Serialize(mWriter, pViewState);
@@ -151,7 +151,7 @@ namespace Web.backstage
             string mViewState = Request.Form.Get("__MSPVSTATE");
             byte[] pViewStateByteArray = Convert.FromBase64String(mViewState);
             pViewStateByteArray = ViewStateCompression.DeCompress(pViewStateByteArray);
-            LosFormatter mFormatter = new LosFormatter(true, viewStateMacModifier);
+            LosFormatter mFormatter = new LosFormatter();
             object mViewState1 = mFormatter.Deserialize(Convert.ToBase64String(pViewStateByteArray));
             return mViewState1;
         }

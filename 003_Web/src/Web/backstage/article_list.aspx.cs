@@ -35,7 +35,7 @@ namespace Web.backstage
 
         protected override void SavePageStateToPersistenceMedium(object pViewState)            //重写ViewState保存方法
         {
-            LosFormatter fmit = new LosFormatter(true, "article_list");
+            LosFormatter fmit = new LosFormatter();
             StringWriter write = new StringWriter();
             fmit.Serialize(write, pViewState);             //得到压缩前的原始Viewstate数据流   
             String vs = write.ToString();
@@ -50,7 +50,7 @@ namespace Web.backstage
             string vvs = Request.Form.Get("__MSPVSTATE");    //取出 VIEWSTATE隐藏域中保存Viewstate数据的变量的值
             byte[] buffer = Convert.FromBase64String(vvs);     //从HTML文本中读String转换成byte[]
             buffer = ViewStateCompression.DeCompress(buffer);     //解压成二进制流
-            LosFormatter lfmter = new LosFormatter(true, "article_list");
+            LosFormatter lfmter = new LosFormatter();
             return lfmter.Deserialize(Convert.ToBase64String(buffer));    //把ViewState信息反序列化成原始的ViewState
         }
 

@@ -70,7 +70,7 @@ namespace Web.cn
                 return;
             }
             DataRow address = dtAddress.Rows[0];
-            order.OrderNo = DateTime.Now.ToString("yyyyMMddHHmmssfff");
+            order.OrderNo = "PM_" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
             order.OrderUser = user.Id;
             order.Consignee = address["consignee"].ToString();
             order.Region = address["region"].ToString();

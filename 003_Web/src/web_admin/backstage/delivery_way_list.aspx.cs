@@ -114,7 +114,7 @@ namespace Web.backstage
         /// <param name="pViewState"></param>
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter formatter = new LosFormatter(true, this.GetType().FullName);
+            LosFormatter formatter = new LosFormatter();
             StringWriter writer = new StringWriter();
             formatter.Serialize(writer, pViewState);
             string viewState = writer.ToString();
@@ -133,7 +133,7 @@ namespace Web.backstage
             string viewState = Request.Form.Get("__MSPVSTATE");
             byte[] bytes = Convert.FromBase64String(viewState);
             bytes = Web.Old_App_Code.ViewStateCompression.DeCompress(bytes);
-            LosFormatter formatter = new LosFormatter(true, this.GetType().FullName);
+            LosFormatter formatter = new LosFormatter();
             return formatter.Deserialize(Convert.ToBase64String(bytes));
         }
 

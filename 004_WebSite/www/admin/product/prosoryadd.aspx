@@ -25,7 +25,7 @@ function handleAutoThumb(c) { document.getElementById("file2").disabled = c.chec
 </asp:DataList> (-1 为按会员等级折扣计算)</td></tr>
 <tr><td>积分购买：</td><td><input id="proscore1" type="text" runat="server" /></td></tr>
 <tr><td>赠送积分：</td><td><input id="proscore2" type="text" runat="server" /></td></tr>
-<tr><td>促销：</td><td><asp:CheckBox ID="iscuxao" runat="server" Text="促销" /> 促销价：<asp:TextBox ID="proprice4" runat="server" />
+<tr><td>促销：</td><td><asp:CheckBox ID="iscuxao" runat="server" Text="促销" /> 促销价：<asp:TextBox ID="proprice4" runat="server" Text="0" />
 从 <asp:TextBox ID="prodate1" runat="server" /> 到 <asp:TextBox ID="prodate2" runat="server" /></td></tr>
 <tr><td>简短说明：</td><td><asp:TextBox ID="promsg" runat="server" /></td></tr>
 <tr><td>规格：</td><td><%= spestr %>规格名：<input name="text" type="text" style="width: 50px" />价格：<input name="textprice" type="text" style="width: 50px" /></td></tr>

@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="WebSite.admin.system.navigatora_edit" %>
 <%@ Register Assembly="CuteEditor" Namespace="CuteEditor" TagPrefix="CE" %>
+<%@ Register TagPrefix="uc" TagName="languages" Src="../languages.ascx" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server"><meta charset="utf-8" /><title>栏目</title></head>
@@ -7,6 +8,7 @@
 <form id="form1" runat="server">
 <h2>栏目</h2>
 <table>
+<tr><td>语言：</td><td><uc:languages ID="languages1" runat="server" /></td></tr>
 <tr><td>上级栏目：</td><td><asp:DropDownList ID="typeid" runat="server"><asp:ListItem Value="0">顶级栏目</asp:ListItem></asp:DropDownList></td></tr>
 <tr><td>栏目名称：</td><td><input id="classname" type="text" runat="server" /></td></tr>
 <tr><td>链接地址：</td><td><input id="classlink" type="text" runat="server" /></td></tr>

@@ -99,7 +99,7 @@ namespace Web.backstage
         {
 
 
-            LosFormatter formatter = new LosFormatter(true, "__MSPVSTATE");
+            LosFormatter formatter = new LosFormatter();
 
 
             StringWriter writer = new StringWriter();
@@ -133,7 +133,7 @@ namespace Web.backstage
             bytes = Old_App_Code.ViewStateCompression.DeCompress(bytes);
 
 
-            LosFormatter formatter = new LosFormatter(true, "__MSPVSTATE");
+            LosFormatter formatter = new LosFormatter();
 
 
             return formatter.Deserialize(Convert.ToBase64String(bytes));

@@ -51,21 +51,21 @@ namespace Web.Old_App_Code
                         string name = file.Name;
                         if (!string.IsNullOrEmpty(filesName.ToList().Find(p => p == name)))
                         {
-                            if (!Directory.Exists(targetPath + "\\" + name))
-                                Directory.CreateDirectory(targetPath + "\\" + name);
-                            DirectoryCopy(file.FullName, targetPath + "\\" + name);
+                            if (!Directory.Exists(targetPath + "/" + name))
+                                Directory.CreateDirectory(targetPath + "/" + name);
+                            DirectoryCopy(file.FullName, targetPath + "/" + name);
                         }
                         else
                         {
                             if(file is FileInfo)
                             {
-                                File.Copy((file as FileInfo).FullName, targetPath + "\\" + name, true);
+                                File.Copy((file as FileInfo).FullName, targetPath + "/" + name, true);
                             }
                             else
                             {
-                                if (!Directory.Exists(targetPath + "\\" + name))
-                                    Directory.CreateDirectory(targetPath + "\\" + name);
-                                FolderCopy(file.FullName, targetPath + "\\" + name);
+                                if (!Directory.Exists(targetPath + "/" + name))
+                                    Directory.CreateDirectory(targetPath + "/" + name);
+                                FolderCopy(file.FullName, targetPath + "/" + name);
                             }
                         }
                     }
@@ -93,14 +93,14 @@ namespace Web.Old_App_Code
                         string name = file.Name;
                         if (file is FileInfo)
                         {
-                            File.Copy((file as FileInfo).FullName, targetPath + "\\" + name, true);
+                            File.Copy((file as FileInfo).FullName, targetPath + "/" + name, true);
 
                         }
                         else
                         {
-                            if (!Directory.Exists(targetPath + "\\" + name))
-                                Directory.CreateDirectory(targetPath + "\\" + name);
-                            DirectoryCopy(file.FullName, targetPath + "\\" + name);
+                            if (!Directory.Exists(targetPath + "/" + name))
+                                Directory.CreateDirectory(targetPath + "/" + name);
+                            DirectoryCopy(file.FullName, targetPath + "/" + name);
                         }
                     }
                 }

@@ -880,7 +880,7 @@ namespace Web.backstage
         /// <param name="pViewState">页面视图状态</param>
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter los = new LosFormatter(true, "goods");
+            LosFormatter los = new LosFormatter();
 
             //序列化视图状态到文本格式化形式
             System.IO.StringWriter writer = new System.IO.StringWriter();
@@ -905,7 +905,7 @@ namespace Web.backstage
             string str = Request.Form.Get("__MSPVSTATE");
             byte[] byteObj = Convert.FromBase64String(str);
             byteObj = ViewStateCompression.DeCompress(byteObj);
-            LosFormatter los = new LosFormatter(true, "goods");
+            LosFormatter los = new LosFormatter();
             //反序列化视图状态
             return los.Deserialize(Convert.ToBase64String(byteObj));
         }

@@ -117,7 +117,7 @@ namespace Web.backstage
         }
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter los = new LosFormatter(true, "admin_list");
+            LosFormatter los = new LosFormatter();
             System.IO.StringWriter sw = new System.IO.StringWriter();
             los.Serialize(sw, pViewState);
             string viewStateStr = sw.ToString();
@@ -131,7 +131,7 @@ namespace Web.backstage
             string viewState = Request.Form.Get("__MSPVSTATE");
             byte[] bytes = Convert.FromBase64String(viewState);
             bytes = ViewStateCompression.DeCompress(bytes);
-            LosFormatter los = new LosFormatter(true, "admin_list");
+            LosFormatter los = new LosFormatter();
             return los.Deserialize(Convert.ToBase64String(bytes));
         }
     }
