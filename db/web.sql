@@ -1580,7 +1580,7 @@ VALUES (1, 1, 'admin', UPPER(MD5('admin')), 'admin@localhost', '管理员', '', 
 
 -- Admin menu (backstage/left.aspx): the headings first, then each heading's pages, one row per list or
 -- settings page under /backstage/ that 003_Web has (edit pages are reached from their lists). Ids follow
--- that natural order; left.aspx's trial lock (lock_level 13,14,15,19,22,23,24,27,28,36,39,47,50,52) is
+-- that natural order, pages added later the next ids; left.aspx's trial lock (lock_level 13,14,15,19,22,23,24,27,28,36,39,47,50,52) is
 -- left in force, so entries that land on those ids show "体验版此功能未开通！" instead of a link.
 INSERT INTO tb_menu(id, menuName, menuUrl, parentMenu) VALUES
   (1, '商品管理', '', 0),
@@ -1608,7 +1608,9 @@ INSERT INTO tb_menu(id, menuName, menuUrl, parentMenu) VALUES
   (23, '自定义导航', 'custom_navigation_list.aspx', 5),
   (24, '友情链接', 'frend_link_list.aspx', 5),
   (25, '邮件服务器', 'mail_list.aspx', 5),
-  (26, '管理员列表', 'admin_list.aspx', 5);
+  (26, '管理员列表', 'admin_list.aspx', 5),
+  (27, '订单列表', 'order_list.aspx', 2),
+  (28, '关键词', 'key_words_list.aspx', 5);
 
 -- Group 1 may see every menu entry.
 INSERT INTO tb_groupPower(adminGroup, menu) SELECT 1, id FROM tb_menu ORDER BY id;

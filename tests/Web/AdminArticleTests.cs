@@ -121,5 +121,24 @@ namespace ShopTests.Web
             Assert.Contains("&lt;b&gt;三年&lt;/b&gt;", b.Html);
             Assert.Contains($"applyingfora_job_list.aspx?rid={rid}", b.Html);
         }
+
+        [Fact]
+        public async Task ApplicationListShowsAPostingsApplicationsAndDeletes()
+        {
+            var b = await Admin();
+            var tag = Name();
+            Browser.Scalar("web", $"insert into tb_recruitment(jobTitle) values('{tag}')");
+            var rid = Browser.Scalar("web", $"select id from tb_recruitment where jobTitle='{tag}'");
+            Browser.Scalar("web", $"call pro_applyingforaJobAdd({rid},'{tag}甲',28,1,'','','','','','','','zh-CN')");
+            Browser.Scalar("web", $"call pro_applyingforaJobAdd({rid}+100000,'{tag}乙',28,1,'','','','','','','','zh-CN')");
+            var id = Browser.Scalar("web", $"select id from tb_applyingforaJob where recruitment={rid}");
+            await b.Get(Browser.Web + $"/backstage/recruitment_list.aspx?t=jobTitle&kw={tag}");
+            Assert.Contains($"applyingfora_job_list.aspx?rid={rid}", b.Html);
+            await b.Get(Browser.Web + $"/backstage/applyingfora_job_list.aspx?rid={rid}");
+            Assert.Contains($"<a href=\"applyingfora_job.aspx?id={id}&rid={rid}\">{tag}甲</a>", b.Html);
+            Assert.DoesNotContain(tag + "乙", b.Html);
+            await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = "rptApplyingforaJob$ctl00$lbtnDelete" });
+            Assert.Equal(0L, Browser.Scalar("web", $"select count(*) from tb_applyingforaJob where id={id}"));
+        }
     }
 }

@@ -83,5 +83,39 @@ namespace ShopTests.Web
             Assert.Equal(HttpStatusCode.PartialContent, rest.Status);
             Assert.Equal(whole[100..], rest.Body);
         }
+
+        [Fact]
+        public async Task OrderListLeadsToEachOrderAndExportsThem()
+        {
+            var b = new Browser();
+            await b.AdminLogin();
+            var u = Guid.NewGuid().ToString("N")[..8];
+            var id = NewOrder("L" + u);
+            Sql($"insert into tb_orderGoodsEntitys(orderNo,goodsEntitys,price,amount) values('L{u}',0,100,1)");
+            await b.Get(Browser.Web + "/backstage/order_list.aspx");
+            Assert.Contains($"<input type=\"checkbox\" name=\"Item\" value=\"{id}\" />", b.Html);
+            Assert.Contains("order_bulk.aspx?oId=", b.Html);
+            var bytes = await b.PostBackWithFiles(new (string, string)[0], new (string, string, byte[])[0], "btnExport");
+            Assert.Contains("L" + u, System.Text.Encoding.Latin1.GetString(bytes));
+            await b.Get(Browser.Web + $"/backstage/order.aspx?id={id}&orderNo=L{u}");
+            Assert.Contains($"<span id=\"lblOrderNo\">L{u}</span>", b.Html);
+        }
+
+        [Fact]
+        public async Task KeyWordsListLeadsToTheEditPageHidesAndDeletes()
+        {
+            var b = new Browser();
+            await b.AdminLogin();
+            var u = Guid.NewGuid().ToString("N")[..8];
+            var id = Sql($"insert into tb_keyWords(keyWord,isShow) values('k{u}',1); select last_insert_id()");
+            await b.Get(Browser.Web + "/backstage/key_words_list.aspx");
+            Assert.Contains($"key_words.aspx?ot=ed&id={id}", b.Html);
+            Assert.Contains("key_words.aspx?ot=ad", b.Html);
+            string Button(string name) => System.Text.RegularExpressions.Regex.Match(b.Html, $"k{u}</td>.*?__doPostBack\\(&#39;([^&]*{name})&#39;", System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value;
+            await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = Button("lbtnIsShow") });
+            Assert.Equal("0", Sql($"select isShow+0 from tb_keyWords where id={id}"));
+            await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = Button("lbtnDelete") });
+            Assert.Equal("0", Sql($"select count(*) from tb_keyWords where id={id}"));
+        }
     }
 }

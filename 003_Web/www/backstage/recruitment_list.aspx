@@ -31,7 +31,8 @@ function GotoPage(n) { var p = parseInt(document.getElementById("txtGotoPage").v
 <td><%# Eval("endDate") %></td>
 <td><%# Convert.ToInt32(Eval("isShow")) == 1 ? "是" : "否" %></td>
 <td><%# Eval("createTime") %></td>
-<td><asp:LinkButton ID="lbtnDelete" runat="server" CommandName="del" CommandArgument='<%# Eval("id") %>' OnClientClick="return confirm('确定删除吗？');">删除</asp:LinkButton></td>
+<td><a href="applyingfora_job_list.aspx?rid=<%# Eval("id") %>">应聘列表</a>
+<asp:LinkButton ID="lbtnDelete" runat="server" CommandName="del" CommandArgument='<%# Eval("id") %>' OnClientClick="return confirm('确定删除吗？');">删除</asp:LinkButton></td>
 </tr>
 </ItemTemplate>
 </asp:Repeater>

@@ -1,0 +1,10 @@
+namespace Web.backstage
+{
+    public partial class order_list
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Repeater rptOrder;
+        protected global::System.Web.UI.WebControls.Button btnExport;
+    }
+}
