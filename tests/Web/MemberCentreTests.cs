@@ -33,6 +33,7 @@ namespace ShopTests.Web
             await b.Get(Browser.Web + "/member_center/index.html");
             Assert.Contains(name, b.Html);
             Assert.Contains("/cn/member_center/in_box.html", b.Html);
+            Assert.DoesNotContain("my_group_buy_order.html", b.Html);
         }
 
         [Fact]
@@ -188,6 +189,39 @@ namespace ShopTests.Web
             Assert.Contains("88.50", b.Html);
             Assert.Contains("预存金额", b.Html);
             Assert.DoesNotContain(others, b.Html);
+        }
+
+        [Fact]
+        public async Task OrderCancelCancelsOnlyTheMembersOwnUnpaidOrder()
+        {
+            var (b, id, _) = await Store.Member();
+            var mine = NewOrder(id);
+            var paid = NewOrder(id);
+            Insert($"update tb_order set payStatus=1 where orderNo='{paid}'");
+            var others = NewOrder(Browser.NewMember(Unique("m"), "x"));
+            await b.Get(Mc + "order_cancel.ashx?orderNo=" + mine);
+            Assert.EndsWith("order_info.html?orderNo=" + mine, b.Url);
+            Assert.Contains("订单已取消", b.Html);
+            await b.Get(Mc + "order_cancel.ashx?orderNo=" + paid);
+            await b.Get(Mc + "order_cancel.ashx?orderNo=" + others);
+            Assert.Equal("2 0 0", Browser.Scalar("web", $"select concat_ws(' ',(select orderStatus from tb_order where orderNo='{mine}'),(select orderStatus from tb_order where orderNo='{paid}'),(select orderStatus from tb_order where orderNo='{others}'))"));
+        }
+
+        [Fact]
+        public async Task UserAddressListsTheMembersAddressesForEditAndLeadsToTheHandler()
+        {
+            var (b, id, _) = await Store.Member();
+            var address = Insert($"insert into tb_userAddress(`user`,consignee,region,address,isDefault) values({id},'李四','广东','一路1号',0)");
+            Insert($"insert into tb_userAddress(`user`,consignee,region,address) values({id + 100000},'别人','广东','二路')");
+            await b.Get(Mc + "user_address.html");
+            Assert.Contains($"user_address2.ashx?uid={address}", b.Html);
+            Assert.DoesNotContain("别人", b.Html);
+            await b.Get(Mc + "user_address.html?id=" + address);
+            Assert.Contains($"id=\"hdId\" type=\"hidden\" value=\"{address}\"", b.Html);
+            Assert.Contains("value=\"一路1号\"", b.Html);
+            await b.Get(Mc + $"user_address2.ashx?did={address}");
+            Assert.EndsWith("/cn/member_center/user_address.html", b.Url);
+            Assert.Equal(0L, Browser.Scalar("web", $"select count(*) from tb_userAddress where id={address}"));
         }
     }
 }

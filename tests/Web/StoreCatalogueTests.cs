@@ -176,5 +176,16 @@ namespace ShopTests.Web
             fields["rn"] = "北京";
             Assert.Equal($"<span>{national}:12.0元</span>", await b.PostFields(Cn + "freight_way.ashx", fields));
         }
+
+        [Fact]
+        public async Task HelpDetailShowsTheArticle()
+        {
+            var help = Unique("帮助文章");
+            var id = Insert($"insert into tb_article(articleTilte,articleType,articleContent) values('{help}',{ArticleType("帮助中心", "新手指南").identity},'正文{help}')");
+            var b = new Browser();
+            await b.Get(Cn + "help_center/help_detail.html?id=" + id);
+            Assert.Contains($"<h1>{help}</h1>", b.Html);
+            Assert.Contains("正文" + help, b.Html);
+        }
     }
 }

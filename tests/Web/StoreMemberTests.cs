@@ -111,5 +111,26 @@ namespace ShopTests.Web
             Assert.Contains("<td><strong>300</strong></td>", b.Html);
             Assert.Contains("value=\"立即兑换\"", b.Html);
         }
+
+        [Fact]
+        public async Task OnlineMessagePageOffersTheFormWithItsCaptcha()
+        {
+            var b = new Browser();
+            await b.Get(Cn + "online_message.html");
+            Assert.Contains("src=\"/code.aspx?om=message\"", b.Html);
+            Assert.Contains("onlineMessage();", b.Html);
+            var title = Unique("留言");
+            var fields = new Dictionary<string, string> { ["title"] = title, ["content"] = "内容", ["contact"] = "电话" };
+            Assert.Equal("1", await PostWithCaptcha(b, Browser.Web + "/code.aspx?om=message", Cn + "online_message1.ashx", fields, a => a == "1"));
+        }
+
+        [Fact]
+        public async Task UserExitEndsTheMembersSessionAndReturnsHome()
+        {
+            var (b, _, _) = await Member();
+            await b.Get(Cn + "user_exit.ashx");
+            Assert.EndsWith("/cn/index.html", b.Url);
+            Assert.Equal("0", await b.PostFields(Browser.Web + "/detection_session.ashx", new Dictionary<string, string>()));
+        }
     }
 }

@@ -117,3 +117,18 @@ function applyingforaJob() {
 function dropEmpty(form) {
     for (var i = 0; i < form.elements.length; i++) if (form.elements[i].value == '') form.elements[i].disabled = true;
 }
+
+// 在线留言（online_message.html）
+function onlineMessage() {
+    post('/cn/online_message1.ashx', { title: val('txtTitle'), content: val('txtaContent'), contact: val('txtContact'), code: val('txtCode') }, function (r) {
+        show('spMessage', { '0': '验证码错误', '1': '留言成功', '2': '留言失败' }[r]);
+    });
+}
+
+// 收货地址（member_center/user_address.html）
+function saveUserAddress() {
+    post('/cn/member_center/user_address2.ashx', { id: val('hdId'), consignee: val('txtConsignee'), region: val('selectProvinces'), address: val('txtAddress'), zipcode: val('txtZipcode'),
+        telephone: val('txtTelephone'), mobile: val('txtMobile'), isDefault: document.getElementById('cbIsDefault').checked ? 1 : 0 }, function (r) {
+        if (r == '0' || r == '2') location = 'user_address.html'; else show('spAddress', '保存失败');
+    });
+}

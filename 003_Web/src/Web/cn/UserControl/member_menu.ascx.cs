@@ -35,7 +35,6 @@ namespace Web.cn.UserControl
                     sb.AppendLine("<dl>");
                     sb.AppendLine("<dt>订单中心</dt>");
                     sb.AppendLine("<dd><a href=\"/cn/member_center/my_order.html\">我的订单</a></dd>");
-                    sb.AppendLine("<dd><a href=\"/cn/member_center/my_group_buy_order.html\">我的团购订单</a></dd>");
                     sb.AppendLine("<dt>账户中心</dt>");
                     sb.AppendLine("<dd><a href=\"/cn/member_center/expense_records.html\">消费记录</a></dd>");
                     sb.AppendLine("<dd><a href=\"/cn/member_center/user_address.html\">收货地址</a></dd>");

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="Web.cn.member_center.order_cancel" %>
