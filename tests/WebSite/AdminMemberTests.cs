@@ -130,6 +130,19 @@ namespace ShopTests.WebSite
         }
 
         [Fact]
+        public async Task MemberAccountListsTheEntriesWithLinksToEditAndAddThem()
+        {
+            var u = Unique("ml");
+            var member = Member(u, "pw");
+            var id = Insert($"insert into DB_Accountuser(memberid,price1,pay,atype,usercontent,states,updatetime,username) values({member},88,0,1,'{u}',1,now(),'admin')");
+            var b = await SignedIn();
+            Assert.Contains("href=\"member/member_account.aspx\"", await b.Get(Admin + "left.aspx"));
+            await b.Get(Members + "member_account.aspx");
+            Assert.Contains($"<a href=\"member_account_add.aspx?aid={id}\">{u}</a></td><td>{u}@example.com</td><td>88.00</td><td>&nbsp;</td><td>扣款</td><td>已确认</td>", b.Html);
+            Assert.Contains("<a href=\"member_account_add.aspx\">", b.Html);
+        }
+
+        [Fact]
         public async Task AnAdministratorOpensOnlyThePagesOfItsRights()
         {
             var name = Administrator("User_Look_User", "Customer_Select");

@@ -92,6 +92,18 @@ namespace ShopTests.WebSite
         }
 
         [Fact]
+        public async Task VoteListsThePollsWithLinksToEditAndAddThem()
+        {
+            var u = Unique("vl");
+            var vid = Insert($"insert into DB_Vote(vote,time1,time2,isselect) values('问{u}','2030-01-01','2030-01-31',1)");
+            var b = await SignedIn();
+            Assert.Contains("href=\"title/vote.aspx\"", await b.Get(Admin + "left.aspx"));
+            await b.Get(Title + "vote.aspx");
+            Assert.Contains($"<a href=\"vote_add.aspx?vid={vid}\">问{u}</a></td><td>2030/1/1 0:00:00</td><td>2030/1/31 0:00:00</td><td>是</td>", b.Html);
+            Assert.Contains("<a href=\"vote_add.aspx\">", b.Html);
+        }
+
+        [Fact]
         public async Task PollIsAddedAndEdited()
         {
             var u = Unique("nv");

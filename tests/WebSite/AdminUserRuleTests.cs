@@ -41,6 +41,20 @@ namespace ShopTests.WebSite
         }
 
         [Fact]
+        public async Task CompanyListLinksEachDealerToCompanyManagerToEditAndDelete()
+        {
+            var u = Unique("cl");
+            var company = Insert($"insert into tbCompany(Name,Linker,Telephone,CompanyTypeId,AdminId) values('商{u}','人{u}','010-3',1,0)");
+            var b = await SignedIn();
+            Assert.Contains("href=\"company/companyList.aspx\"", await b.Get(Admin + "left.aspx"));
+            await b.Get(Admin + "company/companyList.aspx");
+            Assert.Contains($"<a href=\"CompanyManager.aspx?id={company}\">商{u}</a></td><td>人{u}</td><td>010-3</td>", b.Html);
+            Assert.Contains($"<a href=\"CompanyManager.aspx?action=del&amp;id={company}\">删除</a>", b.Html);
+            await b.Get(Admin + $"company/CompanyManager.aspx?action=del&id={company}");
+            Assert.DoesNotContain($"商{u}", await b.Get(Admin + "company/" + ScriptTarget(b.Html)));
+        }
+
+        [Fact]
         public async Task UserlistListsTheAdministratorsKeepsTheFirstAndDeletesOthers()
         {
             string one = Administrator(), two = Administrator();

@@ -40,10 +40,10 @@
 <tr id="trAddArticleClass" runat="server" visible="false"><td><a href="title/addnewsclass.aspx" target="main">添加文章分类</a></td></tr>
 <tr id="trArticleClass" runat="server" visible="false"><td><a href="title/newsclass.aspx" target="main">文章分类</a></td></tr>
 <tr id="trAddArticle" runat="server" visible="false"><td><a href="title/addnews.aspx" target="main">添加文章</a></td></tr>
-<tr id="trArticleList" runat="server" visible="false"><td><a href="title/news.aspx" target="main">文章列表</a></td></tr>
+<tr id="trArticleList" runat="server" visible="false"><td><a href="title/news.aspx" target="main">文章列表</a><br /><a href="title/vote.aspx" target="main">在线调查</a></td></tr>
 <tr id="trUserManager" runat="server" visible="false"><th>会员管理</th></tr>
 <tr id="trAddUser" runat="server" visible="false"><td><a href="member/member_add.aspx" target="main">添加会员</a></td></tr>
-<tr id="trUserList" runat="server" visible="false"><td><a href="member/member.aspx" target="main">会员列表</a></td></tr>
+<tr id="trUserList" runat="server" visible="false"><td><a href="member/member.aspx" target="main">会员列表</a><br /><a href="member/member_account.aspx" target="main">会员账户</a></td></tr>
 <tr id="trUserLeaveWord" runat="server" visible="false"><td><a href="member/member_msg.aspx" target="main">会员留言</a></td></tr>
 <tr id="trLeaveWordType" runat="server" visible="false"><td><a href="member/member_msg.aspx" target="main">留言类型</a></td></tr>
 <tr id="trSystemConfiguration" runat="server" visible="false"><th>系统设置</th></tr>
