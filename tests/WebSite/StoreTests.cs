@@ -333,6 +333,23 @@ namespace ShopTests.WebSite
         }
 
         [Fact]
+        public async Task NewsLinksItsTitlesToTheArticlePage()
+        {
+            var cls = Unique("cls");
+            var clsId = Insert($"insert into DB_Newsclass(parentid,classname,languages) values(0,'{cls}',1)");
+            var title = Unique("art");
+            var nid = Insert($"insert into DB_News(typeid,newsname,newscontent,author,visible,languages,updatetime) values({clsId},'{title}','<p>正文{title}</p>','编者',1,1,now())");
+
+            var b = new Browser();
+            await b.Get(Cn + "news.aspx?tid=" + clsId);
+            Assert.Contains($"<a href='news_01.aspx?tid={clsId}&amp;nid={nid}'>{title}</a>", b.Html);
+            await b.Get(Cn + $"news_01.aspx?tid={clsId}&nid={nid}");
+            Assert.Contains($"<a href=\"news.aspx?tid={clsId}\">{cls}</a>", b.Html);
+            Assert.Contains($"<h1>{title}</h1>", b.Html);
+            Assert.Contains($"<p>正文{title}</p>", b.Html);
+        }
+
+        [Fact]
         public async Task CustomerServicePageShowsTheConfiguredAccountsOrMessage()
         {
             var old = new[] { "shopisflower", "shopqq", "shopmessage" }.Select(c => Scalar($"select ifnull({c},'') from DB_Shopconfig where shopid=1")).ToArray();

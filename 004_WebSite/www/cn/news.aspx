@@ -13,7 +13,7 @@
 <form id="form1" runat="server">
 <asp:Label ID="Label1" runat="server" />
 <cl:CustomList ID="productsList" runat="server" OnPageChanged="PageChanged">
-<ItemTemplate><%# Eval("newsname") %> <%# Eval("updatetime", "{0:d}") %></ItemTemplate>
+<ItemTemplate><a href='news_01.aspx?tid=<%# Eval("typeid") %>&amp;nid=<%# Eval("newsid") %>'><%# Eval("newsname") %></a> <%# Eval("updatetime", "{0:d}") %></ItemTemplate>
 </cl:CustomList>
 </form>
 <uc:bottom ID="bottom_1" runat="server" />
