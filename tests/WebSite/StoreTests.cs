@@ -223,6 +223,25 @@ namespace ShopTests.WebSite
         }
 
         [Fact]
+        public async Task CartListsTheShoppersLinesAndItsFormLeadsThroughThePayPageToAnOrderInTheOrderList()
+        {
+            var name = Unique("cart");
+            var product = Product(name, 25, 0);
+            var b = new Browser();
+            await b.Get(Cn + ScriptTarget(await AddToCart(b, product, 2, "红色")));
+            Assert.Contains($">{name}</a><br />红色</td><td>25.00元</td><td>2</td><td>50.00元</td>", b.Html);
+            Assert.Contains("商品总额：50.00", b.Html);
+            var code = b.HiddenFields()["ordercode"];
+
+            await b.PostBack(new Dictionary<string, string> { ["cname"] = "赵六", ["address"] = "珠海路3号", ["pay"] = "2" });
+            Assert.Contains("name=\"cname1\" value=\"赵六\"", b.Html);
+            var oid = Regex.Match(await b.PostBack(new Dictionary<string, string> { ["senddate"] = "2030-01-02" }), "order\\.aspx\\?oid=(\\d+)").Groups[1].Value;
+            Assert.Equal($"1|{oid}|赵六|50.00", Scalar($"select concat(c.flag,'|',c.orderid,'|',o.cname,'|',o.totalprice) from DB_Car c join DB_Order o on o.orderid=c.orderid where c.productid={product}"));
+            await b.PostFields(Cn + "orderlist.aspx", new Dictionary<string, string> { ["orderkey"] = code });
+            Assert.Contains($"order_details.aspx?oid={oid}' target=_blank>{code}</a>", b.Html);
+        }
+
+        [Fact]
         public async Task ProfessionAreaOffersTheCardsZoneAndTakesAnOrderOnlyForTheCardsWholeValue()
         {
             var (area, type) = CardType(Unique("zone"));
