@@ -191,7 +191,7 @@ namespace DAL
         /// <returns></returns>
         public bool ModifyAdminLoginInfo(Admin admin)
         {
-            bool result = true;
+            bool result = false;
             try
             { 
                 string sql = string.Format("update tb_admin set loginCount=loginCount+1,lastLoginTime=getdate(),lastLoginIP=@lastLoginIP where userName=@userName");
@@ -200,8 +200,8 @@ namespace DAL
                     new SqlParameter("@lastLoginIP",admin.LastLoginIP),
                     new SqlParameter("@userName",admin.UserName)
                 };
-                if (Convert.ToInt32(SqlHelper.ExecuteScalar(SqlConnectionString.conn, CommandType.Text, sql, parameters)) > 0)
-                    result = false;
+                if (Convert.ToInt32(SqlHelper.ExecuteNonQuery(SqlConnectionString.conn, CommandType.Text, sql, parameters)) > 0)
+                    result = true;
             }
             catch
             {
@@ -215,7 +215,7 @@ namespace DAL
         /// <returns></returns>
         public bool DeleteAdmin(int id)
         {
-            bool result = true;
+            bool result = false;
             try
             {
                 string sql = string.Format("delete from tb_admin where id=@id"
@@ -224,8 +224,8 @@ namespace DAL
                 {
                     new SqlParameter("@id",id)
                 };
-                if (Convert.ToInt32(SqlHelper.ExecuteScalar(SqlConnectionString.conn, CommandType.Text, sql, parameters)) > 0)
-                    result = false;
+                if (Convert.ToInt32(SqlHelper.ExecuteNonQuery(SqlConnectionString.conn, CommandType.Text, sql, parameters)) > 0)
+                    result = true;
             }
             catch
             {
