@@ -291,7 +291,7 @@ namespace DAL
         /// <param name="user">会员类</param>
         public bool ModifyUserQuestion(User user)
         {
-            bool flag = true;
+            bool flag = false;
             try
             {
                 string sql = string.Format("update tb_user set question=@question,answer=@answer where id=@id");
@@ -300,8 +300,8 @@ namespace DAL
                     new SqlParameter ("@answer",user.Answer),
                     new SqlParameter ("@id",user.Id)
 				};
-                if (Convert.ToInt32(SqlHelper.ExecuteScalar(SqlConnectionString.conn, CommandType.Text, sql, parameters)) > 0)
-                    flag = false;
+                if (Convert.ToInt32(SqlHelper.ExecuteNonQuery(SqlConnectionString.conn, CommandType.Text, sql, parameters)) > 0)
+                    flag = true;
             }
             catch
             {
@@ -316,7 +316,7 @@ namespace DAL
         /// <param name="user">会员类</param>
         public bool ModifyUserPwd(User user)
         {
-            bool flag = true;
+            bool flag = false;
             try
             {
                 string sql = string.Format("update tb_user set userPwd=@userPwd where id=@id");
@@ -324,8 +324,8 @@ namespace DAL
 					new SqlParameter ("@userPwd",user.UserPwd),
                     new SqlParameter ("@id",user.Id)
 				};
-                if (Convert.ToInt32(SqlHelper.ExecuteScalar(SqlConnectionString.conn, CommandType.Text, sql, parameters)) > 0)
-                    flag = false;
+                if (Convert.ToInt32(SqlHelper.ExecuteNonQuery(SqlConnectionString.conn, CommandType.Text, sql, parameters)) > 0)
+                    flag = true;
             }
             catch
             {
