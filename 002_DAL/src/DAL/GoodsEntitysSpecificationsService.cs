@@ -101,6 +101,7 @@ namespace DAL
                     new SqlParameter("@goods",goods),
                     new SqlParameter("@specificationsValue",specificationsValue)
                 };
+                dataTable = SqlHelper.ExecuteDataset(SqlConnectionString.conn, CommandType.Text, sql, pms).Tables[0];
             }
             catch { }
             return dataTable;
