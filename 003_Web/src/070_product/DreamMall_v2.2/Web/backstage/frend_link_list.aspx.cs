@@ -42,17 +42,20 @@ namespace Web.backstage
         protected void Page_Load(object sender, EventArgs e)
         {
             // 判断是否已经登录
-            if (System.Web.HttpContext.Current.Session["admin_user"] == null && System.Web.HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (System.Web.HttpContext.Current.Session["admin_user"] == null || System.Web.HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
 
             if (!IsPostBack)
             { 
                  // 根据URL参数判断下拉框选中项
                 if (Request.QueryString["t"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(),"ssf","<script type=\"text/javascript\">selectIsExitItem(\"selectFrendLink\",\""+ Request.QueryString["t"] +"\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(),"ssf","<script type=\"text/javascript\">selectIsExitItem(\"selectFrendLink\",\""+ HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) +"\");</script>");
 
                 if (Request.QueryString["ps"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(),"sPs","<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\""+ Request.QueryString["ps"] +"\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(),"sPs","<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\""+ HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) +"\");</script>");
 
                 btnDelete.Attributes.Add("disabled","disabled");
 
@@ -218,7 +221,7 @@ namespace Web.backstage
         /// <param name="pViewState">object对象</param>
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter losFormatter = new LosFormatter();
+            LosFormatter losFormatter = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
             StringWriter sw = new StringWriter();
             losFormatter.Serialize(sw, pViewState);
             string viewStateString = sw.ToString();
@@ -236,7 +239,7 @@ namespace Web.backstage
             string viewState = Request.Form.Get("__MSPVSTATE");
             byte[] bytes = Convert.FromBase64String(viewState);
             bytes = Old_App_Code.ViewStateCompression.DeCompress(bytes);
-            LosFormatter losFormatter = new LosFormatter();
+            LosFormatter losFormatter = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
             return losFormatter.Deserialize(Convert.ToBase64String(bytes));
         }
     }
