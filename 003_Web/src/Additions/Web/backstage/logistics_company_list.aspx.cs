@@ -26,12 +26,16 @@ namespace Web.backstage
         protected int ot = 0;
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (System.Web.HttpContext.Current.Session["admin_user"] == null && System.Web.HttpContext.Current.Session["language_version"] == null) ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (System.Web.HttpContext.Current.Session["admin_user"] == null || System.Web.HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
 
             if (!IsPostBack)
             {
-                if (Request.QueryString["t"] != null) ClientScript.RegisterStartupScript(this.GetType(), "sa", "<script type=\"text/javascript\">selectIsExitItem(\"selectLogisticsCompany\",\"" + Request.QueryString["t"] + "\");</script>");
-                if (Request.QueryString["ps"] != null) ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + Request.QueryString["ps"] + "\");</script>");
+                if (Request.QueryString["t"] != null) ClientScript.RegisterStartupScript(this.GetType(), "sa", "<script type=\"text/javascript\">selectIsExitItem(\"selectLogisticsCompany\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) + "\");</script>");
+                if (Request.QueryString["ps"] != null) ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) + "\");</script>");
                 btnDelete.Attributes.Add("disabled", "disabled");
                 LogisticsCompanyBind();
             }
@@ -99,7 +103,7 @@ namespace Web.backstage
         {
 
 
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
 
 
             StringWriter writer = new StringWriter();
@@ -133,7 +137,7 @@ namespace Web.backstage
             bytes = Old_App_Code.ViewStateCompression.DeCompress(bytes);
 
 
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
 
 
             return formatter.Deserialize(Convert.ToBase64String(bytes));
