@@ -24,7 +24,11 @@ namespace Web.backstage
         protected int ot = 1;
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (System.Web.HttpContext.Current.Session["admin_user"] == null && System.Web.HttpContext.Current.Session["language_version"] == null) ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (System.Web.HttpContext.Current.Session["admin_user"] == null || System.Web.HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
 
             if (!IsPostBack)
             {
@@ -90,7 +94,7 @@ namespace Web.backstage
         {
 
 
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
 
 
             StringWriter writer = new StringWriter();
@@ -124,7 +128,7 @@ namespace Web.backstage
             bytes = Old_App_Code.ViewStateCompression.DeCompress(bytes);
 
 
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
 
 
             return formatter.Deserialize(Convert.ToBase64String(bytes));
