@@ -11,6 +11,7 @@ using System.Xml;
 using com.paypal.sdk.services;
 using com.paypal.sdk.util;
 using System.Data.SqlClient;
+using System.Globalization;
 namespace Web.paypal
 {
     public class DoExpressCheckoutByPaypal : System.Web.UI.Page
@@ -68,6 +69,7 @@ namespace Web.paypal
 
                 Session["PAYERID"] = decoder["PAYERID"];
                 Session["Amount"] = decoder["AMT"];
+                Session["Currency"] = decoder["CURRENCYCODE"];
 
                 ECReceiptLink_ServerClick(null, null);
             }
@@ -89,7 +91,7 @@ namespace Web.paypal
             encoder["PAYERID"] = Session["PAYERID"].ToString();
             encoder["AMT"] = Session["Amount"].ToString();
             encoder["PAYMENTACTION"] = Request.QueryString["paymentType"];
-            encoder["CURRENCYCODE"] = Request.QueryString["currency"];
+            encoder["CURRENCYCODE"] = Session["Currency"] as string;
             string pStrrequestforNvp = encoder.Encode();
             string pStresponsenvp = caller.Call(pStrrequestforNvp);
             
@@ -102,9 +104,15 @@ namespace Web.paypal
                 string TransactionID = GetTransactionPara(decoder, "TRANSACTIONID");
                 string orderNo = Request.QueryString["OrderID"];
                 string amt = GetTransactionPara(decoder, "AMT");
-                DataTable tbUser = um.GetUserById((Session["user"] as Models.User).Id);
+                DataTable tbUser = Session["user"] != null ? um.GetUserById((Session["user"] as Models.User).Id) : null;
                 if (Request.QueryString["pt"] == "1")
                 {
+                    DataTable tbPaidOrder = om.GetOrderByOrderNo(orderNo);
+                    if (tbPaidOrder.Rows.Count == 0 || Convert.ToDecimal(amt, CultureInfo.InvariantCulture) < Convert.ToDecimal(tbPaidOrder.Rows[0]["orderTotal"]))
+                    {
+                        Response.Redirect("/member_center/order_info.html?orderNo=" + orderNo);
+                        return;
+                    }
                     om.ModifyPayStatusByOrderNo(orderNo, 1);
                     if (Session["user"] != null)
                     {
@@ -155,6 +163,12 @@ namespace Web.paypal
                 }
                 else if (Request.QueryString["pt"] == "2")//团购订单
                 {
+                    DataTable tbPaidOrder = gbom.GetGroupBuyOrderByOrderNo(orderNo);
+                    if (tbPaidOrder.Rows.Count == 0 || Convert.ToDecimal(amt, CultureInfo.InvariantCulture) < Convert.ToDecimal(tbPaidOrder.Rows[0]["orderTotal"]))
+                    {
+                        Response.Redirect("/member_center/group_buy_order_info.html?orderNo=" + orderNo);
+                        return;
+                    }
                     gbom.ModifyPayStatusByOrderNo(orderNo, 1);
                     if (Session["user"] != null)
                     {
@@ -205,7 +219,7 @@ namespace Web.paypal
                     {
                         er.OrderNo = orderNo;
                         er.ExpenseUser = (Session["user"] as Models.User).Id;
-                        er.ExpenseMoney = Convert.ToDecimal(Request.QueryString["amount"]);
+                        er.ExpenseMoney = Convert.ToDecimal(amt, CultureInfo.InvariantCulture);
                         er.ExpenseRemark = "预存金额";
                         er.ExpenseType = 0;
                         if (erm.AddExpenseRecords(er))//预存款充值及支付状态变更
