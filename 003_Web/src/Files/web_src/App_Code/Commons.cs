@@ -72,7 +72,7 @@ namespace Web.Old_App_Code
                 }
             }
             catch
-            { }
+            { throw; }
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Web.Old_App_Code
                 }
             }
             catch
-            { }
+            { throw; }
         }
     }
 }
