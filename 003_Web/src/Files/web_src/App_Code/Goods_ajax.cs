@@ -62,6 +62,8 @@ namespace Web.Old_App_Code
             StringBuilder sb = new StringBuilder();
             try
             {
+                string jsBtnId = HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(btnId));
+                btnId = HttpUtility.HtmlEncode(btnId);
                 sb.AppendLine("<tr>" +
                     "<td id=\"" + btnId + "at1\" style=\"text-align:center;\">" +
                         "<input id=\"barCode" + btnId + "\" name=\"barCode\" type=\"text\" maxlength=\"50\" onblur=\"checkBarCodeIsRepeat('addBarCode')\" style=\"width:80px;\" />" +
@@ -94,7 +96,7 @@ namespace Web.Old_App_Code
                         "<input id=\"inventory" + btnId + "\" name=\"inventory\" type=\"text\" style=\"width:50px;\" />" +
                     "</td>" +
                     "<td style=\"text-align:center;\">" +
-                        "<a href=\"javascript:void(0);\" class=\"red\" onclick=\"delRow('" + btnId + "')\">删除</a>" +
+                        "<a href=\"javascript:void(0);\" class=\"red\" onclick=\"delRow('" + jsBtnId + "')\">删除</a>" +
                     "</td>" +
                 "</tr>");
 
@@ -216,30 +218,31 @@ namespace Web.Old_App_Code
             try
             {
                 sb.AppendLine("<script language=\"javascript\" type=\"text/javascript\">");
+                priceValue = HttpUtility.JavaScriptStringEncode(priceValue, true);
                 switch (priceType)
                 { 
                     case "salePrice":
                         string[] rowIdsByApp = rowsId.Split(',');
                         for(int i=0;i<rowIdsByApp.Length;i++){
-                            sb.AppendLine("document.getElementById(\"salePrice\"+" + rowIdsByApp[i] + ").value = " + priceValue + ";");
+                            sb.AppendLine("document.getElementById(\"salePrice\"+" + HttpUtility.JavaScriptStringEncode(rowIdsByApp[i], true) + ").value = " + priceValue + ";");
                         }
                     break;
                     case "costPrice":
                         string[] rowIdsByCp = rowsId.Split(',');
                         for(int i=0;i<rowIdsByCp.Length;i++){
-                            sb.AppendLine("document.getElementById(\"costPrice\"+" + rowIdsByCp[i] + ").value = " + priceValue + ";");
+                            sb.AppendLine("document.getElementById(\"costPrice\"+" + HttpUtility.JavaScriptStringEncode(rowIdsByCp[i], true) + ").value = " + priceValue + ";");
                         }
                         break;
                     case "marketPrice":
                         string[] rowIdsByMp = rowsId.Split(',');
                         for(int i=0;i<rowIdsByMp.Length;i++){
-                            sb.AppendLine("document.getElementById(\"marketPrice\"+" + rowIdsByMp[i] + ").value = " + priceValue + ";");
+                            sb.AppendLine("document.getElementById(\"marketPrice\"+" + HttpUtility.JavaScriptStringEncode(rowIdsByMp[i], true) + ").value = " + priceValue + ";");
                         }
                         break;
                     case "inventory":
                         string[] rowIdsByInventory = rowsId.Split(',');
                         for(int i=0;i<rowIdsByInventory.Length;i++){
-                            sb.AppendLine("document.getElementById(\"inventory\"+" + rowIdsByInventory[i] + ").value = " + priceValue + ";");
+                            sb.AppendLine("document.getElementById(\"inventory\"+" + HttpUtility.JavaScriptStringEncode(rowIdsByInventory[i], true) + ").value = " + priceValue + ";");
                         }
                         break;
                 }
@@ -283,6 +286,8 @@ namespace Web.Old_App_Code
             StringBuilder sb = new StringBuilder();
             try
             {
+                barCode = HttpUtility.HtmlEncode(barCode);
+                goodsArtno = HttpUtility.HtmlEncode(goodsArtno);
                 sb.AppendLine("<tr id=\"tr" + rowsId + "\">" +
                     "<td id=\"tr" + rowsId + "at1\" style=\"text-align:center;\">" +
                         "<input name=\"addBarCode\" type=\"text\" maxlength=\"50\" onblur=\"checkBarCodeIsRepeat('addBarCode')\" value=\"" + barCode + "\" style=\"width:80px;\" />" +
@@ -341,6 +346,10 @@ namespace Web.Old_App_Code
             try
             {
                 sb.AppendLine("<script language=\"javascript\" type=\"text/javascript\">");
+                rowsId = HttpUtility.JavaScriptStringEncode(rowsId);
+                firstmoney = HttpUtility.JavaScriptStringEncode(firstmoney, true);
+                secondmoney = HttpUtility.JavaScriptStringEncode(secondmoney, true);
+                inventory = HttpUtility.JavaScriptStringEncode(inventory, true);
                 sb.AppendLine("document.getElementById(\"tr" + rowsId + "at3\").value = " + firstmoney + ";");
                 sb.AppendLine("document.getElementById(\"tr" + rowsId + "at4\").value = " + secondmoney + ";");
                 sb.AppendLine("document.getElementById(\"tr" + rowsId + "at6\").value = " + inventory + ";");
