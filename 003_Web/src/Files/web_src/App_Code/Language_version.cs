@@ -30,7 +30,7 @@ namespace Web.Old_App_Code
                     {
                         for (int i = 0; i < dt.Rows.Count; i++)
                         {
-                            sb.AppendLine("<li onmouseout=\"out(this)\" onmouseover=\"over(this)\" "+ (HttpContext.Current.Session["language_version"] != null ? ((HttpContext.Current.Session["language_version"].ToString()== dt.Rows[i]["id"].ToString()) ? "class=\"onclick\"" : "") : "") +"><a href=\"javascript:void(0);\" onclick=\"ChooseLanguageVersion('" + dt.Rows[i]["id"].ToString() + "')\" title='" + dt.Rows[i]["versionDescribe"].ToString() + "'><img src='" + dt.Rows[i]["versionLogo"].ToString() + "' alt='" + dt.Rows[i]["versionDescribe"].ToString() + "' /></a></li>");
+                            sb.AppendLine("<li onmouseout=\"out(this)\" onmouseover=\"over(this)\" "+ (HttpContext.Current.Session["language_version"] != null ? ((HttpContext.Current.Session["language_version"].ToString()== dt.Rows[i]["id"].ToString()) ? "class=\"onclick\"" : "") : "") +"><a href=\"javascript:void(0);\" onclick=\"ChooseLanguageVersion('" + dt.Rows[i]["id"].ToString() + "')\" title='" + HttpUtility.HtmlEncode(dt.Rows[i]["versionDescribe"].ToString()) + "'><img src='" + HttpUtility.HtmlEncode(dt.Rows[i]["versionLogo"].ToString()) + "' alt='" + HttpUtility.HtmlEncode(dt.Rows[i]["versionDescribe"].ToString()) + "' /></a></li>");
                         }
                     }
                 }
