@@ -11,7 +11,7 @@ namespace Web.cn
             if (context.Session["user"] == null)
                 context.Response.Write("0");
             else
-                context.Response.Write(context.Request.Form["id"]);
+                context.Response.Write(HttpUtility.HtmlEncode(context.Request.Form["id"]));
 
         }
         public bool IsReusable
