@@ -32,19 +32,20 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
+            if (HttpContext.Current.Session["admin_user"] == null)
             {
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
             }
             if (!IsPostBack)
             {
                 if (Request.QueryString["t"] != null)
                 {
-                    ClientScript.RegisterStartupScript(this.GetType(), "sM", "<script type=\"text/javascript\">selectIsExitItem(\"selectMail\",\"" + Request.QueryString["t"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sM", "<script type=\"text/javascript\">selectIsExitItem(\"selectMail\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) + "\");</script>");
                 }
                 if (Request.QueryString["ps"] != null)
                 {
-                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + Request.QueryString["ps"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) + "\");</script>");
                 }
                 btnDelete.Attributes.Add("disabled", "disabled");
                 MailBind();
@@ -160,7 +161,7 @@ namespace Web.backstage
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
             //将视图状态和控件状态呈现为不透明字符串。
-            LosFormatter lf = new LosFormatter();
+            LosFormatter lf = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
             StringWriter sw = new StringWriter();
             lf.Serialize(sw, pViewState);
             string vs = sw.ToString();
@@ -180,7 +181,7 @@ namespace Web.backstage
             string str = Request.Form.Get("__MSPVSTATE");
             byte[] bytes = Convert.FromBase64String(str);
             bytes = Old_App_Code.ViewStateCompression.DeCompress(bytes);
-            LosFormatter lf = new LosFormatter();
+            LosFormatter lf = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
             return lf.Deserialize(Convert.ToBase64String(bytes));
         }
     }
