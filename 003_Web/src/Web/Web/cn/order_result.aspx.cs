@@ -59,7 +59,7 @@ namespace Web.cn
                         {
                             sb.AppendLine("<p class=\"textright\"><input class=\"saile_submit\" type=\"button\" value=\"已支付\" disabled=\"disabled\" /></p>");
                         }
-                        sb.AppendLine("<input id=\"hdfOrderNo\" type=\"hidden\" value=\"" + Request.QueryString["orderNo"] + "\" />");
+                        sb.AppendLine("<input id=\"hdfOrderNo\" type=\"hidden\" value=\"" + HttpUtility.HtmlAttributeEncode(Request.QueryString["orderNo"]) + "\" />");
                         sb.AppendLine("<input id=\"hdfPayment\" type=\"hidden\" value=\"" + dr["payment"] + "\" />");
                         sb.AppendLine("<input id=\"hdfPayBank\" type=\"hidden\" value=\"" + dr["payBank"] + "\" />");
                     }
