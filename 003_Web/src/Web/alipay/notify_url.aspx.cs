@@ -205,7 +205,7 @@ namespace Web.alipay
                     }
                     else
                     {
-                        if (subject == "在线充值" && body == "在线充值")
+                        if (subject == "在线充值" && body == "在线充值" && (trade_status == "TRADE_FINISHED" || trade_status == "TRADE_SUCCESS"))
                         {
                             er.OrderNo = order_no;
                             er.ExpenseUser = (Session["user"] as Models.User).Id;
@@ -258,7 +258,7 @@ namespace Web.alipay
                                     }
                                 }
                         }
-                        else if (order_no.Contains("PM_"))
+                        else if (order_no.Contains("PM_") && (trade_status == "TRADE_FINISHED" || trade_status == "TRADE_SUCCESS"))
                         {
                             om.ModifyPayStatusByOrderNo(order_no, 1);
                             om.ModifyPaymentByOrderNo(order_no, "支付宝", "directPay"); 
