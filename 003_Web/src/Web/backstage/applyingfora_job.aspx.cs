@@ -35,8 +35,11 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);     //如果非正常登录
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");     //如果非正常登录
+                Response.End();
+            }
             if(!IsPostBack)
             {
                 if (Request.QueryString["id"] != null)
@@ -51,7 +54,7 @@ namespace Web.backstage
             try
             {
                 if (Request.QueryString["rid"] != null)
-                    sb.Append("location.href='applyingfora_job_list.aspx?rid=" + Request.QueryString["rid"] + "';");
+                    sb.Append("location.href='applyingfora_job_list.aspx?rid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["rid"])) + "';");
             }
             catch { }
             return sb;
