@@ -20,8 +20,11 @@ namespace Web.backstage
         protected string atId = Guid.Empty.ToString();
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)  //验证用户是否已登录
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);  //会话过期，跳到登录页
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)  //验证用户是否已登录
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");  //会话过期，跳到登录页
+                Response.End();
+            }
             if (!IsPostBack)
             {
                 if (Request.QueryString["ot"] != null && Request.QueryString["atId"] != null)
@@ -156,7 +159,7 @@ namespace Web.backstage
                 {
                     ac.Id = Convert.ToInt32(Request.QueryString["id"]);
                     if (am.ModifyArticle(ac))  //更新文章：更新成功跳到文章列表
-                        ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"更新成功！\");location.href=\"article_list.aspx?atId=" + Request.QueryString["atId"] + "\";</script>");
+                        ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"更新成功！\");location.href=\"article_list.aspx?atId=" + HttpUtility.UrlEncode(Request.QueryString["atId"]) + "\";</script>");
                     else //更新文章：更新失败
                         ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"更新失败！\");</script>");
                 }
@@ -164,7 +167,7 @@ namespace Web.backstage
                 {
                     ac.LanguageVersion = Session["language_version"].ToString();
                     if (am.AddArticle(ac)) //添加文章：添加成功跳到文章列表
-                        ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"添加成功！\");location.href=\"article_list.aspx?atId=" + Request.QueryString["atId"] + "\";</script>");
+                        ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"添加成功！\");location.href=\"article_list.aspx?atId=" + HttpUtility.UrlEncode(Request.QueryString["atId"]) + "\";</script>");
                     else //添加文章：添加失败
                         ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"添加失败！\");</script>");
                 }
