@@ -35,7 +35,7 @@ namespace Web.backstage
 
         protected override void SavePageStateToPersistenceMedium(object pViewState)            //重写ViewState保存方法
         {
-            LosFormatter fmit = new LosFormatter();
+            LosFormatter fmit = new LosFormatter(true, ViewStateCompression.MacKey);
             StringWriter write = new StringWriter();
             fmit.Serialize(write, pViewState);             //得到压缩前的原始Viewstate数据流   
             String vs = write.ToString();
@@ -50,7 +50,7 @@ namespace Web.backstage
             string vvs = Request.Form.Get("__MSPVSTATE");    //取出 VIEWSTATE隐藏域中保存Viewstate数据的变量的值
             byte[] buffer = Convert.FromBase64String(vvs);     //从HTML文本中读String转换成byte[]
             buffer = ViewStateCompression.DeCompress(buffer);     //解压成二进制流
-            LosFormatter lfmter = new LosFormatter();
+            LosFormatter lfmter = new LosFormatter(true, ViewStateCompression.MacKey);
             return lfmter.Deserialize(Convert.ToBase64String(buffer));    //把ViewState信息反序列化成原始的ViewState
         }
 
@@ -60,14 +60,17 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);     //如果非正常登录
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");     //如果非正常登录
+                Response.End();
+            }
             if (!Page.IsPostBack)
             {
                 if (Request.QueryString["t"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sa", "<script type=\"text/javascript\">selectIsExitItem(\"selectArticle\",\"" + Request.QueryString["t"] + "\");</script>");  //下拉列表框的查询
+                    ClientScript.RegisterStartupScript(this.GetType(), "sa", "<script type=\"text/javascript\">selectIsExitItem(\"selectArticle\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) + "\");</script>");  //下拉列表框的查询
                 if (Request.QueryString["ps"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + Request.QueryString["ps"] + "\");</script>");     //下拉列表的显示条数
+                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) + "\");</script>");     //下拉列表的显示条数
                 btnDelete.Attributes.Add("disabled", "disabled");
                 ArticleBind();
             }
