@@ -10,6 +10,11 @@ namespace Web.Old_App_Code
     public class ViewStateCompression
     {
         /// <summary>
+        /// 视图状态校验密钥：各页须用同一个（Mono的LosFormatter把它设为整个网站的校验密钥）
+        /// </summary>
+        public static readonly string MacKey = Guid.NewGuid().ToString("N");
+
+        /// <summary>
         /// GZip压缩
         /// </summary>
         /// <param name="data">ViewState字节</param>

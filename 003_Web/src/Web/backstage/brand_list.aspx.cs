@@ -26,14 +26,17 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["admin_user"] == null && Session["language_version"] == null)
-                Page.ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (Session["admin_user"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
             if (!IsPostBack)
             {
                 if (Request.QueryString["t"] != null)
-                    Page.ClientScript.RegisterStartupScript(this.GetType(), "ssf", "<script type=\"text/javascript\">selectIsExitItem(\"selectBrand\",\"" + Request.QueryString["t"] + "\");</script>");
+                    Page.ClientScript.RegisterStartupScript(this.GetType(), "ssf", "<script type=\"text/javascript\">selectIsExitItem(\"selectBrand\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) + "\");</script>");
                 if (Request.QueryString["ps"] != null)
-                    Page.ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + Request.QueryString["ps"] + "\");</script>");
+                    Page.ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) + "\");</script>");
                 btnDelete.Attributes.Add("disabled", "disabled");
                 BrandBind();
             }
@@ -163,7 +166,7 @@ namespace Web.backstage
 
             vsBytes = Web.Old_App_Code.ViewStateCompression.DeCompress(vsBytes);
 
-            LosFormatter lof = new LosFormatter();
+            LosFormatter lof = new LosFormatter(true, Web.Old_App_Code.ViewStateCompression.MacKey);
             return lof.Deserialize(Convert.ToBase64String(vsBytes));
         }
 
@@ -171,7 +174,7 @@ namespace Web.backstage
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
             // Serialize the state
-            LosFormatter lof = new LosFormatter();
+            LosFormatter lof = new LosFormatter(true, Web.Old_App_Code.ViewStateCompression.MacKey);
             StringWriter sw = new StringWriter();
             lof.Serialize(sw, pViewState);
 
