@@ -22,7 +22,9 @@ namespace Web.cn
         public void ProcessRequest(HttpContext context)
         {
             //验证码验证
-            if (string.Compare(context.Request.Form["code"], context.Session["mlCheckCode"].ToString(), true) != 0)
+            object checkCode = context.Session["mlCheckCode"];
+            context.Session.Remove("mlCheckCode");
+            if (checkCode == null || string.Compare(context.Request.Form["code"], checkCode.ToString(), true) != 0)
             {
                 context.Response.Write("0");
                 return;
@@ -76,7 +78,7 @@ namespace Web.cn
                 title = ele.GetAttribute("value");
 
                 int inBoxNoIsRead = ibm.GetInBoxNoIsReadByAddressee((context.Session["user"] as Models.User).UserName);
-                context.Response.Write("您好，<span class=\"red\">" + (context.Session["user"] as Models.User).UserName + "</span>，欢迎光临 <strong>" + title + "</strong>！" +
+                context.Response.Write("您好，<span class=\"red\">" + HttpUtility.HtmlEncode((context.Session["user"] as Models.User).UserName) + "</span>，欢迎光临 <strong>" + title + "</strong>！" +
                     "&nbsp;<a href=\"/cn/member_center/my_order.html\">[&nbsp;会员中心&nbsp;]</a>&nbsp;<a class=\"mail\" href=\"/cn/member_center/in_box.html\">(<strong>" + inBoxNoIsRead + "</strong>)</a>&nbsp;<a href=\"/cn/user_exit.ashx\">[&nbsp;退出&nbsp;]</a>");
             }
             else

@@ -105,7 +105,7 @@ namespace Web.cn
                             gbscm.ModifyGroupBuyShoopingCartUser(group_buy_shopping_cart_mac, userId);//将游客团购购物车表中的userId设置为会员userId
                         }
                         int inBoxNo = ibm.GetInBoxNoIsReadByAddressee((context.Session["user"] as User).UserName);  //统计会员收件箱中是否已读的邮件数量
-                        context.Response.Write("您好，<span class=\"red\">" + (context.Session["user"] as User).UserName + "</span>，欢迎光临 <strong>NORTHWIND商城</strong>！&nbsp;<a href=\"/cn/member_center/my_order.html\">[&nbsp;会员中心&nbsp;]</a>&nbsp;<a class=\"mail\" href=\"/cn/member_center/in_box.html\">(<strong>" + inBoxNo + "</strong>)</a>&nbsp;<a href=\"/cn/user_exit.ashx\">[&nbsp;退出&nbsp;]</a>"); //注册成功
+                        context.Response.Write("您好，<span class=\"red\">" + HttpUtility.HtmlEncode((context.Session["user"] as User).UserName) + "</span>，欢迎光临 <strong>NORTHWIND商城</strong>！&nbsp;<a href=\"/cn/member_center/my_order.html\">[&nbsp;会员中心&nbsp;]</a>&nbsp;<a class=\"mail\" href=\"/cn/member_center/in_box.html\">(<strong>" + inBoxNo + "</strong>)</a>&nbsp;<a href=\"/cn/user_exit.ashx\">[&nbsp;退出&nbsp;]</a>"); //注册成功
 
                     }
                     else

@@ -82,7 +82,7 @@ namespace Web.cn.UserControl
                 if (Session["user"] != null)
                 {
                     int inBoxNoIsReadNum = ibm.GetInBoxNoIsReadByAddressee((HttpContext.Current.Session["user"] as User).UserName);
-                    sb.AppendLine("您好，<span class=\"red\">" + (HttpContext.Current.Session["user"] as User).UserName + "</span>，欢迎光临 <strong>" + cnEnterpriseSortName + "</strong>！&nbsp;<a href=\"/cn/member_center/my_order.html\">[&nbsp;会员中心&nbsp;]</a>&nbsp;<a class=\"mail\" href=\"/cn/member_center/in_box.html\">(<strong>" + inBoxNoIsReadNum + "</strong>)</a>&nbsp;<a href=\"/cn/user_exit.ashx\">[&nbsp;退出&nbsp;]</a>");
+                    sb.AppendLine("您好，<span class=\"red\">" + HttpUtility.HtmlEncode((HttpContext.Current.Session["user"] as User).UserName) + "</span>，欢迎光临 <strong>" + cnEnterpriseSortName + "</strong>！&nbsp;<a href=\"/cn/member_center/my_order.html\">[&nbsp;会员中心&nbsp;]</a>&nbsp;<a class=\"mail\" href=\"/cn/member_center/in_box.html\">(<strong>" + inBoxNoIsReadNum + "</strong>)</a>&nbsp;<a href=\"/cn/user_exit.ashx\">[&nbsp;退出&nbsp;]</a>");
                 }
                 else//登陆
                 {

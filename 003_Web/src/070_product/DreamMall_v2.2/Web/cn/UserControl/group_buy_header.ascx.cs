@@ -101,7 +101,7 @@ namespace Web.cn.UserControl
                     // 获取收件箱记录数
                     int inBoxNoReadCount = ibm.GetInBoxNoIsReadByAddressee((Session["user"] as User).UserName);
 
-                    user.AppendLine("您好，<span class=\"red\">" + (Session["user"] as User).UserName + "</span>，欢迎光临 <strong>"+ enterpriseShortForm +"</strong>！&nbsp;<a href=\"/cn/member_center/my_order.html\">[&nbsp;会员中心&nbsp;]</a>&nbsp;<a class=\"mail\" href=\"/cn/member_center/in_box.html\">(<strong>" + inBoxNoReadCount + "</strong>)</a>&nbsp;<a href=\"/cn/user_exit.ashx\">[&nbsp;退出&nbsp;]</a>");
+                    user.AppendLine("您好，<span class=\"red\">" + HttpUtility.HtmlEncode((Session["user"] as User).UserName) + "</span>，欢迎光临 <strong>"+ enterpriseShortForm +"</strong>！&nbsp;<a href=\"/cn/member_center/my_order.html\">[&nbsp;会员中心&nbsp;]</a>&nbsp;<a class=\"mail\" href=\"/cn/member_center/in_box.html\">(<strong>" + inBoxNoReadCount + "</strong>)</a>&nbsp;<a href=\"/cn/user_exit.ashx\">[&nbsp;退出&nbsp;]</a>");
                 }
                 else
                     user.AppendLine("您好，欢迎光临 <strong>" + enterpriseShortForm + "</strong>！&nbsp;<a href=\"/cn/login.html?TB_iframe=true&height=370&width=640\" class=\"thickbox\">[<span class=\"red\">登录</span></a> /&nbsp;<a href=\"/cn/register.html?TB_iframe=true&height=370&width=640\" class=\"thickbox\">注册]</a>");
