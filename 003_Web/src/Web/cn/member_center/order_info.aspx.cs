@@ -209,7 +209,7 @@ namespace Web.cn.member_center
 							orderInfo.AppendLine("<tr>");
 							//商品图片
 							DataTable ggDR = ggm.GetGoodGalleryByGoods(Convert.ToInt32(ogRow["gid"]));
-							orderInfo.AppendLine("<td class=\"firsttd\"><img src=\"" + ggDR.Rows[0]["thumbImg"] + "\" alt=\"" + ggDR.Rows[0]["imgAlt"] + "\" /></td>");
+							orderInfo.AppendLine("<td class=\"firsttd\">" + (ggDR.Rows.Count > 0 ? "<img src=\"" + ggDR.Rows[0]["thumbImg"] + "\" alt=\"" + ggDR.Rows[0]["imgAlt"] + "\" />" : "") + "</td>");
 							string thisGoods = "";
 							//商品名称
 							thisGoods += ogRow["goodsName"];
