@@ -71,8 +71,8 @@ namespace Web
                                 foreach (DataRow dr in dt.Rows)
                                 {
                                     sb.AppendLine("<li>");
-                                    sb.AppendLine("<h5>" + dr["userName"] + " <span>" + Convert.ToDateTime(dr["commentTime"]).ToString("yyyy-MM-dd HH:mm:ss") + "</span></h5>");
-                                    sb.AppendLine("<p>" + dr["content"] + "</p>");
+                                    sb.AppendLine("<h5>" + HttpUtility.HtmlEncode(Convert.ToString(dr["userName"])) + " <span>" + Convert.ToDateTime(dr["commentTime"]).ToString("yyyy-MM-dd HH:mm:ss") + "</span></h5>");
+                                    sb.AppendLine("<p>" + HttpUtility.HtmlEncode(Convert.ToString(dr["content"])) + "</p>");
                                     sb.AppendLine("</li>");
                                 }
                                 sb.AppendLine("</ul>");
