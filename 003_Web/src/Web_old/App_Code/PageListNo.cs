@@ -68,8 +68,8 @@ namespace Web.Old_App_Code
                         {
                             if (key != "p")
                             {
-                                strURL1 += "&" + key + "=" + HttpContext.Current.Request.QueryString[key] + "";
-                                strURL2 += "&" + key + "=" + HttpContext.Current.Request.QueryString[key] + "";
+                                strURL1 += "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request.QueryString[key]) + "";
+                                strURL2 += "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request.QueryString[key]) + "";
                             }
                         }
                     }
@@ -97,7 +97,7 @@ namespace Web.Old_App_Code
                             foreach (string key in HttpContext.Current.Request.QueryString.AllKeys)
                             {
                                 if (key != "p")
-                                    strURL += "&" + key + "=" + HttpContext.Current.Request.QueryString[key] + "";
+                                    strURL += "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request.QueryString[key]) + "";
                             }
                         }
                         strURL += "\">" + pi + "</a>";
@@ -115,8 +115,8 @@ namespace Web.Old_App_Code
                         {
                             if (key != "p")
                             {
-                                strURL1 += "&" + key + "=" + HttpContext.Current.Request.QueryString[key] + "";
-                                strURL2 += "&" + key + "=" + HttpContext.Current.Request.QueryString[key] + "";
+                                strURL1 += "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request.QueryString[key]) + "";
+                                strURL2 += "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request.QueryString[key]) + "";
                             }
                         }
                     }
@@ -160,8 +160,8 @@ namespace Web.Old_App_Code
                         {
                             if (key != "p")
                             {
-                                strURL1 += "&" + key + "=" + HttpContext.Current.Request.QueryString[key] + "";
-                                strURL2 += "&" + key + "=" + HttpContext.Current.Request.QueryString[key] + "";
+                                strURL1 += "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request.QueryString[key]) + "";
+                                strURL2 += "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request.QueryString[key]) + "";
                             }
                         }
                     }
@@ -189,7 +189,7 @@ namespace Web.Old_App_Code
                             foreach (string key in HttpContext.Current.Request.QueryString.AllKeys)
                             {
                                 if (key != "p")
-                                    strURL += "&" + key + "=" + HttpContext.Current.Request.QueryString[key] + "";
+                                    strURL += "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request.QueryString[key]) + "";
                             }
                         }
                         strURL += "\">" + pi + "</a>";
@@ -207,8 +207,8 @@ namespace Web.Old_App_Code
                         {
                             if (key != "p")
                             {
-                                strURL1 += "&" + key + "=" + HttpContext.Current.Request.QueryString[key] + "";
-                                strURL2 += "&" + key + "=" + HttpContext.Current.Request.QueryString[key] + "";
+                                strURL1 += "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request.QueryString[key]) + "";
+                                strURL2 += "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request.QueryString[key]) + "";
                             }
                         }
                     }
@@ -222,7 +222,7 @@ namespace Web.Old_App_Code
                     sb.AppendLine("<span class=\"disabled\"> 下一页 </span>");
                     sb.AppendLine("<span class=\"disabled\"> 尾页 </span>");
                 }
-                sb.AppendLine("<input id=\"txtGotoPage\" type=\"text\" maxlength=\"6\" class=\"shorttxt\" onpaste=\"return false\" style=\"ime-mode:disabled\" onkeypress=\"if ((event.keyCode<48 || event.keyCode>57||event.keyCode==46)) event.returnValue=false\" value=\"" + (HttpContext.Current.Request.QueryString["p"] != null ? HttpContext.Current.Request.QueryString["p"] : "") + "\" /><input id=\"btnGotoPage\" type=\"button\" class=\"formButton\" value=\"跳转\" onclick=\"GotoPage(" + PageCount + ");\" />");
+                sb.AppendLine("<input id=\"txtGotoPage\" type=\"text\" maxlength=\"6\" class=\"shorttxt\" onpaste=\"return false\" style=\"ime-mode:disabled\" onkeypress=\"if ((event.keyCode<48 || event.keyCode>57||event.keyCode==46)) event.returnValue=false\" value=\"" + HttpUtility.HtmlEncode(HttpContext.Current.Request.QueryString["p"] != null ? HttpContext.Current.Request.QueryString["p"] : "") + "\" /><input id=\"btnGotoPage\" type=\"button\" class=\"formButton\" value=\"跳转\" onclick=\"GotoPage(" + PageCount + ");\" />");
                 sb.AppendLine("</div>");
             }
             return sb;
