@@ -31,13 +31,15 @@ namespace Web.backstage {
         protected string parentType = "";
 
         protected void Page_Load(object sender, EventArgs e) {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null) {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
             if (!IsPostBack) {
                 if (Request.QueryString["t"] != null)//是否存在匹配下拉框选项
-                    ClientScript.RegisterStartupScript(this.GetType(), "sT", "<script type=\"text/javascript\">selectIsExitItem(\"selectType\",\"" + Request.QueryString["t"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sT", "<script type=\"text/javascript\">selectIsExitItem(\"selectType\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) + "\");</script>");
                 if (Request.QueryString["ps"] != null)//是否存在匹配下拉框选项
-                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + Request.QueryString["ps"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) + "\");</script>");
                 /*返回父级链接*/
                 if (Request.QueryString["pid"] != null) {
                     if (Request.QueryString["pid"] != "00000000-0000-0000-0000-000000000000") {
@@ -136,15 +138,15 @@ namespace Web.backstage {
                     if (cm.DeleteCategory(id))
                         Response.Redirect(p);
                     else
-                        ClientScript.RegisterStartupScript(this.GetType(), "sd", "<script language=\"javascript\" defer>alert('删除失败！');location.href='" + p + "';</script>");
+                        ClientScript.RegisterStartupScript(this.GetType(), "sd", "<script language=\"javascript\" defer>alert('删除失败！');location.href='" + HttpUtility.JavaScriptStringEncode(p) + "';</script>");
                 }
                 else
-                    ClientScript.RegisterStartupScript(this.GetType(), "sd", "<script language=\"javascript\" defer>alert('请先删除下级分类信息！');location.href='" + p + "';</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sd", "<script language=\"javascript\" defer>alert('请先删除下级分类信息！');location.href='" + HttpUtility.JavaScriptStringEncode(p) + "';</script>");
             }
         }
 
         protected override void SavePageStateToPersistenceMedium(object pViewState) {
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, ViewStateCompression.MacKey);
             StringWriter t = new StringWriter();
             formatter.Serialize(t, pViewState);
             String v = t.ToString();
@@ -160,7 +162,7 @@ namespace Web.backstage {
             string viewState = Request.Form.Get("__MSPVSTATE");
             byte[] viewstatebyte = Convert.FromBase64String(viewState);
             viewstatebyte = ViewStateCompression.DeCompress(viewstatebyte);
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, ViewStateCompression.MacKey);
             return formatter.Deserialize(Convert.ToBase64String(viewstatebyte));
         }
     }
