@@ -25,8 +25,11 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
 
             if (!IsPostBack)
                 AdvertisingBind();
@@ -532,7 +535,7 @@ namespace Web.backstage
 
                 XmlNodeList nodes9 = doc.SelectSingleNode("set").ChildNodes;
                 ArrayList al = ArrayList.Adapter(Request.Form["ipushAd"].Split(','));
-                ArrayList al2 = ArrayList.Adapter(Request.Form["ipushAdTitle"].Split(','));
+                ArrayList al2 = ArrayList.Adapter(Request.Form.GetValues("ipushAdTitle"));
                 for (int i = 0; i < nodes9.Count; i++)
                 {
                     XmlElement el24 = nodes9[i] as XmlElement;
@@ -682,9 +685,9 @@ namespace Web.backstage
                 //判断HttpFileCollection的值是否>33是否有要上传的自定义广告
                 if (files.Count > 33)
                 {
-                    string[] hdCustomAd = Request.Form["hdCustomAd"].Split(',');
-                    string[] customAdAlt = Request.Form["customAdAlt"].Split(',');
-                    string[] customAdUrl = Request.Form["customAdUrl"].Split(',');
+                    string[] hdCustomAd = Request.Form.GetValues("hdCustomAd");
+                    string[] customAdAlt = Request.Form.GetValues("customAdAlt");
+                    string[] customAdUrl = Request.Form.GetValues("customAdUrl");
                     adParentNode.RemoveAll();//清空custom_ad标签下全部节点后再保存，再用循环生成各个节点
                     //从HttpFileCollection第33位开始遍历自定义广告的上传文件
                     for (int i = 33; i < files.Count; i++)
@@ -697,7 +700,7 @@ namespace Web.backstage
                             filePath = "/cn/advertising/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + ".jpg";
                             files[i].SaveAs(Server.MapPath(filePath));
                             //最后需要删除原来的图片文件(首行有=0的判断)
-                            if (hdCustomAd.GetValue(j).ToString() != "0")
+                            if (hdCustomAd.GetValue(j).ToString() != "0" && string.Equals(Path.GetDirectoryName(Server.MapPath(hdCustomAd.GetValue(j).ToString())), Server.MapPath("/cn/advertising/").TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
                                 File.Delete(Server.MapPath(hdCustomAd.GetValue(j).ToString()));
                         }
                         else//否则使用已有的图片文件地址
@@ -722,13 +725,16 @@ namespace Web.backstage
 
                 ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"更新成功！\");location.href=\"advertising_set.aspx\";</script>");
             }
-            catch { }
+            catch (Exception)
+            {
+                ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"更新失败！\");</script>");
+            }
         }
 
         #region 压缩ViewState并存入__MSPVSTATE隐藏域
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
 
             System.IO.StringWriter writer = new System.IO.StringWriter();
 
@@ -755,7 +761,7 @@ namespace Web.backstage
 
             bytes = Old_App_Code.ViewStateCompression.DeCompress(bytes);
 
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
 
             return formatter.Deserialize(Convert.ToBase64String(bytes));
         }
