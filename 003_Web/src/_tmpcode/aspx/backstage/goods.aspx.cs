@@ -65,8 +65,11 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
 
             AjaxPro.Utility.RegisterTypeForAjax(typeof(Old_App_Code.Goods_ajax));
 
@@ -789,9 +792,12 @@ namespace Web.backstage
                                 string strFileName = DateTime.Now.ToString("yyyyMMddHHssffffff");
 
                                 //生成路径
-                                gg.BigImg = "/cn/goods/big/" + strFileName + System.IO.Path.GetExtension(hfc[x].FileName);
-                                gg.SmallImg = "/cn/goods/small/" + strFileName + System.IO.Path.GetExtension(hfc[x].FileName);
-                                gg.ThumbImg = "/cn/goods/thumb/" + strFileName + System.IO.Path.GetExtension(hfc[x].FileName);
+                                string strExt = System.IO.Path.GetExtension(hfc[x].FileName).ToLower();
+                                if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".gif", ".png", ".bmp" }, strExt) < 0)
+                                    strExt = ".jpg";
+                                gg.BigImg = "/cn/goods/big/" + strFileName + strExt;
+                                gg.SmallImg = "/cn/goods/small/" + strFileName + strExt;
+                                gg.ThumbImg = "/cn/goods/thumb/" + strFileName + strExt;
 
                                 //保存原始图片
                                 hfc[x].SaveAs(Server.MapPath(gg.BigImg));
@@ -825,7 +831,7 @@ namespace Web.backstage
                         ArrayList arrInputValue = new ArrayList();
                         if (Request.Form["atrributesValue"] != null)
                         {
-                            string[] strInputValue = Request.Form["atrributesValue"].Split(',');
+                            string[] strInputValue = Request.Form.GetValues("atrributesValue");
                             arrInputValue = ArrayList.Adapter(strInputValue);
                         }
 
@@ -880,7 +886,7 @@ namespace Web.backstage
         /// <param name="pViewState">页面视图状态</param>
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter los = new LosFormatter();
+            LosFormatter los = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
 
             //序列化视图状态到文本格式化形式
             System.IO.StringWriter writer = new System.IO.StringWriter();
@@ -905,7 +911,7 @@ namespace Web.backstage
             string str = Request.Form.Get("__MSPVSTATE");
             byte[] byteObj = Convert.FromBase64String(str);
             byteObj = ViewStateCompression.DeCompress(byteObj);
-            LosFormatter los = new LosFormatter();
+            LosFormatter los = new LosFormatter(true, Old_App_Code.ViewStateCompression.MacKey);
             //反序列化视图状态
             return los.Deserialize(Convert.ToBase64String(byteObj));
         }
