@@ -41,7 +41,7 @@ namespace Web.admin {
                 long p = 0;
                 if (HttpContext.Current.Request.Headers["Range"] != null) {
                     HttpContext.Current.Response.StatusCode = 206;
-                    p = long.Parse(HttpContext.Current.Request.Headers["Range"].Replace("bytes=", "").Replace("-", ""));
+                    p = long.Parse(HttpContext.Current.Request.Headers["Range"].Replace("bytes=", "").Split('-')[0]);
                 }
                 if (p != 0) {
                     HttpContext.Current.Response.AddHeader("Content-Range", "bytes " + p.ToString() + "-" + (dataToRead - 1).ToString() + "/" + dataToRead.ToString());
