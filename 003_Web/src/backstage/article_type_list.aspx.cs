@@ -33,15 +33,16 @@ namespace Web.backstage {
         protected void Page_Load(object sender, EventArgs e) {
             if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null) {
                 //验证是否登录
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
             }
 
             if (!IsPostBack) {
                 if (Request.QueryString["t"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sT", "<script type=\"text/javascript\">selectIsExitItem(\"selectType\",\"" + Request.QueryString["t"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sT", "<script type=\"text/javascript\">selectIsExitItem(\"selectType\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) + "\");</script>");
 
                 if (Request.QueryString["ps"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + Request.QueryString["ps"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) + "\");</script>");
 
                 if (Request.QueryString["pid"] != null) {
                     if (Request.QueryString["pid"] != "00000000-0000-0000-0000-000000000000") {
@@ -202,7 +203,7 @@ namespace Web.backstage {
         }
 
         protected override void SavePageStateToPersistenceMedium(object pViewState) {
-            LosFormatter loserFormatter = new LosFormatter();
+            LosFormatter loserFormatter = new LosFormatter(true, Web.Old_App_Code.ViewStateCompression.MacKey);
 
             System.IO.StringWriter writer = new System.IO.StringWriter();
             loserFormatter.Serialize(writer, pViewState);
@@ -222,7 +223,7 @@ namespace Web.backstage {
             byte[] viewStateBeforeDeCompression = System.Convert.FromBase64String(viewState);
             viewStateBeforeDeCompression = Web.Old_App_Code.ViewStateCompression.DeCompress(viewStateBeforeDeCompression);
 
-            LosFormatter loserFormatter = new LosFormatter();
+            LosFormatter loserFormatter = new LosFormatter(true, Web.Old_App_Code.ViewStateCompression.MacKey);
             return (loserFormatter.Deserialize(System.Convert.ToBase64String(viewStateBeforeDeCompression)));
 
         }
