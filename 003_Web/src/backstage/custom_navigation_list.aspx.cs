@@ -35,8 +35,11 @@ namespace Web.backstage
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            if(HttpContext.Current.Session["admin_user"]==null && HttpContext.Current.Session["language_version"]==null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if(HttpContext.Current.Session["admin_user"]==null || HttpContext.Current.Session["language_version"]==null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
 
             if (!IsPostBack)
             {
@@ -135,7 +138,7 @@ namespace Web.backstage
 
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter mFormatter = new LosFormatter();
+            LosFormatter mFormatter = new LosFormatter(true, ViewStateCompression.MacKey);
             StringWriter mWriter = new StringWriter();
 
             mFormatter.Serialize(mWriter, pViewState);
@@ -151,7 +154,7 @@ namespace Web.backstage
             string mViewState = Request.Form.Get("__MSPVSTATE");
             byte[] pViewStateByteArray = Convert.FromBase64String(mViewState);
             pViewStateByteArray = ViewStateCompression.DeCompress(pViewStateByteArray);
-            LosFormatter mFormatter = new LosFormatter();
+            LosFormatter mFormatter = new LosFormatter(true, ViewStateCompression.MacKey);
             object mViewState1 = mFormatter.Deserialize(Convert.ToBase64String(pViewStateByteArray));
             return mViewState1;
         }
