@@ -24,8 +24,11 @@ namespace Web.backstage
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            if(HttpContext.Current.Session["admin_user"]==null && HttpContext.Current.Session["language_version"]==null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if(HttpContext.Current.Session["admin_user"]==null || HttpContext.Current.Session["language_version"]==null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
         }
 
         /// <summary>
@@ -40,7 +43,7 @@ namespace Web.backstage
 
                 foreach (DataRow dr in dt.Rows)
                 {
-                    sb.AppendLine("<option value=\"" + dr["userName"].ToString() + "\">" + dr["userName"].ToString() + "</option>");
+                    sb.AppendLine("<option value=\"" + HttpUtility.HtmlEncode(dr["userName"].ToString()) + "\">" + HttpUtility.HtmlEncode(dr["userName"].ToString()) + "</option>");
                 }
 
             }
