@@ -27,8 +27,11 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
             AjaxPro.Utility.RegisterTypeForAjax(typeof(Region_ajax));
             if (!this.IsPostBack)
             {
@@ -52,7 +55,7 @@ namespace Web.backstage
             {
                 if (Request.QueryString["id"] != null && Request.QueryString["orderNo"] != null)
                 {
-                    sbHTML.AppendLine("<input id=\"btnPrint\" type=\"button\" class=\"formButton\" value=\"打印订单\" onclick=\"javascript:window.open('order_report_forms.aspx?id=" + Request.QueryString["id"] + "&orderNo=" + Request.QueryString["orderNo"] + "');\" />");
+                    sbHTML.AppendLine("<input id=\"btnPrint\" type=\"button\" class=\"formButton\" value=\"打印订单\" onclick=\"javascript:window.open('order_report_forms.aspx?id=" + HttpUtility.UrlEncode(Request.QueryString["id"]) + "&orderNo=" + HttpUtility.UrlEncode(Request.QueryString["orderNo"]) + "');\" />");
                 }
             }
             catch { }
@@ -132,8 +135,8 @@ namespace Web.backstage
                     selectPayment.Value = dr["payment"].ToString();
                     txtDeliveryMoney.Value = dr["deliveryMoney"].ToString();
                     selectPayStatus.Value = dr["payStatus"].ToString();
-                    spanPostscript.InnerHtml = dr["postscript"].ToString();
-                    spOrderRemark.InnerHtml = dr["orderRemark"].ToString();
+                    spanPostscript.InnerText = dr["postscript"].ToString();
+                    spOrderRemark.InnerText = dr["orderRemark"].ToString();
                     selectDeliveryStatus.Value = dr["deliveryStatus"].ToString();
                     selectOrderStatus.Value = dr["orderStatus"].ToString();
                     txtConsignee.Value = dr["consignee"].ToString();
@@ -180,7 +183,7 @@ namespace Web.backstage
                     or.DeliveryWay = Request.Form["deliveryWay"];
                     or.Payment = selectPayment.Value;
                     or.DeliveryMoney = Convert.ToDecimal(txtDeliveryMoney.Value);
-                    or.Postscript = spanPostscript.InnerHtml;
+                    or.Postscript = spanPostscript.InnerText;
                     or.PayStatus = Convert.ToInt32(selectPayStatus.Value);
                     or.DeliveryStatus = Convert.ToInt32(selectDeliveryStatus.Value);
                     or.OrderStatus = Convert.ToInt32(selectOrderStatus.Value);
@@ -195,12 +198,12 @@ namespace Web.backstage
                     if (om.modifyOrder(or))
                         ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"更新成功！\");location.href=\"order_list.aspx\";</script>");
                     else
-                        ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>selectIsExitItem(\"selectUserRank\",\"" + Request.Form["userRank"] + "\");alert(\"更新失败！\");</script>");
+                        ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>selectIsExitItem(\"selectUserRank\",\"" + HttpUtility.JavaScriptStringEncode(Request.Form["userRank"]) + "\");alert(\"更新失败！\");</script>");
                 }
             }
             catch
             {
-                ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>selectIsExitItem(\"selectUserRank\",\"" + Request.Form["userRank"] + "\");alert(\"更新失败！\");</script>");
+                ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>selectIsExitItem(\"selectUserRank\",\"" + HttpUtility.JavaScriptStringEncode(Request.Form["userRank"]) + "\");alert(\"更新失败！\");</script>");
             }
         }
 
