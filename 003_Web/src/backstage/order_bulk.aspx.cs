@@ -20,7 +20,8 @@ namespace Web.backstage {
         protected void Page_Load(object sender, EventArgs e) {
             if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null) {
                 //验证是否登录
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
             }
 
             if (!IsPostBack) {
