@@ -28,14 +28,17 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
             if (!this.IsPostBack)
             {
                 if (Request.QueryString["t"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sa", "<script type=\"text/javascript\">selectIsExitItem(\"selectRecruitment\",\"" + Request.QueryString["t"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sa", "<script type=\"text/javascript\">selectIsExitItem(\"selectRecruitment\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) + "\");</script>");
                 if (Request.QueryString["ps"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + Request.QueryString["ps"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) + "\");</script>");
                 btnDelete.Attributes.Add("disabled", "disabled");
                 RecruitmentBind();
             }
@@ -130,7 +133,7 @@ namespace Web.backstage
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
             // view state is just a LosFormatter object, serialize to string
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, ViewStateCompression.MacKey);
             System.IO.StringWriter writer = new System.IO.StringWriter();
             formatter.Serialize(writer, pViewState);
             string viewStateString = writer.ToString();
@@ -152,7 +155,7 @@ namespace Web.backstage
 
             // ********你自己的ViewState压缩/解压方法********
             bytes = ViewStateCompression.DeCompress(bytes);
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, ViewStateCompression.MacKey);
             return formatter.Deserialize(Convert.ToBase64String(bytes));
         }
         #endregion
