@@ -309,7 +309,7 @@ namespace Web.cn
                             sb.AppendLine("<tr>");
                             sb.AppendLine("<td><a href=\"/cn/goods.html?id=" + dr["gId"] + "\" target=\"_blank\">" + dr["goodsArtno"] + "</a></td>");//ID
                             DataTable dtGallery = ggm.GetGoodGalleryByGoods(Convert.ToInt32(dr["gid"]));
-                            sb.AppendLine("<td><a href=\"/cn/goods.html?id=" + dr["gId"] + "\" target=\"_blank\"><img class=\"proimg\" src=\"" + dtGallery.Rows[0]["thumbImg"] + "\" alt=\"" + dtGallery.Rows[0]["imgAlt"] + "\" /></a></td>");//商品图片
+                            sb.AppendLine("<td><a href=\"/cn/goods.html?id=" + dr["gId"] + "\" target=\"_blank\"><img class=\"proimg\" src=\"" + (dtGallery.Rows.Count > 0 ? dtGallery.Rows[0]["thumbImg"] : "") + "\" alt=\"" + (dtGallery.Rows.Count > 0 ? dtGallery.Rows[0]["imgAlt"] : "") + "\" /></a></td>");//商品图片
                             sb.AppendLine("<td><a href=\"/cn/goods.html?id=" + dr["gId"] + "\" target=\"_blank\">" + dr["goodsName"] + "</a>");
                             DataTable gesTable = gesm.FrontDeskGetGoodsEntitysSpecificationsByGoodsEntitys(Convert.ToInt32(dr["geid"]));//显示规格
                             for (int i = 0; i < gesTable.Rows.Count; i++)
