@@ -275,8 +275,10 @@ namespace Web.cn.UserControl
                 }
                 #endregion
             }
-            catch
+            catch (Exception ex)
             {
+                ModuleNavigationBind.Length = 0;
+                System.Diagnostics.Trace.TraceError(ex.ToString());
             }
             return ModuleNavigationBind;
         }
