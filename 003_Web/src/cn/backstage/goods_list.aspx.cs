@@ -42,14 +42,17 @@ namespace Web.backstage
         protected int ot = 1; //1为降序,2为升序
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
             if (!IsPostBack)
             {
                 if (Request.QueryString["t"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sGs", "<script type=\"text/javascript\">selectIsExitItem(\"selectGoods\",\"" + Request.QueryString["t"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sGs", "<script type=\"text/javascript\">selectIsExitItem(\"selectGoods\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) + "\");</script>");
                 if (Request.QueryString["ps"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + Request.QueryString["ps"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) + "\");</script>");
                 btnDelete.Attributes.Add("disabled", "disabled");
                 GoodsBind();
             }
@@ -78,6 +81,18 @@ namespace Web.backstage
         private static bool IsFieldName(string name)
         {
             return name != null && Regex.IsMatch(name, "^[A-Za-z_][A-Za-z0-9_.]*$");
+        }
+        /// <summary>
+        /// 供应商只能删除自己新增的商品
+        /// </summary>
+        private bool CanDeleteGoods(int goodsId)
+        {
+            Admin admin = Session["admin_user"] as Admin;
+            DataTable dtGroup = agm.GetAdminGroupById(admin.GroupId);
+            if (dtGroup.Rows.Count == 0 || Convert.ToInt32(dtGroup.Rows[0]["isSupplier"]) != 1)
+                return true;
+            DataTable dtGoods = gm.GetGoodsById(goodsId);
+            return dtGoods.Rows.Count > 0 && Convert.ToInt32(dtGoods.Rows[0]["creator"]) == admin.Id;
         }
         /// <summary>
         /// 绑定商品列表
@@ -144,7 +159,7 @@ namespace Web.backstage
                 foreach (string s in array)
                 {
                     DataTable dtGallery = ggm.GetGoodGalleryByGoods(Convert.ToInt32(s));
-                    if (gm.DeleteGoods(Convert.ToInt32(s)))
+                    if (CanDeleteGoods(Convert.ToInt32(s)) && gm.DeleteGoods(Convert.ToInt32(s)))
                     {
                         foreach (DataRow dr in dtGallery.Rows)
                         {
@@ -161,7 +176,7 @@ namespace Web.backstage
             else
             {
                 DataTable dtGallery = ggm.GetGoodGalleryByGoods(Convert.ToInt32(serials));
-                if (gm.DeleteGoods(Convert.ToInt32(serials)))
+                if (CanDeleteGoods(Convert.ToInt32(serials)) && gm.DeleteGoods(Convert.ToInt32(serials)))
                 {
                     foreach (DataRow dr in dtGallery.Rows)
                     {
@@ -192,7 +207,7 @@ namespace Web.backstage
             {
                 case "del":
                     DataTable dtGallery = ggm.GetGoodGalleryByGoods(id);
-                    if (gm.DeleteGoods(id))
+                    if (CanDeleteGoods(id) && gm.DeleteGoods(id))
                     {
                         foreach (DataRow dr in dtGallery.Rows)
                         {
@@ -215,7 +230,7 @@ namespace Web.backstage
         #region // ViewState 的压缩与解压
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter lf = new LosFormatter();
+            LosFormatter lf = new LosFormatter(true, ViewStateCompression.MacKey);
             System.IO.StringWriter writer = new System.IO.StringWriter();
             lf.Serialize(writer, pViewState);
             string vsString = writer.ToString();
@@ -230,7 +245,7 @@ namespace Web.backstage
             byte[] pBytes = System.Convert.FromBase64String(vsString);
             pBytes = ViewStateCompression.DeCompress(pBytes);
             string stateString = System.Convert.ToBase64String(pBytes);
-            LosFormatter lf = new LosFormatter();
+            LosFormatter lf = new LosFormatter(true, ViewStateCompression.MacKey);
             return lf.Deserialize(stateString);
         }
         #endregion
@@ -271,7 +286,10 @@ namespace Web.backstage
 
             try
             {
-                string localFileName = Server.MapPath("/cn/excel/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(fileExcel.PostedFile.FileName));
+                string ext = Path.GetExtension(fileExcel.PostedFile.FileName).ToLower();
+                if (ext != ".xls" && ext != ".xlsx")
+                    return;
+                string localFileName = Server.MapPath("/cn/excel/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + ext);
                 fileExcel.PostedFile.SaveAs(localFileName);
 
 
@@ -294,8 +312,8 @@ namespace Web.backstage
                             m.Origin = row["产地"].ToString();
                             m.IsBest = Convert.ToInt32(row["是否精品"]);
                             m.IsNew = Convert.ToInt32(row["是否新品"]);
-                            m.IsTopSelling = Convert.ToInt32(row["是否上架"]);
-                            m.IsShelves = Convert.ToInt32(row["是否热销"]);
+                            m.IsShelves = Convert.ToInt32(row["是否上架"]);
+                            m.IsTopSelling = Convert.ToInt32(row["是否热销"]);
                             m.IsPromote = Convert.ToInt32(row["是否打折促销"]);
                             m.IsUserDiscount = Convert.ToInt32(row["是否参与会员打折"]);
                             m.IsOrderFromFreight = Convert.ToInt32(row["是否订单满额免运费"]);
@@ -394,8 +412,8 @@ namespace Web.backstage
                             m.Origin = row["产地"].ToString();
                             m.IsBest = Convert.ToInt32(row["是否精品"]);
                             m.IsNew = Convert.ToInt32(row["是否新品"]);
-                            m.IsTopSelling = Convert.ToInt32(row["是否上架"]);
-                            m.IsShelves = Convert.ToInt32(row["是否热销"]);
+                            m.IsShelves = Convert.ToInt32(row["是否上架"]);
+                            m.IsTopSelling = Convert.ToInt32(row["是否热销"]);
                             m.IsPromote = Convert.ToInt32(row["是否打折促销"]);
                             m.IsUserDiscount = Convert.ToInt32(row["是否参与会员打折"]);
                             m.IsOrderFromFreight = Convert.ToInt32(row["是否订单满额免运费"]);
