@@ -65,7 +65,7 @@ namespace Web.backstage
                 if (kwm.DeleteKeyWords(id))
                     Response.Redirect(url);
                 else
-                    ClientScript.RegisterStartupScript(this.GetType(), "sd", "<script language=\"javascript\" defer>alert('删除失败！');location.href='" + url + "';</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sd", "<script language=\"javascript\" defer>alert('删除失败！');location.href='" + HttpUtility.JavaScriptStringEncode(url) + "';</script>");
             }
             else
             {

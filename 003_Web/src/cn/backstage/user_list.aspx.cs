@@ -30,14 +30,17 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
             if (!IsPostBack)
             {
                 if (Request.QueryString["t"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sT", "<script type=\"text/javascript\">selectIsExitItem(\"selectUser\",\"" + Request.QueryString["t"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sT", "<script type=\"text/javascript\">selectIsExitItem(\"selectUser\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) + "\");</script>");
                 if (Request.QueryString["ps"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + Request.QueryString["ps"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) + "\");</script>");
                 btnDelete.Attributes.Add("disabled", "disabled");
                 UserBind();
             }
@@ -132,7 +135,7 @@ namespace Web.backstage
                     if (um.DeleteUser(id))
                         Response.Redirect(url);
                     else
-                        ClientScript.RegisterStartupScript(this.GetType(), "sd", "<script language=\"javascript\" defer>alert('删除失败！');location.href='" + url + "';</script>");
+                        ClientScript.RegisterStartupScript(this.GetType(), "sd", "<script language=\"javascript\" defer>alert('删除失败！');location.href='" + HttpUtility.JavaScriptStringEncode(url) + "';</script>");
                     break;
                 default:
                     break;
@@ -141,7 +144,7 @@ namespace Web.backstage
         #region // ViewState 的压缩与解压
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter lf = new LosFormatter();
+            LosFormatter lf = new LosFormatter(true, ViewStateCompression.MacKey);
             System.IO.StringWriter writer = new System.IO.StringWriter();
             lf.Serialize(writer, pViewState);
             string vsString = writer.ToString();
@@ -156,7 +159,7 @@ namespace Web.backstage
             byte[] pBytes = System.Convert.FromBase64String(vsString);
             pBytes = ViewStateCompression.DeCompress(pBytes);
             string stateString = System.Convert.ToBase64String(pBytes);
-            LosFormatter lf = new LosFormatter();
+            LosFormatter lf = new LosFormatter(true, ViewStateCompression.MacKey);
             return lf.Deserialize(stateString);
         }
         #endregion
