@@ -666,8 +666,8 @@ namespace Web.cn
                 foreach (DataRow item in dt_goodsComment.Rows)
                 {
                     sb.AppendLine("<li>");
-                    sb.AppendLine("<h5>" + item["userName"] + " <span>" + Convert.ToDateTime(item["commentTime"]).ToString("yyyy-MM-dd HH:mm:ss") + " / IP：" + item["commentIP"] + "</span></h5>");
-                    sb.AppendLine("<p>" + item["content"] + "</p>");
+                    sb.AppendLine("<h5>" + HttpUtility.HtmlEncode(item["userName"].ToString()) + " <span>" + Convert.ToDateTime(item["commentTime"]).ToString("yyyy-MM-dd HH:mm:ss") + " / IP：" + HttpUtility.HtmlEncode(item["commentIP"].ToString()) + "</span></h5>");
+                    sb.AppendLine("<p>" + HttpUtility.HtmlEncode(item["content"].ToString()) + "</p>");
                     sb.AppendLine("</li>");
                 }
                 sb.AppendLine("</ul>");
