@@ -54,7 +54,7 @@ namespace Web
 
                         DataTable galleryImgDt = ggm.GetGoodGalleryByGoods(Convert.ToInt32(dr["gid"]));
                         shoppingCartsb.AppendLine("<td><a href=\"/cn/goods.html?id=" + dr["gId"] + "\" target=\"_blank\"><img src=\""
-                            + galleryImgDt.Rows[0]["thumbImg"] + "\" alt=\"" + galleryImgDt.Rows[0]["imgAlt"] + "\" /></a></td>");
+                            + (galleryImgDt.Rows.Count > 0 ? galleryImgDt.Rows[0]["thumbImg"] : "") + "\" alt=\"" + (galleryImgDt.Rows.Count > 0 ? galleryImgDt.Rows[0]["imgAlt"] : "") + "\" /></a></td>");
 
                         shoppingCartsb.AppendLine("<td><a href=\"/cn/goods.html?id=" + dr["gId"] + "\" target=\"_blank\">" + dr["goodsName"] + "</a>");
 
