@@ -10,7 +10,7 @@ namespace Web.cn.member_center
     /// </summary>
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     [WebService(Namespace = "http://tempuri.org/")]
-    public class points_for_confirm_receiving : IHttpHandler
+    public class points_for_confirm_receiving : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         protected PointsForOrderManager om = new PointsForOrderManager();
         /// <summary>
@@ -19,7 +19,7 @@ namespace Web.cn.member_center
         /// <param name="context"></param>
         public void ProcessRequest(HttpContext context)
         {
-            if (context.Request.Form["orderNo"] != null)
+            if (context.Request.Form["orderNo"] != null && context.Session["user"] != null)
             {
                 if (om.ModifyOrderStatusAndDeliveryStatusByOrderNo(context.Request.Form["orderNo"], 1, 2))
                 {

@@ -24,7 +24,7 @@ namespace Web.cn.member_center {
         protected GroupBuyOrderManager gbom = new GroupBuyOrderManager(); //声明团购订单表管理器
 
         public void ProcessRequest(HttpContext context) {
-            if (context.Request.Form["orderNo"] != null) {
+            if (context.Request.Form["orderNo"] != null && context.Session["user"] != null) {
                 if (context.Request.Form["orderNo"].Contains("PM_")) {
                     if (om.ModifyOrderStatusAndDeliveryStatusByOrderNo(context.Request.Form["orderNo"], 1, 2)) {
                         //配置邮件发送参数
