@@ -28,14 +28,17 @@ namespace Web.backstage
         protected int ot = 0;
         protected void Page_Load(object sender, System.EventArgs e)
         {
-            if (System.Web.HttpContext.Current.Session["admin_user"] == null && System.Web.HttpContext.Current.Session["language_version"] == null)
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (System.Web.HttpContext.Current.Session["admin_user"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
             if (!IsPostBack)
             {
                 if (Request.QueryString["t"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sa", "<script type=\"text/javascript\">selectIsExitItem(\"selectAdmin\",\"" + Request.QueryString["t"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sa", "<script type=\"text/javascript\">selectIsExitItem(\"selectAdmin\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["t"]) + "\");</script>");
                 if (Request.QueryString["ps"] != null)
-                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + Request.QueryString["ps"] + "\");</script>");
+                    ClientScript.RegisterStartupScript(this.GetType(), "sPs", "<script type=\"text/javascript\">selectIsExitItem(\"selectPageSize\",\"" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ps"]) + "\");</script>");
                 btnDelete.Attributes.Add("disabled", "disabled");
                 AdminBind();
             }
@@ -117,7 +120,7 @@ namespace Web.backstage
         }
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter los = new LosFormatter();
+            LosFormatter los = new LosFormatter(true, ViewStateCompression.MacKey);
             System.IO.StringWriter sw = new System.IO.StringWriter();
             los.Serialize(sw, pViewState);
             string viewStateStr = sw.ToString();
@@ -131,7 +134,7 @@ namespace Web.backstage
             string viewState = Request.Form.Get("__MSPVSTATE");
             byte[] bytes = Convert.FromBase64String(viewState);
             bytes = ViewStateCompression.DeCompress(bytes);
-            LosFormatter los = new LosFormatter();
+            LosFormatter los = new LosFormatter(true, ViewStateCompression.MacKey);
             return los.Deserialize(Convert.ToBase64String(bytes));
         }
     }
