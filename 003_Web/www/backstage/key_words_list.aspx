@@ -17,7 +17,7 @@ function GotoPage(n) { var p = parseInt(document.getElementById("txtGotoPage").v
 <ItemTemplate>
 <tr>
 <td><%# Eval("id") %></td>
-<td><%# Eval("keyWord") %></td>
+<td><%# Server.HtmlEncode(Eval("keyWord").ToString()) %></td>
 <td><%# Eval("clickCount") %></td>
 <td><%# Convert.ToInt32(Eval("isShow")) == 1 ? "是" : "否" %></td>
 <td><a href="key_words.aspx?ot=ed&id=<%# Eval("id") %>">编辑</a>

@@ -242,7 +242,7 @@ namespace Web.cn.UserControl
                 DataTable dt = kwm.GetKeyWordsByTopAndIsShow(10, 1);
                 foreach (DataRow dr in dt.Rows)
                 {
-                    sb.AppendLine("<a href=\"/cn/goods_list.html?kw=" + System.Web.HttpUtility.UrlEncode(dr["keyWord"].ToString()) + "\" class=\"red\">" + dr["keyWord"] + "</a>");
+                    sb.AppendLine("<a href=\"/cn/goods_list.html?kw=" + System.Web.HttpUtility.UrlEncode(dr["keyWord"].ToString()) + "\" class=\"red\">" + System.Web.HttpUtility.HtmlEncode(dr["keyWord"].ToString()) + "</a>");
                 }
                 sb.AppendLine("</p>");
             }
