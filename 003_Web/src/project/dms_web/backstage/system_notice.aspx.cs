@@ -9,7 +9,12 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null) ClientScript.RegisterStartupScript(GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+                return;
+            }
             if (!IsPostBack) SystemNoticeBind();
         }
 
