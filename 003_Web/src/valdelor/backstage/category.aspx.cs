@@ -25,9 +25,10 @@ namespace Web.backstage
         protected CategoryAdManager cam = new CategoryAdManager();
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
             {
-                ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
             }
             if (!IsPostBack)
             {
@@ -74,36 +75,36 @@ namespace Web.backstage
 
                         sbHtml.AppendLine("<tr><td colspan=\"4\">分类广告</td></tr>");
                         sbHtml.AppendLine("<tr><td rowspan=\"3\" class=\"td_title1\">幻灯片左侧广告：</td><td rowspan=\"3\" class=\"td_content1\" style=\"width: 40%\"><img style=\"width: 186px;\" src=\"" + (dtCategoryAd.Rows.Count == 0 ? "/cn/category_ad/ChannelSlidesLeft.jpg" : dtCategoryAd.Rows[0]["slidesLeft"].ToString()) + "\" /></td><td class=\"td_title1\">图片路径：</td><td class=\"td_content1\"><input name=\"categoryAd\" type=\"file\" class=\"file\" /><br /><span class=\"imgClass\">图片大小：186*350 分辨率：72像素 格式：jpg,bmp,gif,png</span></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesLeftAlt"].ToString()) + "\" /></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesLeftUrl"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesLeftAlt"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesLeftUrl"].ToString()) + "\" /></td></tr>");
 
                         sbHtml.AppendLine("<tr><td rowspan=\"3\" class=\"td_title1\">幻灯片广告一：</td><td rowspan=\"3\" class=\"td_content1\" style=\"width: 40%\"><img style=\"width: 405px;\" src=\"" + (dtCategoryAd.Rows.Count == 0 ? "/cn/category_ad/ChannelSlides1.jpg" : dtCategoryAd.Rows[0]["slidesOne"].ToString()) + "\" /></td><td class=\"td_title1\">图片路径：</td><td class=\"td_content1\"><input name=\"categoryAd\" type=\"file\" class=\"file\" /><br /><span class=\"imgClass\">图片大小：810*350 分辨率：72像素 格式：jpg,bmp,gif,png</span></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesOneAlt"].ToString()) + "\" /></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesOneUrl"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesOneAlt"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesOneUrl"].ToString()) + "\" /></td></tr>");
 
                         sbHtml.AppendLine("<tr><td rowspan=\"3\" class=\"td_title1\">幻灯片广告二：</td><td rowspan=\"3\" class=\"td_content1\" style=\"width: 40%\"><img style=\"width: 405px;\" src=\"" + (dtCategoryAd.Rows.Count == 0 ? "/cn/category_ad/ChannelSlides2.jpg" : dtCategoryAd.Rows[0]["slidesTwo"].ToString()) + "\" /></td><td class=\"td_title1\">图片路径：</td><td class=\"td_content1\"><input name=\"categoryAd\" type=\"file\" class=\"file\" /><br /><span class=\"imgClass\">图片大小：810*350 分辨率：72像素 格式：jpg,bmp,gif,png</span></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesTwoAlt"].ToString()) + "\" /></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesTwoUrl"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesTwoAlt"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["slidesTwoUrl"].ToString()) + "\" /></td></tr>");
 
                         sbHtml.AppendLine("<tr><td rowspan=\"3\" class=\"td_title1\">分类广告一：</td><td rowspan=\"3\" class=\"td_content1\" style=\"width: 40%\"><img style=\"width: 190px;\" src=\"" + (dtCategoryAd.Rows.Count == 0 ? "/cn/category_ad/ChannelCategory1.jpg" : dtCategoryAd.Rows[0]["categoryOne"].ToString()) + "\" /></td><td class=\"td_title1\">图片路径：</td><td class=\"td_content1\"><input name=\"categoryAd\" type=\"file\" class=\"file\" /><br /><span class=\"imgClass\">图片大小：380*520 分辨率：72像素 格式：jpg,bmp,gif,png</span></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryOneAlt"].ToString()) + "\" /></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryOneUrl"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryOneAlt"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryOneUrl"].ToString()) + "\" /></td></tr>");
 
                         sbHtml.AppendLine("<tr><td rowspan=\"3\" class=\"td_title1\">分类广告二：</td><td rowspan=\"3\" class=\"td_content1\" style=\"width: 40%\"><img style=\"width: 190px;\" src=\"" + (dtCategoryAd.Rows.Count == 0 ? "/cn/category_ad/ChannelCategory2.jpg" : dtCategoryAd.Rows[0]["categoryTwo"].ToString()) + "\" /></td><td class=\"td_title1\">图片路径：</td><td class=\"td_content1\"><input name=\"categoryAd\" type=\"file\" class=\"file\" /><br /><span class=\"imgClass\">图片大小：380*520 分辨率：72像素 格式：jpg,bmp,gif,png</span></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryTwoAlt"].ToString()) + "\" /></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryTwoUrl"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryTwoAlt"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryTwoUrl"].ToString()) + "\" /></td></tr>");
 
                         sbHtml.AppendLine("<tr><td rowspan=\"3\" class=\"td_title1\">分类广告三：</td><td rowspan=\"3\" class=\"td_content1\" style=\"width: 40%\"><img style=\"width: 190px;\" src=\"" + (dtCategoryAd.Rows.Count == 0 ? "/cn/category_ad/ChannelCategory3.jpg" : dtCategoryAd.Rows[0]["categoryThree"].ToString()) + "\" /></td><td class=\"td_title1\">图片路径：</td><td class=\"td_content1\"><input name=\"categoryAd\" type=\"file\" class=\"file\" /><br /><span class=\"imgClass\">图片大小：380*520 分辨率：72像素 格式：jpg,bmp,gif,png</span></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryThreeAlt"].ToString()) + "\" /></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryThreeUrl"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryThreeAlt"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryThreeUrl"].ToString()) + "\" /></td></tr>");
 
                         sbHtml.AppendLine("<tr><td rowspan=\"3\" class=\"td_title1\">分类广告四：</td><td rowspan=\"3\" class=\"td_content1\" style=\"width: 40%\"><img style=\"width: 190px;\" src=\"" + (dtCategoryAd.Rows.Count == 0 ? "/cn/category_ad/ChannelCategory4.jpg" : dtCategoryAd.Rows[0]["categoryFour"].ToString()) + "\" /></td><td class=\"td_title1\">图片路径：</td><td class=\"td_content1\"><input name=\"categoryAd\" type=\"file\" class=\"file\" /><br /><span class=\"imgClass\">图片大小：380*520 分辨率：72像素 格式：jpg,bmp,gif,png</span></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryFourAlt"].ToString()) + "\" /></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryFourUrl"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryFourAlt"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["categoryFourUrl"].ToString()) + "\" /></td></tr>");
 
                         sbHtml.AppendLine("<tr><td rowspan=\"3\" class=\"td_title1\">中间广告：</td><td rowspan=\"3\" class=\"td_content1\" style=\"width: 40%\"><img style=\"width: 380px;\" src=\"" + (dtCategoryAd.Rows.Count == 0 ? "/cn/category_ad/ChannelMiddle.jpg" : dtCategoryAd.Rows[0]["middle"].ToString()) + "\" /></td><td class=\"td_title1\">图片路径：</td><td class=\"td_content1\"><input name=\"categoryAd\" type=\"file\" class=\"file\" /><br /><span class=\"imgClass\">图片大小：1000*310 分辨率：72像素 格式：jpg,bmp,gif,png<br >提示：高度可自定</span></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["middleAlt"].ToString()) + "\" /></td></tr>");
-                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + (dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["middleUrl"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">图片描述：</td><td class=\"td_content1\"> <input name=\"categoryAdAlt\" type=\"text\" class=\"file\" maxlength=\"50\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["middleAlt"].ToString()) + "\" /></td></tr>");
+                        sbHtml.AppendLine("<tr><td class=\"td_title1\">链接地址：</td><td class=\"td_content1\"><input name=\"categoryAdUrl\" type=\"text\" class=\"file\" maxlength=\"200\" value=\"" + HttpUtility.HtmlEncode(dtCategoryAd.Rows.Count == 0 ? "" : dtCategoryAd.Rows[0]["middleUrl"].ToString()) + "\" /></td></tr>");
                     }
                     else if (Request.QueryString["pid"] == "00000000-0000-0000-0000-000000000000" && Request.QueryString["ot"] == "ad")
                     {
@@ -224,7 +225,7 @@ namespace Web.backstage
                 }
                 else if (Request.QueryString["pid"] != null)
                 {
-                    sbLocation.Append("location.href='category_list.aspx?pid=" + Request.QueryString["pid"] + "';");
+                    sbLocation.Append("location.href='category_list.aspx?pid=" + HttpUtility.UrlEncode(Request.QueryString["pid"]) + "';");
                 }
             }
             catch
@@ -306,6 +307,14 @@ namespace Web.backstage
             }
         }
 
+        private static string GetImageExtension(string fileName)
+        {
+            string ext = Path.GetExtension(fileName).ToLower();
+            if (ext == ".jpg" || ext == ".jpeg" || ext == ".gif" || ext == ".png" || ext == ".bmp")
+                return ext;
+            return ".jpg";
+        }
+
         /// <summary>
         /// 确认按钮
         /// </summary>
@@ -367,8 +376,8 @@ namespace Web.backstage
                         {
                             ArrayList alAd;
                             ArrayList alAdUrl;
-                            alAd = ArrayList.Adapter(Request.Form["categoryAdAlt"].Split(','));
-                            alAdUrl = ArrayList.Adapter(Request.Form["categoryAdUrl"].Split(','));
+                            alAd = ArrayList.Adapter(Request.Form.GetValues("categoryAdAlt"));
+                            alAdUrl = ArrayList.Adapter(Request.Form.GetValues("categoryAdUrl"));
 
                             DataTable dtCategoryAd = cam.GetCategoryAdByCategory(Request.QueryString["id"]);
                             Models.CategoryAd ca = new Models.CategoryAd();
@@ -418,7 +427,7 @@ namespace Web.backstage
                                 ca.Category = Request.QueryString["id"];
                                 if (hfc[0].FileName != "")
                                 {
-                                    ca.SlidesLeft = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[0].FileName);
+                                    ca.SlidesLeft = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[0].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -429,7 +438,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[1].FileName != "")
                                 {
-                                    ca.SlidesOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[1].FileName);
+                                    ca.SlidesOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[1].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -440,7 +449,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[2].FileName != "")
                                 {
-                                    ca.SlidesTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[2].FileName);
+                                    ca.SlidesTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[2].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -451,7 +460,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[3].FileName != "")
                                 {
-                                    ca.CategoryOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[3].FileName);
+                                    ca.CategoryOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[3].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -462,7 +471,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[4].FileName != "")
                                 {
-                                    ca.CategoryTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[4].FileName);
+                                    ca.CategoryTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[4].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -473,7 +482,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[5].FileName != "")
                                 {
-                                    ca.CategoryThree = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[5].FileName);
+                                    ca.CategoryThree = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[5].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -484,7 +493,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[6].FileName != "")
                                 {
-                                    ca.CategoryFour = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[6].FileName);
+                                    ca.CategoryFour = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[6].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -495,7 +504,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[7].FileName != "")
                                 {
-                                    ca.Middle = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[7].FileName);
+                                    ca.Middle = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[7].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -556,8 +565,8 @@ namespace Web.backstage
                         {
                             ArrayList alAd;
                             ArrayList alAdUrl;
-                            alAd = ArrayList.Adapter(Request.Form["categoryAdAlt"].Split(','));
-                            alAdUrl = ArrayList.Adapter(Request.Form["categoryAdUrl"].Split(','));
+                            alAd = ArrayList.Adapter(Request.Form.GetValues("categoryAdAlt"));
+                            alAdUrl = ArrayList.Adapter(Request.Form.GetValues("categoryAdUrl"));
 
                             DataTable dtCategory = cm.GetCategoryByCategoryIdentity(cg.CategoryIdentity);
                             Models.CategoryAd ca = new Models.CategoryAd();
@@ -581,7 +590,7 @@ namespace Web.backstage
 
                             if (hfc[0].FileName != "")
                             {
-                                ca.SlidesLeft = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[0].FileName);
+                                ca.SlidesLeft = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[0].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -592,7 +601,7 @@ namespace Web.backstage
                             }
                             if (hfc[1].FileName != "")
                             {
-                                ca.SlidesOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[1].FileName);
+                                ca.SlidesOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[1].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -603,7 +612,7 @@ namespace Web.backstage
                             }
                             if (hfc[2].FileName != "")
                             {
-                                ca.SlidesTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[2].FileName);
+                                ca.SlidesTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[2].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -614,7 +623,7 @@ namespace Web.backstage
                             }
                             if (hfc[3].FileName != "")
                             {
-                                ca.CategoryOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[3].FileName);
+                                ca.CategoryOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[3].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -625,7 +634,7 @@ namespace Web.backstage
                             }
                             if (hfc[4].FileName != "")
                             {
-                                ca.CategoryTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[4].FileName);
+                                ca.CategoryTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[4].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -636,7 +645,7 @@ namespace Web.backstage
                             }
                             if (hfc[5].FileName != "")
                             {
-                                ca.CategoryThree = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[5].FileName);
+                                ca.CategoryThree = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[5].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -647,7 +656,7 @@ namespace Web.backstage
                             }
                             if (hfc[6].FileName != "")
                             {
-                                ca.CategoryFour = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[6].FileName);
+                                ca.CategoryFour = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[6].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -658,7 +667,7 @@ namespace Web.backstage
                             }
                             if (hfc[7].FileName != "")
                             {
-                                ca.Middle = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Path.GetExtension(hfc[7].FileName);
+                                ca.Middle = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[7].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
