@@ -45,7 +45,7 @@ namespace Web.cn
                         if (Convert.ToInt32(dr["payStatus"]) == 0) result.AppendLine("<p class=\"textright\"><input id=\"btnOrderPay\" type=\"submit\" class=\"saile_submit\" value=\"立即兑换\" /></p>");
                         else if (Convert.ToInt32(dr["payStatus"]) == 1) result.AppendLine("<p class=\"textright\"><input class=\"saile_submit\" type=\"button\" value=\"已兑换\" disabled=\"disabled\" /></p>");
                         result.AppendLine("<input id=\"hdfOrderNo\" type=\"hidden\" value=\"" + Request.QueryString["orderNo"] + "\" />");
-                        result.AppendLine("<input id=\"hdfPayment\" type=\"hidden\" value=\"" + Request.QueryString["pay_bank"] + "\" />");
+                        result.AppendLine("<input id=\"hdfPayment\" type=\"hidden\" value=\"" + HttpUtility.HtmlAttributeEncode(Request.QueryString["pay_bank"]) + "\" />");
                     }
                 }
             }
