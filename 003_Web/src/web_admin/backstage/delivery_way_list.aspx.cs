@@ -28,8 +28,11 @@ namespace Web.backstage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                Page.ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
             if (!IsPostBack)
             {
                 btnDelete.Attributes.Add("disabled", "disabled");
@@ -114,7 +117,7 @@ namespace Web.backstage
         /// <param name="pViewState"></param>
         protected override void SavePageStateToPersistenceMedium(object pViewState)
         {
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, Web.Old_App_Code.ViewStateCompression.MacKey);
             StringWriter writer = new StringWriter();
             formatter.Serialize(writer, pViewState);
             string viewState = writer.ToString();
@@ -133,7 +136,7 @@ namespace Web.backstage
             string viewState = Request.Form.Get("__MSPVSTATE");
             byte[] bytes = Convert.FromBase64String(viewState);
             bytes = Web.Old_App_Code.ViewStateCompression.DeCompress(bytes);
-            LosFormatter formatter = new LosFormatter();
+            LosFormatter formatter = new LosFormatter(true, Web.Old_App_Code.ViewStateCompression.MacKey);
             return formatter.Deserialize(Convert.ToBase64String(bytes));
         }
 
