@@ -100,7 +100,7 @@ namespace Web.backstage
                     {
                         if (fileLinkLogo.PostedFile.FileName != "")
                         {
-                            if(dt.Rows.Count>0)
+                            if(dt.Rows.Count>0 && dt.Rows[0]["linkLogo"].ToString() != "")
                                 File.Delete(Server.MapPath(dt.Rows[0]["linkLogo"].ToString()));
                             fileLinkLogo.PostedFile.SaveAs(Server.MapPath(fl.LinkLogo));
                         }
