@@ -261,9 +261,12 @@ namespace Web.backstage
                         GoodGallery gg = new Models.GoodGallery();
                         gg.Goods = gs.Id;
                         string fileName = DateTime.Now.ToString("yyyyMMddHHssffffff");
-                        gg.BigImg = "/cn/goods/big/" + fileName + System.IO.Path.GetExtension(imgFiles[i].FileName);
-                        gg.SmallImg = "/cn/goods/small/" + fileName + System.IO.Path.GetExtension(imgFiles[i].FileName);
-                        gg.ThumbImg = "/cn/goods/thumb/" + fileName + System.IO.Path.GetExtension(imgFiles[i].FileName);
+                        string imgExt = System.IO.Path.GetExtension(imgFiles[i].FileName);
+                        if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, imgExt.ToLowerInvariant()) < 0)
+                            imgExt = ".jpg";
+                        gg.BigImg = "/cn/goods/big/" + fileName + imgExt;
+                        gg.SmallImg = "/cn/goods/small/" + fileName + imgExt;
+                        gg.ThumbImg = "/cn/goods/thumb/" + fileName + imgExt;
                         imgFiles[i].SaveAs(Server.MapPath(gg.BigImg));
 
 
