@@ -86,7 +86,7 @@ namespace WebSite.admin.product
                 {
                     SQLAccess.DoSql("delete from DB_Spe where speid=" + ToSqlNumber(Request.QueryString["sid"].ToString()));
                 }
-                Response.Write("<script language='javascript'>window.location.href='goods_add.aspx?pid=" + Request.QueryString["pid"] + "';</script>");
+                Response.Write("<script language='javascript'>window.location.href='goods_add.aspx?pid=" + ToSqlNumber(Request.QueryString["pid"]) + "';</script>");
                 Response.End();
             }
         }
@@ -254,16 +254,16 @@ namespace WebSite.admin.product
             if (Request.QueryString["pid"] != null)
             {
                 SQLAccess.DoSql("update DB_Shoppro set typeid=" + BTypeID + ",proname='" + re.replace(proname.Value) + "',procode='" + re.replace(procode.Value) + "',propinpai=" + this.propinpai.SelectedValue + "," +
-                    "proprice1=" + re.replace(proprice1.Value) + ",proprice5=" + "0" + ",proprice3=" + "0" + ",proscore1=" + re.replace(proscore1.Value) + ",proscore2=" + re.replace(proscore2.Value) + ",proprice4=" + re.replace(proprice4.Text) + "," +
+                    "proprice1=" + ToSqlNumber(proprice1.Value) + ",proprice5=" + "0" + ",proprice3=" + "0" + ",proscore1=" + ToSqlNumber(proscore1.Value) + ",proscore2=" + ToSqlNumber(proscore2.Value) + ",proprice4=" + ToSqlNumber(proprice4.Text) + "," +
                     "promsg='" + re.replace(promsg.Text) + "',iscuxao=" + (iscuxao.Checked == true ? "1" : "0") + ",prodate1='" + re.replace(prodate1.Text) + "',prodate2='" + re.replace(prodate2.Text) + "',propic1='" + re.replace(bigpic.Text) + "',propic2='" + re.replace(smallpic.Text) +"', ProfessionAreaTypeId = "+ddlProfessionAreaType.SelectedItem.Value+ " where proid=" + ToSqlNumber(Request.QueryString["pid"]));
-                Response.Write("<script language='javascript'>alert('产品信息修改成功');window.location.href='goods_add.aspx?pid=" + Request.QueryString["pid"] + "';</script>");
+                Response.Write("<script language='javascript'>alert('产品信息修改成功');window.location.href='goods_add.aspx?pid=" + ToSqlNumber(Request.QueryString["pid"]) + "';</script>");
                 Response.End();
             }
             else
             {
                 SQLAccess.DoSql("insert into DB_Shoppro ([proid],proname,procode,typeid,propinpai,proprice1,proprice3,proscore1,proscore2,proprice4,iscuxao,prodate1,prodate2,propic1,propic2,proku1,proku2,proisshow,proisp,visible,updatetime,languages,proprice5,promsg,ProfessionAreaTypeId) values ("+
                     "" + proid.ToString() + ",'" + re.replace(proname.Value) + "','" + re.replace(upcode.ToString()) + "',"+
-                    "" + BTypeID + "," + re.replace(this.propinpai.SelectedValue) + "," + re.replace(proprice1.Value) + "," + "0" + "," + re.replace(proscore1.Value) + "," + re.replace(proscore2.Value) + "," + re.replace(proprice4.Text) + "," +
+                    "" + BTypeID + "," + re.replace(this.propinpai.SelectedValue) + "," + ToSqlNumber(proprice1.Value) + "," + "0" + "," + ToSqlNumber(proscore1.Value) + "," + ToSqlNumber(proscore2.Value) + "," + ToSqlNumber(proprice4.Text) + "," +
                     "" + (iscuxao.Checked == true ? "1" : "0") + ",'" + re.replace(prodate1.Text) + "','" + re.replace(prodate2.Text) + "'," +
                     "'" + re.replace(bigpic.Text) + "','" + re.replace(smallpic.Text) + "'," + re.replace(info.info1("", "shopmoku")) + "," + re.replace(info.info1("", "shopmoku")) + "," +
                     "1,1,1,'" + DateTime.Now + "'," + info.languages("") + ",0,'" + re.replace(promsg.Text) + "'," + ddlProfessionAreaType.SelectedItem.Value 
