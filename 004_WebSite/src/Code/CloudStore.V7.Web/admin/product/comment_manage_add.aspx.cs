@@ -53,7 +53,7 @@ namespace WebSite.admin.product
         protected void Button2_Click(object sender, EventArgs e)
         {
             SQLAccess.DoSql("update DB_Comment set replay='" + re.replace(Request.Form["replays"]) + "',states=1,replaytime='" + DateTime.Now + "' where commentid=" + re.replace(Request.QueryString["cid"]) + "");
-            Response.Write("<script language='javascript'>window.location.href='comment_manage_add.aspx?cid=" + Request.QueryString["cid"] + "';</script>");
+            Response.Write("<script language='javascript'>window.location.href='comment_manage_add.aspx?cid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["cid"])) + "';</script>");
             Response.End();
         }
         protected void Page_Load(object sender, EventArgs e)
