@@ -81,7 +81,7 @@ namespace WebSite.admin
 
             HttpFileCollection uploadFiles = System.Web.HttpContext.Current.Request.Files;
             StringBuilder str = new StringBuilder("");
-            string[] PicArr = Request.Form["text"].Split(',');
+            string[] PicArr = Request.Form.GetValues("text");
             for (int i = 0; i < uploadFiles.Count; i++)
             {
 

@@ -26,7 +26,7 @@ namespace WebSite.admin.product
             {
                 HttpFileCollection uploadFiles = System.Web.HttpContext.Current.Request.Files;
                 StringBuilder mes = new StringBuilder("");
-                string[] sshow = Request.Form["text"].Split(',');
+                string[] sshow = Request.Form.GetValues("text");
                 string ppid = Convert.ToInt32(Request.QueryString["pid"]).ToString();
                 for (int iFile = 0; iFile < uploadFiles.Count; iFile++)
                 {
