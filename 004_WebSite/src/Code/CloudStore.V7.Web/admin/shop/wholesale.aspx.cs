@@ -57,7 +57,7 @@ namespace WebSite.admin.shop
                             e.Row.Cells[1].Text = dt.Rows[0]["proname"].ToString();
                         }
 
-                        strsql = "select top 1 * from DB_Memberank where rankid in(" + e.Row.Cells[2].Text.ToString() + ")";
+                        strsql = "select * from DB_Memberank where rankid in(" + e.Row.Cells[2].Text.ToString() + ")";
                         DataTable rt = new DataTable();
                         rt = SQLAccess.GreatDs(strsql).Tables[0];
                         if (rt.Rows.Count > 0)
