@@ -54,7 +54,7 @@ namespace WebSite.admin.title
                         Label1.Text += "<td width=20%><a href='addnewsclass.aspx?cid=" + dr["classid"].ToString() + "'>编辑</a>";
                         if (dr["system"].ToString() == "False")
                         {
-                            Label1.Text += "|<a href='newsclass.aspx?action=del&amp;cid=" + dr["classid"].ToString() + "'>移除</a>";
+                            Label1.Text += "|<a href='newsclass.aspx?action=del&amp;cid=" + dr["classid"].ToString() + "&amp;token=" + newsclass.DelToken() + "' onclick=\"return confirm('确定移除吗？');\">移除</a>";
                         }
                         Label1.Text += "</td></tr></table>";
                         Label1.Text += "<table  width='100%' border='0' cellpadding='0' cellspacing='0'><tr id='tr_" + dr["classid"].ToString() + "' style='display:; '><td>";
@@ -77,7 +77,7 @@ namespace WebSite.admin.title
                         Label1.Text += "<td width=20%><a href='addnewsclass.aspx?cid=" + dr["classid"].ToString() + "'>编辑</a>";
                         if (dr["system"].ToString() == "False")
                         {
-                            Label1.Text += "|<a href='newsclass.aspx?action=del&amp;cid=" + dr["classid"].ToString() + "'>移除</a>";
+                            Label1.Text += "|<a href='newsclass.aspx?action=del&amp;cid=" + dr["classid"].ToString() + "&amp;token=" + newsclass.DelToken() + "' onclick=\"return confirm('确定移除吗？');\">移除</a>";
                         }
                         Label1.Text += "</td></tr></table>";
                     }

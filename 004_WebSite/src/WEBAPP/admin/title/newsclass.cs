@@ -17,6 +17,15 @@ namespace WebSite.admin.title
         protected Label Label1;
         protected ImageButton ImageButton1;
 
+        internal static string DelToken()
+        {
+            if (HttpContext.Current.Session["newsclass_deltoken"] == null)
+            {
+                HttpContext.Current.Session["newsclass_deltoken"] = Guid.NewGuid().ToString("N");
+            }
+            return HttpContext.Current.Session["newsclass_deltoken"].ToString();
+        }
+
         private void Display(string parentid, string space)
         {
             string strsql = "Select * From DB_Newsclass Where parentid =" + parentid + " and languages=" + info.languages("") + " Order By classorder";
@@ -43,7 +52,7 @@ namespace WebSite.admin.title
                         Label1.Text += "<td width=20%><a href='addnewsclass.aspx?cid="+dr["classid"].ToString()+"'>编辑</a>";
                         if (dr["system"].ToString() == "False")
                         {
-                            Label1.Text += "|<a href='newsclass.aspx?action=del&amp;cid=" + dr["classid"].ToString() + "'>移除</a>";
+                            Label1.Text += "|<a href='newsclass.aspx?action=del&amp;cid=" + dr["classid"].ToString() + "&amp;token=" + DelToken() + "' onclick=\"return confirm('确定移除吗？');\">移除</a>";
                         }
                         Label1.Text += "</td></tr></table>";
                         Label1.Text += "<table  width='100%' border='0' cellpadding='0' cellspacing='0'><tr id='tr_" + dr["classid"].ToString() + "' style='display:; '><td>";
@@ -66,7 +75,7 @@ namespace WebSite.admin.title
                         Label1.Text += "<td width=20%><a href='addnewsclass.aspx?cid=" + dr["classid"].ToString() + "'>编辑</a>";
                         if (dr["system"].ToString() == "False")
                         {
-                            Label1.Text += "|<a href='newsclass.aspx?action=del&amp;cid=" + dr["classid"].ToString() + "'>移除</a>";
+                            Label1.Text += "|<a href='newsclass.aspx?action=del&amp;cid=" + dr["classid"].ToString() + "&amp;token=" + DelToken() + "' onclick=\"return confirm('确定移除吗？');\">移除</a>";
                         }
                         Label1.Text += "</td></tr></table>";
                     }
@@ -78,7 +87,7 @@ namespace WebSite.admin.title
             {
                 string classlist = "0";
                 classlist += re.returnnewstype("",Request.QueryString["cid"].ToString(),info.languages(""));
-                if(Request.QueryString["action"].ToString() == "del")
+                if(Request.QueryString["action"].ToString() == "del" && Request.QueryString["token"] == DelToken())
                 {
                     SQLAccess.DoSql("delete From DB_Newsclass Where classid in (" + classlist + ")");
                     SQLAccess.DoSql("delete From DB_News Where typeid in ("+classlist+")");
