@@ -56,6 +56,7 @@ namespace WebSite.admin
             if (Session["Adminlogin"] == null)
             {
                 Response.Write("<script language=javascript>window.top.location.href='login.aspx';</script>");
+                Response.End();
             }
             else
             {
