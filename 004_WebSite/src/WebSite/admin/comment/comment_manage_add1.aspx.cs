@@ -73,7 +73,7 @@ namespace WebSite.admin.product
             int cid;
             int.TryParse(Request.QueryString["cid"], out cid);
             SQLAccess.DoSql("update DB_Comment1 set replay='"+re.replace(Request.Form["replays"])+"',states=1,replaytime='"+DateTime.Now+"' where commentid="+cid+"");
-            Response.Write("<script language='javascript'>window.location.href='comment_manage_add1.aspx?cid=" + Request.QueryString["cid"] + "';</script>");
+            Response.Write("<script language='javascript'>window.location.href='comment_manage_add1.aspx?cid=" + cid + "';</script>");
             Response.End();
         }
 		#endregion
