@@ -24,13 +24,13 @@ namespace WebSite.admin.link
             {
                 int lid;
                 int.TryParse(Request.QueryString["lid"], out lid);
-                SQLAccess.DoSql("update DB_Link set linkname='" + re.replace(txtCn.Text) + "',linkorder=" + re.replace(txtOrder.Text) + ",linkfile='" + re.replace(linkfile.Text) + "',linkurl='" + re.replace(linkurl.Text) + "',visible=" + (CheckBox1.Checked ? 1 : 0) + ",updatetime='" + System.DateTime.Now + "' where linkid=" + lid + "");
+                SQLAccess.DoSql("update DB_Link set linkname='" + re.replace(txtCn.Text) + "',linkorder=" + Convert.ToInt32(txtOrder.Text) + ",linkfile='" + re.replace(linkfile.Text) + "',linkurl='" + re.replace(linkurl.Text) + "',visible=" + (CheckBox1.Checked ? 1 : 0) + ",updatetime='" + System.DateTime.Now + "' where linkid=" + lid + "");
                 Response.Write("<script language='javascript'>alert('友情链接信息修改成功');window.location.href='link.aspx';</script>");
                 Response.End();
             }
             else
             {
-                SQLAccess.DoSql("insert into DB_Link (linkname,linkorder,visible,linkfile,updatetime,linkurl,languages) values ('" + re.replace(txtCn.Text) + "'," + re.replace(txtOrder.Text) + "," + (CheckBox1.Checked ? 1 : 0) + ",'" + re.replace(linkfile.Text) + "','" + System.DateTime.Now + "','" + re.replace(linkurl.Text) + "'," + info.languages("") + ")");
+                SQLAccess.DoSql("insert into DB_Link (linkname,linkorder,visible,linkfile,updatetime,linkurl,languages) values ('" + re.replace(txtCn.Text) + "'," + Convert.ToInt32(txtOrder.Text) + "," + (CheckBox1.Checked ? 1 : 0) + ",'" + re.replace(linkfile.Text) + "','" + System.DateTime.Now + "','" + re.replace(linkurl.Text) + "'," + info.languages("") + ")");
                 Response.Write("<script language='javascript'>alert('友情链接信息添加成功');window.location.href='link.aspx';</script>");
                 Response.End();
             }
