@@ -23,7 +23,7 @@ namespace WebSite.admin.member
 
         private void Bind()
         {
-            DataTable dt = SQLAccess.GreatDs("select * from DB_Msg where msgid=" + re.replace(Request.QueryString["mid"])).Tables[0];
+            DataTable dt = SQLAccess.GreatDs("select * from DB_Msg where msgid=" + int.Parse(Request.QueryString["mid"])).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 DataTable dt1 = SQLAccess.GreatDs("select * from DB_Member where memberid=" + dt.Rows[0]["memberid"].ToString() + " and isnull(flag,0)!=2 ").Tables[0];
@@ -40,8 +40,8 @@ namespace WebSite.admin.member
 
         protected void Button2_Click(object sender, EventArgs e)
         {
-            SQLAccess.DoSql("update DB_Msg set replay='" + re.replace(Request.Form["replays"]) + "',states=1,replaytime='" + DateTime.Now + "',isnew=1 where msgid=" + re.replace(Request.QueryString["mid"]) + "");
-            Response.Write("<script language='javascript'>window.location.href='member_msg_add.aspx?mid=" + Request.QueryString["mid"] + "';</script>");
+            SQLAccess.DoSql("update DB_Msg set replay='" + re.replace(Request.Form["replays"]) + "',states=1,replaytime='" + DateTime.Now + "',isnew=1 where msgid=" + int.Parse(Request.QueryString["mid"]) + "");
+            Response.Write("<script language='javascript'>window.location.href='member_msg_add.aspx?mid=" + int.Parse(Request.QueryString["mid"]) + "';</script>");
             Response.End();
         }
 
