@@ -74,7 +74,7 @@ namespace WebSite.admin.order
                 decimal subAmount = new decimal(0);
                 Label amountProduct = GridView1.Rows[int.Parse(e.CommandArgument.ToString())].FindControl("lblAmount") as Label;
                 TextBox txtNum = GridView1.Rows[int.Parse(e.CommandArgument.ToString())].FindControl("txtNum") as TextBox;
-                subAmount = RemanantsAmount - decimal.Parse(amountProduct.Text);
+                subAmount = RemanantsAmount - decimal.Parse(amountProduct.Text) * int.Parse(txtNum.Text);
                 if (subAmount >= 0)
                 {
                     tbCar theCar1 = new tbCar();
