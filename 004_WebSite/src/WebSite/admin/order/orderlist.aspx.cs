@@ -223,7 +223,7 @@ namespace WebSite.admin.order
 		{
 			string sqlstr = "";
             sqlstr = "select * from DB_order where languages=" + info.languages("") + " ";
-			if (Request.Form["ordercode"] != "")
+			if (!string.IsNullOrEmpty(Request.Form["ordercode"]))
 			{
 				sqlstr=sqlstr+" and ordercode='"+SqlText(Request.Form["ordercode"])+"' ";
 			}
@@ -232,35 +232,35 @@ namespace WebSite.admin.order
 				sqlstr=sqlstr+" and states="+SqlNumber(Request.Form["states"])+" ";
 			}
 
-			if (Request.Form["cname"] != "")
+			if (!string.IsNullOrEmpty(Request.Form["cname"]))
 			{
 				sqlstr=sqlstr+" and cname='"+SqlText(Request.Form["cname"])+"' ";
 			}
-			if (Request.Form["cname1"] != "")
+			if (!string.IsNullOrEmpty(Request.Form["cname1"]))
 			{
 				sqlstr=sqlstr+" and cname1='"+SqlText(Request.Form["cname1"])+"' ";
 			}
-			if (Request.Form["address"] != "")
+			if (!string.IsNullOrEmpty(Request.Form["address"]))
 			{
 				sqlstr=sqlstr+" and address1='"+SqlText(Request.Form["address"])+"' ";
 			}
-			if (Request.Form["post"] != "")
+			if (!string.IsNullOrEmpty(Request.Form["post"]))
 			{
 				sqlstr=sqlstr+" and post1='"+SqlText(Request.Form["post"])+"' ";
 			}
-			if (Request.Form["tel"] != "")
+			if (!string.IsNullOrEmpty(Request.Form["tel"]))
 			{
 				sqlstr=sqlstr+" and tel1='"+SqlText(Request.Form["tel"])+"' ";
 			}
-			if (Request.Form["phone"] != "")
+			if (!string.IsNullOrEmpty(Request.Form["phone"]))
 			{
 				sqlstr=sqlstr+" and phone1='"+SqlText(Request.Form["phone"])+"' ";
 			}
-			if (Request.Form["ship"] != "0")
+			if (Request.Form["ship"] != null && Request.Form["ship"] != "0")
 			{
 				sqlstr=sqlstr+" and ship="+SqlNumber(Request.Form["ship"])+" ";
 			}
-			if (Request.Form["pay"] != "0")
+			if (Request.Form["pay"] != null && Request.Form["pay"] != "0")
 			{
 				sqlstr=sqlstr+" and pay="+SqlNumber(Request.Form["pay"])+" ";
 			}
