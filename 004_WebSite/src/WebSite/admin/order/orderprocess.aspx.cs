@@ -90,7 +90,7 @@ namespace WebSite.admin.order
             string Sqlsort = "";
             Sqlsort = "select *,(select isnull(sum(sumprice),0) from DB_Car where orderid=o.orderid)  as sumprice from DB_order o where languages=" + info.languages("") + " ";
             Sqlsort += GetSql();
-            GridViewBind(Sqlsort);
+            GridViewBind(Sqlsort + " order by " + e.SortExpression);
         }
 
         private static string SqlText(string value)
@@ -145,6 +145,10 @@ namespace WebSite.admin.order
             string sql = "select orderid, ordercode, memberid, pay, ship, cname, tel, phone, post, address, email, [content], cname1, tel1, phone1, post1, address1, email1, content1, states,  ordertime, paytime, shiptime, languages, totalprice, cardprice, scoreprice, orderscore, cardid, scoretype, SendCompany, SendCode, convert(varchar(10),senddate,111) as senddate, senddate1  ,(select isnull(sum(sumprice),0) from DB_Car where orderid=o.orderid)  as sumprice from DB_order o where languages=" + info.languages("") + " ";
             sql += GetSql();
             sql += " order by o.ordertime desc";
+            if (Sqlsort != "")
+            {
+                sql = Sqlsort;
+            }
             DataTable dt = new DataTable();
             dt = SQLAccess.GreatDs(sql).Tables[0];
             GridView1.DataSource = dt.DefaultView;
