@@ -32,7 +32,7 @@ namespace WebSite.admin.product
                     int cid;
                     if (int.TryParse(Request.QueryString["cid"].ToString(), out cid))
                     {
-                        SQLAccess.DoSql("delete from DB_Card where cardid=" + cid.ToString());
+                        SQLAccess.DoSql("delete from DB_Card where cardid=" + cid.ToString() + (CompanyId != null ? " and companyId = " + CompanyId : ""));
                     }
                 }
                 Response.Write("<script language='javascript'>window.location.href='card.aspx';</script>");
@@ -327,7 +327,7 @@ namespace WebSite.admin.product
                                 convert(varchar(10),lasttime,121) as 礼品商城截止日期,
                                 (select [Name] from tbCompany where id= DB_Card.companyId) as 经销商
                     from DB_Card where 1=1 ";
-            Sql += " and states = " + ddlStates.SelectedItem.Value;
+            Sql += ddlStates.SelectedItem.Value == "1" ? " and states in (1,5)" : " and states = " + ddlStates.SelectedItem.Value;
 
             if (cardcodeFrom.Value.Trim() != "")
             {
@@ -532,7 +532,7 @@ namespace WebSite.admin.product
                         string sql = @" if exists(select 1 from DB_Card where cardcode = '" + cardCode + @"') 
                                         begin
 	                                        update DB_Card 
-		                                        set cardtypeid = " + cardTypeId + @" ,cardprice = " + cardPrice + @" ,starttime = '" + startTime + @"' ,lasttime='" + lastTime + @"', companyid = " + company + @" 
+		                                        set cardtypeid = " + cardTypeId + @" ,cardprice = " + cardPrice + @" ,starttime = '" + startTime + @"' ,endtime = '" + endTime + @"' ,lasttime='" + lastTime + @"', companyid = " + company + @" 
 		                                        where cardcode = '" + cardCode + @"'
                                         end
                                         else
