@@ -155,9 +155,10 @@ namespace WebSite.admin.product
                 CheckBox cbItem = (CheckBox)GridView1.Rows[i].FindControl("CheckBox1");
                 TextBox orderItem = (TextBox)GridView1.Rows[i].FindControl("TextBox1");
 
-                if (cbItem.Checked)
+                int pinpaiorder;
+                if (cbItem.Checked && int.TryParse(re.replace(orderItem.Text), out pinpaiorder))
                 {
-                    SQLAccess.DoSql("update DB_pinpai set pinpaiorder=" + re.replace(orderItem.Text) + "  where pinpaiid=" + GridView1.DataKeys[i].Value + "");
+                    SQLAccess.DoSql("update DB_pinpai set pinpaiorder=" + pinpaiorder + "  where pinpaiid=" + GridView1.DataKeys[i].Value + "");
                 }
             }
             Response.Write("<script language=javascript>alert('更新成功!');window.location.href='brand.aspx';</script>");
