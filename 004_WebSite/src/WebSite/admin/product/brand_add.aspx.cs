@@ -37,9 +37,9 @@ namespace WebSite.admin.product
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(Gift.Model.ENUM.ERule.Electronic);
             if (!IsPostBack)
             {
-                ValidateLoginRule(Gift.Model.ENUM.ERule.Electronic);
 
             }
             ImageButton1.Attributes["onclick"] = "return CheckFrm()";
@@ -57,6 +57,7 @@ namespace WebSite.admin.product
             dt = SQLAccess.GreatDs(sql).Tables[0];
             pinpainame.Value = dt.Rows[0]["pinpainame"].ToString();
             pinpaiurl.Value = dt.Rows[0]["pinpaiurl"].ToString();
+            pinpaiorder.Value = dt.Rows[0]["pinpaiorder"].ToString();
             pinpailogo.Text = dt.Rows[0]["pinpailogo"].ToString();
             pinpaicontent.Text = dt.Rows[0]["pinpaicontent"].ToString().Replace("<br/>", "\n");
             CheckBox1.Checked = Convert.ToBoolean(dt.Rows[0]["visible"]);
