@@ -18,7 +18,7 @@ namespace WebSite.admin.product
                 int pid;
                 int.TryParse(Request.QueryString["pid"], out pid);
                 SQLAccess.DoSql("update DB_Shoppro set   procontent='" + WE_NewsContent.Text.Replace("'", "''") + "',procontenten='" + WE_NewsContent.Text.Replace("'", "''") + "' where proid=" + pid);
-                Response.Write("<script language='javascript'>alert('产品详细描述修改成功');window.location.href='goods_add02.aspx?pid=" + Request.QueryString["pid"] + "';</script>");
+                Response.Write("<script language='javascript'>alert('产品详细描述修改成功');window.location.href='goods_add02.aspx?pid=" + pid + "';</script>");
                 Response.End();
             }
         }
