@@ -99,7 +99,7 @@ namespace WebSite.admin.product
                         k = k + 1;
                     }
                 }
-                Response.Write("<script language='javascript'>alert('产品其它信息修改成功');window.location.href='goods_add03.aspx?pid=" + Request.QueryString["pid"] + "';</script>");
+                Response.Write("<script language='javascript'>alert('产品其它信息修改成功');window.location.href='goods_add03.aspx?pid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["pid"]) + "';</script>");
                 Response.End();
             }
         }
@@ -152,7 +152,7 @@ namespace WebSite.admin.product
                 if (Request.QueryString["action"].ToString() == "del")
                 {
                     SQLAccess.DoSql("delete from DB_Spe where speid=" + SqlNumber(Request.QueryString["speid"].ToString()) + "");
-                    Response.Write("<script language='javascript'>window.location.href='goods_add03.aspx?pid=" + Request.QueryString["pid"] + "';</script>");
+                    Response.Write("<script language='javascript'>window.location.href='goods_add03.aspx?pid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["pid"]) + "';</script>");
                     Response.End();
                 }
             }

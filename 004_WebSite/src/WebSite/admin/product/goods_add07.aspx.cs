@@ -183,7 +183,7 @@ namespace WebSite.admin.product
                     }
                     SQLAccess.DoSql("insert into DB_Pronew (proid,newsid) values ("+Convert.ToInt64(Request.QueryString["pid"])+","+lbRight.Items[i].Value.ToString()+")");
                 }
-                Response.Write("<script language='javascript'>window.location.href='goods_add07.aspx?pid=" + Request.QueryString["pid"] + "';</script>");
+                Response.Write("<script language='javascript'>window.location.href='goods_add07.aspx?pid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["pid"]) + "';</script>");
                 Response.End();
             }
         }

@@ -106,7 +106,7 @@ namespace WebSite.admin.product
                 {
                     SQLAccess.DoSql("delete from DB_Spe where speid=" + SqlNumber(Request.QueryString["sid"].ToString()));
                 }
-                Response.Write("<script language='javascript'>window.location.href='prosoryadd.aspx?pid=" + Request.QueryString["pid"] + "';</script>");
+                Response.Write("<script language='javascript'>window.location.href='prosoryadd.aspx?pid=" + System.Web.HttpUtility.JavaScriptStringEncode(Request.QueryString["pid"]) + "';</script>");
                 Response.End();//直接返回
             }
 
