@@ -53,7 +53,7 @@ namespace WebSite.admin.product
             {
                 return value;
             }
-            return "";
+            return "0";
         }
 
         private static string SqlText(string value)
@@ -124,7 +124,7 @@ namespace WebSite.admin.product
             if (Request.QueryString["pid"] != null)
             {
                 SQLAccess.DoSql("update DB_Shoppro set parameter_1=" + SqlNumber(Request.Form["parameter_1"]) + ",parameter_2=" + SqlNumber(Request.Form["parameter_2"]) + ",parameter_3=" + SqlNumber(Request.Form["parameter_3"]) + ",parameter_4=" + SqlNumber(Request.Form["parameter_4"]) + ",parameter_5=" + SqlNumber(Request.Form["parameter_5"]) + ",parameter_6=" + SqlNumber(Request.Form["parameter_6"]) + ",parameter_7=" + SqlNumber(Request.Form["parameter_7"]) + ",para_1=" + SqlNumber(Request.Form["para_1"]) + ",para_2=" + SqlNumber(Request.Form["para_2"]) + ",para_3=" + SqlNumber(Request.Form["para_3"]) + ",para_4=" + SqlNumber(Request.Form["para_4"]) + ",para_5=" + SqlNumber(Request.Form["para_5"]) + ",para_6=" + SqlNumber(Request.Form["para_6"]) + ",para_7=" + SqlNumber(Request.Form["para_7"]) + ",para_8=" + SqlNumber(Request.Form["para_8"]) + ",para_9=" + SqlNumber(Request.Form["para_9"]) + ",para_01='" + SqlText(Request.Form["para_01"]) + "',para_02='" + SqlText(Request.Form["para_02"]) + "',para_03='" + SqlText(Request.Form["para_03"]) + "',para_04='" + SqlText(Request.Form["para_04"]) + "',para_05='" + SqlText(Request.Form["para_05"]) + "',para_06='" + SqlText(Request.Form["para_06"]) + "',para_07='" + SqlText(Request.Form["para_07"]) + "',para_08='" + SqlText(Request.Form["para_08"]) + "',para_09='" + SqlText(Request.Form["para_09"]) + "' where proid=" + SqlNumber(Request.QueryString["pid"]));
-                Response.Write("<script language='javascript'>alert('更新成功');window.location.href='goods_add03.aspx?pid=" + Request.QueryString["pid"] + "';</script>");
+                Response.Write("<script language='javascript'>alert('更新成功');window.location.href='goods_add03.aspx?pid=" + SqlNumber(Request.QueryString["pid"]) + "';</script>");
                 Response.End();
             }
         }
