@@ -36,6 +36,8 @@ namespace WebSite.admin.product
 
         private static string SqlNumber(string value)
         {
+            if (value == null || value.Trim().Length == 0)
+                return "0";
             return decimal.Parse(value, NumberStyles.Number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
         }
 
