@@ -73,9 +73,9 @@ namespace WebSite.admin.product
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(Gift.Model.ENUM.ERule.Proties);
             if (!IsPostBack)
            {
-               ValidateLoginRule(Gift.Model.ENUM.ERule.Proties);
                   upbind();
                   
             }
@@ -106,6 +106,7 @@ namespace WebSite.admin.product
             {
                 foreach (DataRow dr in dt.Rows)
                 {
+                    if (Request.Form["content_" + dr["shuxinid"].ToString()] == null) continue;
                     SQLAccess.DoSql("update [DB_Shuxintype] set [shuxiname]='" + (Request.Form["content_" + dr["shuxinid"].ToString()] ?? "").Replace("'", "''") + "' where shuxinid=" + dr["shuxinid"].ToString());
                 }
             }
