@@ -31,7 +31,7 @@ namespace WebSite.admin.shop
         private void upbind()
         {
            
-            string sql = "select * from DB_Topic where topicid=" + re.replace(Request.QueryString["tid"]);
+            string sql = "select * from DB_Topic where topicid=" + Int64.Parse(Request.QueryString["tid"]).ToString();
             DataTable dt = new DataTable();
             dt = SQLAccess.GreatDs(sql).Tables[0];
             if (dt.Rows.Count > 0)
@@ -67,7 +67,7 @@ namespace WebSite.admin.shop
             if (Request.QueryString["tid"] != null)
             {
 
-                SQLAccess.DoSql("update DB_Topic set topic='" + re.replace(this.topic.Value) + "',topicopen=" + re.replace(topicopen.SelectedValue) + ",topictitle='" + re.replace(topictitle.Value) + "',topicpage=" + re.replace(topicpage.Value) + ",topicorder=" + re.replace(topicorder.Value) + ",isnew=" + (isnew.Checked == true ? "1" : "0") + ",visible=" + (visible.Checked == true ? "1" : "0") + ",pic='" + re.replace(pic.Text) + "',picurl='" + re.replace(picurl.Value) + "',isflash=" + (isflash.Checked == true ? "1" : "0") + ",languages=" + info.languages("") + " where topicid=" + re.replace(Request.QueryString["tid"]) + "");
+                SQLAccess.DoSql("update DB_Topic set topic='" + re.replace(this.topic.Value) + "',topicopen=" + re.replace(topicopen.SelectedValue) + ",topictitle='" + re.replace(topictitle.Value) + "',topicpage=" + Int64.Parse(topicpage.Value).ToString() + ",topicorder=" + Int64.Parse(topicorder.Value).ToString() + ",isnew=" + (isnew.Checked == true ? "1" : "0") + ",visible=" + (visible.Checked == true ? "1" : "0") + ",pic='" + re.replace(pic.Text) + "',picurl='" + re.replace(picurl.Value) + "',isflash=" + (isflash.Checked == true ? "1" : "0") + ",time1=" + (time1.Value == "" ? "null" : "'" + re.replace(time1.Value) + "'") + ",time2=" + (time2.Value == "" ? "null" : "'" + re.replace(time2.Value) + "'") + ",languages=" + info.languages("") + " where topicid=" + Int64.Parse(Request.QueryString["tid"]).ToString() + "");
                 Response.Write("<script language='javascript'>alert('专题信息修改成功');window.location.href='topics.aspx';</script>");
                 Response.End();
             }
@@ -86,7 +86,7 @@ namespace WebSite.admin.shop
                     topicid = 1;
                 }
                 
-                SQLAccess.DoSql("insert into DB_Topic (topicid,topic,topicopen,topictitle,topicpage,topicorder,isnew,visible,pic,picurl,isflash,location,languages) values (" + topicid.ToString() + ",'" + re.replace(this.topic.Value) + "'," + re.replace(topicopen.SelectedValue) + ",'" + re.replace(topictitle.Value) + "'," + re.replace(topicpage.Value) + "," + re.replace(topicorder.Value) + "," + (isnew.Checked == true ? "1" : "0") + "," + (visible.Checked == true ? "1" : "0") + ",'" + re.replace(pic.Text) + "','" + re.replace(picurl.Value) + "'," + (isflash.Checked == true ? "1" : "0") + ",1," + info.languages("") + ")");
+                SQLAccess.DoSql("insert into DB_Topic (topicid,topic,topicopen,topictitle,topicpage,topicorder,isnew,visible,pic,picurl,isflash,location,languages) values (" + topicid.ToString() + ",'" + re.replace(this.topic.Value) + "'," + re.replace(topicopen.SelectedValue) + ",'" + re.replace(topictitle.Value) + "'," + Int64.Parse(topicpage.Value).ToString() + "," + Int64.Parse(topicorder.Value).ToString() + "," + (isnew.Checked == true ? "1" : "0") + "," + (visible.Checked == true ? "1" : "0") + ",'" + re.replace(pic.Text) + "','" + re.replace(picurl.Value) + "'," + (isflash.Checked == true ? "1" : "0") + ",1," + info.languages("") + ")");
 
                  if(isflash.Checked==true)
                     {

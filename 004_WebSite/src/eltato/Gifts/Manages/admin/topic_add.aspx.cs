@@ -29,15 +29,17 @@ namespace WebSite.admin.shop
                 SQLAccess.DoSql("update DB_Topic set topic='" + re.replace(this.topic.Value) + "'"
                     + ",topicopen=" + re.replace(this.topicopen.SelectedValue) + ""
                 + ",topictitle='" + re.replace(this.topictitle.Value) + "'"
-                + ",topicpage=" + re.replace(this.topicpage.Value) + ""
-                + ",topicorder=" + re.replace(this.topicorder.Value) + ""
+                + ",topicpage=" + Int64.Parse(this.topicpage.Value).ToString() + ""
+                + ",topicorder=" + Int64.Parse(this.topicorder.Value).ToString() + ""
                 + ",isnew=" + (this.isnew.Checked ? "1" : "0") + ""
                 + ",visible='" + this.visible.Checked + "'"
                 + ",pic='" + re.replace(this.pic.Text) + "'"
                 + ",picurl='" + re.replace(this.picurl.Value) + "'"
                 + ",isflash=" + (this.isflash.Checked ? "1" : "0") + ""
+                + ",time1=" + (this.time1.Value == "" ? "null" : "'" + re.replace(this.time1.Value) + "'")
+                + ",time2=" + (this.time2.Value == "" ? "null" : "'" + re.replace(this.time2.Value) + "'")
                 + ",languages=" + info.languages("")
-                + " where topicid=" + re.replace(Request.QueryString["tid"]) + "");
+                + " where topicid=" + Int64.Parse(Request.QueryString["tid"]).ToString() + "");
                 Response.Write("<script language='javascript'>alert('专题信息修改成功');window.location.href='topic.aspx';</script>");
                 Response.End();
             }
@@ -60,8 +62,8 @@ namespace WebSite.admin.shop
                     + ",'" + re.replace(this.topic.Value) + "'"
                     + "," + re.replace(this.topicopen.SelectedValue) + ""
                     + ",'" + re.replace(this.topictitle.Value) + "'"
-                    + "," + re.replace(this.topicpage.Value) + ""
-                    + "," + re.replace(this.topicorder.Value) + ""
+                    + "," + Int64.Parse(this.topicpage.Value).ToString() + ""
+                    + "," + Int64.Parse(this.topicorder.Value).ToString() + ""
                     + "," + (this.isnew.Checked ? "1" : "0") + ""
                     + "," + (this.visible.Checked ? "1" : "0") + ""
                     + ",'" + re.replace(this.pic.Text) + "'"
@@ -106,7 +108,7 @@ namespace WebSite.admin.shop
         private void upbind()
         {
             DataTable dt = new DataTable();
-            dt = SQLAccess.GreatDs("select * from DB_Topic where topicid=" + re.replace(Request.QueryString["tid"])).Tables[0];
+            dt = SQLAccess.GreatDs("select * from DB_Topic where topicid=" + Int64.Parse(Request.QueryString["tid"]).ToString()).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 this.topic.Value = dt.Rows[0]["topic"].ToString();
