@@ -52,7 +52,7 @@ namespace WebSite.admin.title
             if (Request.QueryString["nid"] != null)//修改文章
             {
 
-                SQLAccess.DoSql("update DB_News set typeid=" + classid + ",newsname='" + re.replace(newsname.Value) + "',newsorder=" + re.replace(newsorder.Value) + ",author='" + re.replace(author.Value) + "',email='" + re.replace(email.Value) + "',visible=" + (visible.Checked == true ? 1 : 0) + ",isnew=" + (isnew.Checked == true ? 1 : 0) + ",keys='" + re.replace(keys.Value) + "',updatetime='" + re.replace(Request.Form["updatetime"]) + "',newsurl='" + re.replace(newsurl.Value) + "',newsfile='" + re.replace(newsfile.Text) + "',newsfileurl='" + re.replace(newsfileurl.Value) + "',ishot=" + re.replace(ishot.SelectedValue) + " where newsid=" + int.Parse(Request.QueryString["nid"]) + "");
+                SQLAccess.DoSql("update DB_News set typeid=" + classid + ",newsname='" + re.replace(newsname.Value) + "',newsorder=" + int.Parse(newsorder.Value) + ",author='" + re.replace(author.Value) + "',email='" + re.replace(email.Value) + "',visible=" + (visible.Checked == true ? 1 : 0) + ",isnew=" + (isnew.Checked == true ? 1 : 0) + ",keys='" + re.replace(keys.Value) + "',updatetime='" + re.replace(Request.Form["updatetime"]) + "',newsurl='" + re.replace(newsurl.Value) + "',newsfile='" + re.replace(newsfile.Text) + "',newsfileurl='" + re.replace(newsfileurl.Value) + "',ishot=" + re.replace(ishot.SelectedValue) + " where newsid=" + int.Parse(Request.QueryString["nid"]) + "");
 
                 Response.Write("<script language='javascript'>alert('文章信息修改成功');window.location.href='addnews.aspx?nid=" + Request.QueryString["nid"] + "';</script>");
                 Response.End();
@@ -60,7 +60,7 @@ namespace WebSite.admin.title
             }
             else
             {
-                SQLAccess.DoSql("insert into DB_News (typeid,newsname,newsorder,visible,author,rootin,updatetime,isnew,email,keys,newsurl,newsfile,newsfileurl,ishot,languages) values (" + classid + ",'" + re.replace(newsname.Value) + "'," + re.replace(newsorder.Value) + "," + (visible.Checked == true ? 1 : 0) + ",'" + re.replace(author.Value) + "','','" + re.replace(Request.Form["updatetime"]) + "'," + (isnew.Checked == true ? 1 : 0) + ",'" + re.replace(email.Value) + "','" + re.replace(keys.Value) + "','" + re.replace(newsurl.Value) + "','" + re.replace(newsfile.Text) + "','" + re.replace(newsfileurl.Value) + "'," + re.replace(ishot.SelectedValue) + "," + info.languages("") + ")");          
+                SQLAccess.DoSql("insert into DB_News (typeid,newsname,newsorder,visible,author,rootin,updatetime,isnew,email,keys,newsurl,newsfile,newsfileurl,ishot,languages) values (" + classid + ",'" + re.replace(newsname.Value) + "'," + int.Parse(newsorder.Value) + "," + (visible.Checked == true ? 1 : 0) + ",'" + re.replace(author.Value) + "','','" + re.replace(Request.Form["updatetime"]) + "'," + (isnew.Checked == true ? 1 : 0) + ",'" + re.replace(email.Value) + "','" + re.replace(keys.Value) + "','" + re.replace(newsurl.Value) + "','" + re.replace(newsfile.Text) + "','" + re.replace(newsfileurl.Value) + "'," + re.replace(ishot.SelectedValue) + "," + info.languages("") + ")");          
                 string sql = "select top 1 * from DB_News order by newsid desc";
                 DataTable dt = SQLAccess.GreatDs(sql).Tables[0];
                 if (dt.Rows.Count > 0)
