@@ -36,7 +36,7 @@ namespace WebSite.admin.shop
                 {
                     if (item.Selected && !targetBox.Items.Contains(item) && tf.ToString() == "0")
                     {
-                        targetBox.Items.Add(new System.Web.UI.WebControls.ListItem(item.Text, sourceBox.SelectedValue.ToString()));
+                        targetBox.Items.Add(new System.Web.UI.WebControls.ListItem(item.Text, item.Value.ToString()));
                     }
                 }
             }

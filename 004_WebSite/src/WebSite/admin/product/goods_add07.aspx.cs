@@ -97,7 +97,7 @@ namespace WebSite.admin.product
                     {
                         
                         
-                        targetBox.Items.Add(new ListItem(item.Text, sourceBox.SelectedValue.ToString()));
+                        targetBox.Items.Add(new ListItem(item.Text, item.Value.ToString()));
                     }
                 }
             }

@@ -91,7 +91,7 @@ namespace WebSite.admin.title
             {
                 if (item.Selected && !targetBox.Items.Contains(item) && there.ToString() == "0")
                 {
-                    targetBox.Items.Add(new ListItem(item.Text,sourceBox.SelectedValue.ToString()));
+                    targetBox.Items.Add(new ListItem(item.Text,item.Value.ToString()));
                 }
             }
         }
@@ -103,6 +103,7 @@ namespace WebSite.admin.title
             int nid;
             if (int.TryParse(Request.QueryString["nid"], out nid))
             {
+                SQLAccess.DoSql("delete from DB_Pronew where newsid=" + nid);
                 for (int i = 0; i < lbRight.Items.Count; i++)
                 {
                     string sql = "Select * From DB_Pronew Where newsid =" + nid + " and proid="+lbRight.Items[i].Value.ToString();
