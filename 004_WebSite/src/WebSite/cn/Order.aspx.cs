@@ -95,6 +95,15 @@ namespace WebSite.cn
             return sb.ToString();
         }
 
+        /// <summary>
+        /// 按购物车记录计算商品总金额
+        /// </summary>
+        private static decimal CartTotal(string carIds)
+        {
+            DataTable t = SQLAccess.GreatDs("select isnull(sum(sumprice),0) from DB_Car where carid in(" + carIds + ")").Tables[0];
+            return Convert.ToDecimal(t.Rows[0][0]);
+        }
+
         //珠海专享活动购买方法
         //处理内容：关闭所用的充值卡，捆绑这些卡产生一张新订单，
         //并根据总金额减去卡面值的方式相应生成订单
@@ -134,7 +143,7 @@ namespace WebSite.cn
                 cardIds = cardIds.Substring(0, cardIds.Length - 1);
 
             cardprice = realCardAmount.ToString();//记录卡总面值            
-            if (decimal.Parse(sumprice) != realCardAmount)
+            if (decimal.Parse(sumprice) != realCardAmount || CartTotal(SqlIdList(Request.Form["carid"])) > decimal.Parse(sumprice))
             {
                 UserCardCodeList = null;//清空列表
                 //如果用户购买的总金额不符合卡面值，则返回！
@@ -390,11 +399,12 @@ namespace WebSite.cn
             string ordercode;
             ordercode = Request.Form["ordercode"];//记录订单编号
 
-            if (decimal.Parse(Request.Form["totalprice"]) < 100)
-                sumprice = (decimal.Parse(Request.Form["totalprice"]) + 10).ToString();
+            decimal cartTotal = CartTotal(SqlIdList(Request.Form["carid"]));
+            if (cartTotal < 100)
+                sumprice = (cartTotal + 10).ToString();
             else
             {
-                sumprice = decimal.Parse(Request.Form["totalprice"]).ToString();
+                sumprice = cartTotal.ToString();
             }
             cardprice = sumprice;
             string flag = "15";
