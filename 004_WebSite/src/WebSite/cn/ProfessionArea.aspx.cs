@@ -51,7 +51,7 @@ namespace WebSite.cn
         protected void txtSubmit_Click(object sender, EventArgs e)
         {
             //判断验证码
-            if (string.Compare(txtValidate.Text.Trim(), Session["checkCode"].ToString()) != 0)
+            if (Session["checkCode"] == null || string.Compare(txtValidate.Text.Trim(), Session["checkCode"].ToString()) != 0)
             {
                 Response.Write("<script language='javascript'>alert('验证码不正确！请重新输入！');window.location.href='ProfessionArea.aspx';</script>");
                 Response.End();
@@ -246,14 +246,14 @@ namespace WebSite.cn
                 }
                 else
                 {
-                    Response.Write("<script language='javascript'>alert('该卡已被使用！');window.location.href='ProfessionArea.aspx?sid=" + Request.QueryString["sid"] + "';</script>");
+                    Response.Write("<script language='javascript'>alert('该卡已被使用！');window.location.href='ProfessionArea.aspx?sid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["sid"]) + "';</script>");
                     Response.End();
                 }
 
             }
             else
             {
-                Response.Write("<script language='javascript'>alert('卡号或密码不正确！');window.location.href='ProfessionArea.aspx?sid=" + Request.QueryString["sid"] + "';</script>");
+                Response.Write("<script language='javascript'>alert('卡号或密码不正确！');window.location.href='ProfessionArea.aspx?sid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["sid"]) + "';</script>");
                 Response.End();
 
             }

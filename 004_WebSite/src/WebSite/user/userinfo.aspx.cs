@@ -71,7 +71,7 @@ namespace WebSite.cn
                     {
                         if (Request.QueryString["action"] == "login")
                         {
-                            if (string.Compare(Request.Form["lvalidate"], Session["checkCode"].ToString()) != 0)
+                            if (Session["checkCode"] == null || string.Compare(Request.Form["lvalidate"], Session["checkCode"].ToString()) != 0)
                             {
                                 Response.Write("<script>alert('验证码不正确！请重新输入！');window.location.href='login.aspx';</script>");
                                 return;
