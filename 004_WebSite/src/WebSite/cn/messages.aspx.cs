@@ -72,6 +72,15 @@ namespace WebSite.cn
         {
             if (!IsPostBack)
             {
+                if (Request.QueryString["action"] == "del" && Session["memberid"] != null)
+                {
+                    int msgid;
+                    if (int.TryParse(Request.QueryString["msgid"], out msgid))
+                    {
+                        SQLAccess.DoSql("delete from DB_Msg where msgid=" + msgid + " and memberid=" + Session["memberid"]);
+                    }
+                    Response.Redirect("messages.aspx");
+                }
                 Bind();
             }
         }
