@@ -21,7 +21,7 @@ namespace WebSite.cn
                 {
                     if (Request.QueryString["typeid"] != null)
                     {
-                        pinmsg += "<li><a href='products_category.aspx?typeid=" + Request.QueryString["typeid"] + "'>« 返回所有品牌 </a></li>";
+                        pinmsg += "<li><a href='products_category.aspx?typeid=" + HttpUtility.UrlEncode(Request.QueryString["typeid"]) + "'>« 返回所有品牌 </a></li>";
                     }
                     else
                     {
