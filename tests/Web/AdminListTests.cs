@@ -53,6 +53,27 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task ListPagesSendAVisitorWithoutLoginToTheLoginAndDeleteNothingForHim()
+        {
+            var u = Guid.NewGuid().ToString("N")[..8];
+            var rows = new[]
+            {
+                ("brand_list", "tb_brand", Sql($"insert into tb_brand(brandName,brandLogo,sortOrder) values('v{u}','',0); select last_insert_id()")),
+                ("logistics_company_list", "tb_logisticsCompany", Sql($"insert into tb_logisticsCompany(logisticsCompanyName) values('v{u}'); select last_insert_id()")),
+                ("delivery_way_list", "tb_deliveryWay", Sql($"insert into tb_deliveryWay(deliveryWayName,sortOrder) values('v{u}',0); select last_insert_id()")),
+            };
+            foreach (var (page, table, id) in rows)
+            {
+                var visitor = new Browser();
+                await visitor.Get(Browser.Web + $"/backstage/{page}.aspx");
+                Assert.Equal("<script type=\"text/javascript\">top.location=\"login.html\";</script>", visitor.Html);
+                await visitor.PostBack(new Dictionary<string, string> { ["Item"] = id }, "btnDelete");
+                Assert.Equal("1", Sql($"select count(*) from {table} where id={id}"));
+                Sql($"delete from {table} where id={id}");
+            }
+        }
+
+        [Fact]
         public async Task LogisticsCompanyListSearchesSortsAndDeletes()
         {
             var b = new Browser();
