@@ -41,6 +41,17 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task NotLoggedInTheAdminFormAddsNoAdministrator()
+        {
+            var b = new Browser();
+            var name = Name();
+            await b.Get(Browser.Web + "/backstage/admin.aspx?ot=ad");
+            await b.PostBack(new Dictionary<string, string> { ["txtUserName"] = name, ["txtUserPwd"] = "pw", ["txtAgainUserPwd"] = "pw", ["txtEmail"] = "a@example.com", ["txtName"] = "甲", ["txtDepart"] = "部", ["adminGroup"] = "1", ["state"] = "1" }, "btnSubmit");
+            Assert.Contains("top.location=\"login.html\"", b.Html);
+            Assert.Equal(0L, Browser.Scalar("web", $"select count(*) from tb_admin where userName='{name}'"));
+        }
+
+        [Fact]
         public async Task AdminListSearchesSortsAndDeletes()
         {
             var b = await Admin();

@@ -52,6 +52,17 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task NotLoggedInOrderBulkChangesNoStatus()
+        {
+            var b = new Browser();
+            var id = NewOrder("N" + Guid.NewGuid().ToString("N")[..8]);
+            await b.Get(Browser.Web + $"/backstage/order_bulk.aspx?oId={id}");
+            await b.PostBack(new Dictionary<string, string> { ["selectPayStatus"] = "1", ["selectDeliveryStatus"] = "1", ["selectOrderStatus"] = "1" }, "btnSubmit");
+            Assert.Contains("top.location=\"login.html\"", b.Html);
+            Assert.Equal("0 0 0", Sql($"select concat_ws(' ',payStatus,deliveryStatus,orderStatus) from tb_order where id={id}"));
+        }
+
+        [Fact]
         public async Task KeyWordIsAddedAndEdited()
         {
             var b = new Browser();

@@ -77,6 +77,18 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task NotLoggedInTheSystemNoticeFormChangesNothing()
+        {
+            using var keep = new Restore("/cn/xml/system_notice.xml");
+            var before = File.ReadAllBytes(Browser.WebRootPath("/cn/xml/system_notice.xml"));
+            var b = new Browser();
+            await b.Get(Browser.Web + "/backstage/system_notice.aspx");
+            await b.PostBack(new Dictionary<string, string> { ["txtaNoticeTitle"] = Name(), ["txtUrl"] = "/cn/notice.html", ["isShow"] = "1" }, "btnSubmit");
+            Assert.Contains("top.location=\"login.html\"", b.Html);
+            Assert.Equal(before, File.ReadAllBytes(Browser.WebRootPath("/cn/xml/system_notice.xml")));
+        }
+
+        [Fact]
         public async Task AdvertisingSavesEverySlotIPushAndCustomAds()
         {
             var xml = new[] { "home", "goods_list", "promotion_goods_list", "page", "custom_advertising", "ipush_set" }.Select(x => $"/cn/xml/{x}.xml").ToArray();
@@ -96,13 +108,14 @@ namespace ShopTests.Web
                 var chances = Regex.Matches(b.Html, "name=\"ipushAd\" type=\"text\" maxlength=\"3\" value=\"(\\d*)\"").Select(m => m.Groups[1].Value).ToList();
                 chances[0] = "30";
                 form["ipushAd"] = string.Join(",", chances);
-                form["ipushAdTitle"] = string.Join(",", chances.Select((_, i) => "t" + i));
+                form.Remove("ipushAdTitle");
+                var titles = chances.Select((_, i) => ("ipushAdTitle", $"t{i},{alt}")).ToList();
                 form["hdCustomAd"] = "0";
                 form["customAdAlt"] = alt + "自定义";
                 form["customAdUrl"] = "/cn/custom.html";
                 var files = slots.Select(s => (s, s == "fileHomeSlides1" ? "slide.jpg" : "", s == "fileHomeSlides1" ? new byte[] { 1, 2, 3 } : Array.Empty<byte>())).ToList();
                 files.Add(("fileCustomAd", "custom.jpg", new byte[] { 4, 5 }));
-                await b.PostBackFiles(form, "btnAdvertisingSubmit", files.ToArray());
+                await b.PostBackWithFiles(form.Select(f => (f.Key, f.Value)).Concat(titles), files, "btnAdvertisingSubmit");
                 Assert.Equal("更新成功！", b.AlertText);
 
                 await b.Get(Browser.Web + "/backstage/advertising_set.aspx");
@@ -110,6 +123,7 @@ namespace ShopTests.Web
                 Assert.Contains("value=\"/cn/top.html\"", b.Html);
                 Assert.Matches("value=\"true\" id=\"Radio1\"[^>]*checked", b.Html);
                 Assert.Contains("name=\"ipushAd\" type=\"text\" maxlength=\"3\" value=\"30\"", b.Html);
+                Assert.Contains($"name=\"ipushAdTitle\" type=\"text\" value=\"t1,{alt}\"", b.Html);
                 Assert.Contains($"value=\"{alt}自定义\"", b.Html);
                 Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Browser.WebRootPath("/cn/advertising/HomeSlides1.jpg")));
                 var custom = Regex.Match(File.ReadAllText(Browser.WebRootPath("/cn/xml/custom_advertising.xml")), "src=\"([^\"]+)\"").Groups[1].Value;
@@ -195,6 +209,23 @@ namespace ShopTests.Web
             Assert.NotEqual(first, second);
             Assert.False(File.Exists(Browser.WebRootPath(first)));
             File.Delete(Browser.WebRootPath(second));
+        }
+
+        [Fact]
+        public async Task FriendLinkAddedWithoutALogoGetsOneOnEdit()
+        {
+            var b = await Admin();
+            var name = Name();
+            await b.Get(Browser.Web + "/backstage/frend_link.aspx?ot=ad");
+            await b.PostBackFiles(new Dictionary<string, string> { ["txtLinkName"] = name, ["txtLinkUrl"] = "http://example.com/", ["txtSortOrder"] = "1" }, "btnSubmit", ("fileLinkLogo", "", Array.Empty<byte>()));
+            Assert.Equal("添加成功！", b.AlertText);
+            var id = Browser.Scalar("web", $"select id from tb_frendLink where linkName='{name}'");
+            await b.Get(Browser.Web + $"/backstage/frend_link.aspx?ot=ed&id={id}");
+            await b.PostBackFiles(new Dictionary<string, string> { ["txtLinkName"] = name, ["txtLinkUrl"] = "http://example.com/", ["txtSortOrder"] = "1" }, "btnSubmit", ("fileLinkLogo", "c.png", new byte[] { 6 }));
+            Assert.Equal("更新成功！", b.AlertText);
+            var logo = (string)Browser.Scalar("web", $"select linkLogo from tb_frendLink where id={id}");
+            Assert.Equal(new byte[] { 6 }, File.ReadAllBytes(Browser.WebRootPath(logo)));
+            File.Delete(Browser.WebRootPath(logo));
         }
 
         [Fact]
