@@ -37,6 +37,23 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task BrandListPageLinksKeepASearchWordWithAnAmpersandWhole()
+        {
+            var b = new Browser();
+            await b.AdminLogin();
+            var u = Guid.NewGuid().ToString("N")[..8];
+            foreach (var n in new[] { $"a{u}&x", $"b{u}&x", $"c{u}&x", $"d{u}" })
+                Sql($"insert into tb_brand(brandName,brandLogo,sortOrder) values('{n}','',0)");
+            await b.Get(Browser.Web + $"/backstage/brand_list.aspx?t=brandName&kw={Uri.EscapeDataString(u + "&x")}&ps=2&or=brandName&ot=0");
+            Assert.Contains("总记录数：<strong>3</strong>共2页", b.Html);
+            var next = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(b.Html, "<a href=\"([^\"]*)\">2</a>").Groups[1].Value);
+            await b.Get(Browser.Web + "/backstage/brand_list.aspx" + next);
+            Assert.Contains("总记录数：<strong>3</strong>共2页", b.Html);
+            Assert.Contains($"c{u}", b.Html);
+            Assert.DoesNotContain($"d{u}", b.Html);
+        }
+
+        [Fact]
         public async Task ListPagesOpenedByAnotherAdministratorLeaveThisOnesBrandListPostable()
         {
             var u = Guid.NewGuid().ToString("N")[..8];

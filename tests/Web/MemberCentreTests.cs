@@ -87,6 +87,21 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task ReceivingIsNotConfirmedForAVisitorWithoutLogin()
+        {
+            var (_, id, _) = await Store.Member();
+            var no = NewOrder(id);
+            Browser.Scalar("web", $"update tb_order set deliveryStatus=1 where orderNo='{no}'");
+            var points = Unique("PF_");
+            Insert($"insert into tb_pointsForOrder(orderNo,orderUser,deliveryStatus) values('{points}',{id},1)");
+            var visitor = new Browser();
+            await visitor.PostFields(Mc + "confirm_receiving1.ashx", new Dictionary<string, string> { ["orderNo"] = no });
+            await visitor.PostFields(Mc + "points_for_confirm_receiving.ashx", new Dictionary<string, string> { ["orderNo"] = points });
+            Assert.Equal("0,1", Browser.Scalar("web", $"select concat(orderStatus,',',deliveryStatus) from tb_order where orderNo='{no}'"));
+            Assert.Equal("0,1", Browser.Scalar("web", $"select concat(orderStatus,',',deliveryStatus) from tb_pointsForOrder where orderNo='{points}'"));
+        }
+
+        [Fact]
         public async Task PointsOrderInfoShowsWhatTheDatabaseHolds()
         {
             var (b, id, _) = await Store.Member();
