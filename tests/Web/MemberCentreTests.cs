@@ -71,6 +71,17 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task OrderInfoShowsAnItemWhoseGoodsHaveNoPictureAndTheTotals()
+        {
+            var (b, id, _) = await Store.Member();
+            var no = NewOrder(id);
+            Scalar($"delete from tb_goodGallery where goods=(select goods from tb_goodsEntitys where id=(select goodsEntitys from tb_orderGoodsEntitys where orderNo='{no}'))");
+            await b.Get(Mc + "order_info.html?orderNo=" + no);
+            Assert.Contains("<td>商品" + no + "</td>", b.Html);
+            Assert.Contains("订单总金额：<strong>￥25.00</strong>", b.Html);
+        }
+
+        [Fact]
         public async Task ReceivingAnOrderPlacedAtCheckoutIsConfirmed()
         {
             var way = Unique("快递");

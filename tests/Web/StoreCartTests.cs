@@ -36,6 +36,22 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task CartAndCheckoutShowALineWhoseGoodsHaveNoPicture()
+        {
+            var name = Unique("无图");
+            var (goods, entity) = Goods(name, 12.5m);
+            Scalar($"delete from tb_goodGallery where goods={goods}");
+            var (b, _, _) = await Member();
+            Assert.Equal("1", await b.PostFields(Cn + "shopping_cart.ashx", Line(entity, 2)));
+            await b.Get(Cn + "shopping_cart.html");
+            Assert.Contains($"target=\"_blank\">{name}</a>", b.Html);
+            Assert.Contains("onchange=\"changeAmount(", b.Html);
+            await b.Get(Cn + "order_info.html");
+            Assert.Contains($"target=\"_blank\">{name}</a>", b.Html);
+            Assert.Contains("<td>￥25.00</td>", b.Html);
+        }
+
+        [Fact]
         public async Task LoggingInMovesTheGuestCartToTheMember()
         {
             var (_, entity) = Goods(Unique("合并"), 9);

@@ -77,6 +77,29 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task ASearchedKeywordIsListedAsTypedInHotSearchAndTheAdminList()
+        {
+            var kw = Unique("T恤<XL>&");
+            var b = new Browser();
+            await b.Get(Cn + "goods_list.html?kw=" + Uri.EscapeDataString(kw));
+            var shown = kw.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+            try
+            {
+                Scalar($"update tb_keyWords set clickCount=1000000000 where keyWord='{kw}'");
+                await b.Get(Cn + "index.html");
+                Assert.Contains($"class=\"red\">{shown}</a>", b.Html);
+                var admin = new Browser();
+                await admin.AdminLogin();
+                await admin.Get(Browser.Web + "/backstage/key_words_list.aspx");
+                Assert.Contains($"<td>{shown}</td>", admin.Html);
+            }
+            finally
+            {
+                Scalar($"delete from tb_keyWords where keyWord='{kw}'");
+            }
+        }
+
+        [Fact]
         public async Task AdvancedSearchOffersCategoriesAndBrandsForTheList()
         {
             var category = Unique("搜索类");

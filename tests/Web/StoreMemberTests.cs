@@ -45,6 +45,25 @@ namespace ShopTests.Web
         }
 
         [Fact]
+        public async Task LoginWithoutACaptchaImageIsRefusedAndEachTryNeedsANewCaptcha()
+        {
+            var name = Unique("张&三");
+            Browser.NewMember(name, "right");
+            var fields = new Dictionary<string, string> { ["userName"] = name, ["userPwd"] = "right", ["code"] = "1234" };
+            Assert.Equal("0", await new Browser().PostFields(Cn + "login.ashx", fields));
+            var b = new Browser();
+            fields["userPwd"] = "wrong";
+            Assert.Equal("2", await PostWithCaptcha(b, Browser.Web + "/code.aspx?ml=login", Cn + "login.ashx", fields, a => a == "2"));
+            fields["userPwd"] = "right";
+            Assert.Equal("0", await b.PostFields(Cn + "login.ashx", fields));
+            Assert.Equal("0", await b.PostFields(Browser.Web + "/detection_session.ashx", new Dictionary<string, string>()));
+            var shown = $"<span class=\"red\">{name.Replace("&", "&amp;")}</span>";
+            Assert.Contains(shown, await PostWithCaptcha(b, Browser.Web + "/code.aspx?ml=login", Cn + "login.ashx", fields, a => a.Length > 1));
+            await b.Get(Cn + "index.html");
+            Assert.Contains(shown, b.Html);
+        }
+
+        [Fact]
         public async Task OnlineMessageIsStoredWithTheRightCaptchaOnly()
         {
             var b = new Browser();
@@ -78,6 +97,21 @@ namespace ShopTests.Web
             fields["content"] = Unique("两件");
             Assert.Equal("3", await PostWithCaptcha(b, Browser.Web + "/code.aspx?t=comment", Browser.Web + "/goods_comment.ashx", fields, a => a == "3"));
             Assert.Equal(2L, Scalar($"select count(*) from tb_goodsComment where user={user} and content='{fields["content"]}' and goods in ({goods},{other})"));
+        }
+
+        [Fact]
+        public async Task GoodsCommentIsShownAsTypedInTheAnswerAndOnTheGoodsPage()
+        {
+            var (goods, _) = Goods(Unique("评价"), 20);
+            var (b, _, name) = await Member();
+            var content = Unique("尺码<XL>&合身");
+            var fields = new Dictionary<string, string> { ["id"] = goods.ToString(), ["content"] = content, ["contact"] = "qq" };
+            var answer = await PostWithCaptcha(b, Browser.Web + "/code.aspx?t=comment", Browser.Web + "/goods_comment.ashx", fields, a => a.Length > 1);
+            var shown = "<p>" + content.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;") + "</p>";
+            Assert.Contains(shown, answer);
+            await b.Get(Cn + "goods.html?id=" + goods);
+            Assert.Contains($"<h5>{name} ", b.Html);
+            Assert.Contains(shown, b.Html);
         }
 
         [Fact]
