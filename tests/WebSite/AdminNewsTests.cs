@@ -61,15 +61,20 @@ namespace ShopTests.WebSite
             var article = Insert($"insert into DB_News(typeid,newsname,languages) values({child},'文{u}',1)");
             var b = await SignedIn();
             Assert.Contains($"name='order_{child}'", await b.Get(Title + "addnewsclass.aspx"));
+            var remove = $"<a href='newsclass.aspx\\?action=del&amp;cid={child}&amp;token=(\\w+)' onclick=\"return confirm\\('确定移除吗？'\\);\">移除</a>";
+            var token = Regex.Match(b.Html, remove).Groups[1].Value;
+            Assert.NotEmpty(token);
             await b.Get(Title + "newsclass.aspx");
             Assert.Contains($"<a href='addnewsclass.aspx?cid={parent}'>编辑</a>", b.Html);
             Assert.Contains($"<a href='addnewsclass.aspx?cid={child}&lan=cn'>子{u}</a>", b.Html);
-            Assert.Contains($"<a href='newsclass.aspx?action=del&amp;cid={child}'>移除</a>", b.Html);
+            Assert.Equal(token, Regex.Match(b.Html, remove).Groups[1].Value);
             await b.PostBack(Click("ImageButton1", new() { ["chk"] = $"{parent},{child}", [$"order_{parent}"] = "5", [$"order_{child}"] = "7" }));
             Assert.Equal("5 7", Sql($"select group_concat(classorder order by classid separator ' ') from DB_Newsclass where classid in ({parent},{child})"));
             await b.Get(Title + $"newsclass.aspx?action=yess&cid={child}");
             Assert.Equal("0", Sql($"select visible+0 from DB_Newsclass where classid={child}"));
             await b.Get(Title + $"newsclass.aspx?action=del&cid={parent}");
+            Assert.Equal("2 1", Sql($"select concat_ws(' ',(select count(*) from DB_Newsclass where classid in ({parent},{child})),(select count(*) from DB_News where newsid={article}))"));
+            await b.Get(Title + $"newsclass.aspx?action=del&cid={parent}&token={token}");
             Assert.Equal("0 0", Sql($"select concat_ws(' ',(select count(*) from DB_Newsclass where classid in ({parent},{child})),(select count(*) from DB_News where newsid={article}))"));
         }
 

@@ -155,6 +155,7 @@ namespace ShopTests.WebSite
             await b.PostBack(Click("ImageButton5", new() { [InRow(b.Html, code, "CheckBox1")] = "on" }));
             Assert.Equal("0 0", Sql($"select concat_ws(' ',(select count(*) from DB_Order where orderid={id}),(select count(*) from DB_Car where orderid={id}))"));
 
+            Assert.Contains("<span id=\"LblRecordCount\">总计 ", await b.Get(Order + "orderlist.aspx"));
             await b.Get(Order + "order_query.aspx");
             Assert.Contains($">付{u}x</option>", b.Html);
             var query = new Dictionary<string, string> { ["ordercode"] = otherCode, ["states"] = "0", ["cname"] = u + "x", ["cname1"] = "", ["address"] = "址" + u + "x", ["post"] = "", ["tel"] = "010", ["phone"] = "", ["ship"] = "0", ["pay"] = "0" };
@@ -215,6 +216,8 @@ namespace ShopTests.WebSite
             var pro = Product("件" + u, 40, 0);
             var b = await SignedIn();
             await b.Get(Order + $"ProductAdd.aspx?orderCode={u}&remanants=60&typeId=1");
+            await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = InRow(b.Html, "件" + u, "lbtAdd"), [InRow(b.Html, "件" + u, "txtNum")] = "2" });
+            Assert.Contains("余额不够，请选择其它商品！", b.Html);
             await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = InRow(b.Html, "件" + u, "lbtAdd"), [InRow(b.Html, "件" + u, "txtNum")] = "1" });
             Assert.Contains("添加成功", b.Html);
             await b.PostBack(new Dictionary<string, string> { ["__EVENTTARGET"] = InRow(b.Html, "件" + u, "lbtAdd"), [InRow(b.Html, "件" + u, "txtNum")] = "1" });

@@ -228,6 +228,12 @@ namespace ShopTests.WebSite
             await b.Get(Pages + $"goods_add04.aspx?pid={pid}&picid={id}&action=del");
             Assert.Equal("0", Sql($"select count(*) from DB_Shoppic where proid={pid}"));
             WebFile("uploadfile/" + url, delete: true);
+
+            await b.Get(Pages + "goods_add04.aspx?pid=" + pid);
+            await b.PostBackWithFiles(new[] { ("text", ""), ("text", "侧面,左"), ("ImageButton1.x", "1"), ("ImageButton1.y", "1") },
+                new[] { ("file_1", "", Array.Empty<byte>()), ("file_2", "side.gif", Gif) }, "ImageButton1");
+            Assert.Equal("侧面,左", Sql($"select content from DB_Shoppic where proid={pid}"));
+            WebFile("uploadfile/" + Sql($"select picurl from DB_Shoppic where proid={pid}"), delete: true);
         }
 
         [Fact]

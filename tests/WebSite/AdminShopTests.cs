@@ -191,12 +191,15 @@ namespace ShopTests.WebSite
             string row = Regex.Match(await LastPageOf(b, "wholesale.aspx"), $"<tr[^>]*>(?:(?!</tr>).)*{tag}-g<.*?</tr>", RegexOptions.Singleline).Value;
             Assert.Contains($",{tag}-r<", row);
             Assert.Contains($"wholesale.aspx?action=yes1&amp;wid={wid}", row);
+            long r2 = Convert.ToInt64(Sql($"insert into DB_Memberank (`rank`) values ('{tag}-s'); select last_insert_id()"));
+            Sql($"update DB_Wholesale set rankid='{r},{r2}' where wholesaleid={wid}");
+            Assert.Contains($",{tag}-r,{tag}-s<", await LastPageOf(b, "wholesale.aspx"));
 
             await b.Get(Shop + $"wholesale.aspx?action=yes1&wid={wid}");
             Assert.False(Convert.ToBoolean(Sql($"select visible from DB_Wholesale where wholesaleid={wid}")));
             await b.Get(Shop + $"wholesale.aspx?action=del&wid={wid}");
             Assert.Equal(0L, Convert.ToInt64(Sql($"select (select count(*) from DB_Wholesale where wholesaleid={wid}) + (select count(*) from DB_sale where wholesaleid={wid})")));
-            Sql($"delete from DB_Shoppro where proid={pro}; delete from DB_Memberank where rankid={r}");
+            Sql($"delete from DB_Shoppro where proid={pro}; delete from DB_Memberank where rankid in ({r},{r2})");
         }
 
         [Fact]

@@ -145,6 +145,11 @@ namespace ShopTests.WebSite
                 await b.Get(Admin + "language.aspx");
                 var box = System.Text.RegularExpressions.Regex.Match(b.Html, $"name=\"(DataList1\\$ctl\\d+\\$CheckBox1)\"[^>]*/><label[^>]*>语{u}<").Groups[1].Value;
                 var radio = System.Text.RegularExpressions.Regex.Match(b.Html, $"name=\"(DataList2\\$ctl\\d+\\${lang})\"").Groups[1].Value;
+                var signedOut = b.FormValues();
+                signedOut.Remove(box);
+                signedOut["ImageButton1.x"] = signedOut["ImageButton1.y"] = "1";
+                await new Browser().PostFields(Admin + "language.aspx", signedOut);
+                Assert.Equal("1", Scalar($"select visible+0 from DB_Language where languageid={lang}"));
                 await Choose(b, radio);
                 await b.Submit("ImageButton1.x", new() { [box] = null });
                 Assert.Equal($"0|{lang}", Scalar($"select concat(visible+0,'|',(select group_concat(languageid) from DB_Language where istrue=1)) from DB_Language where languageid={lang}"));
