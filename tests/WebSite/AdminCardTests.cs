@@ -114,6 +114,27 @@ namespace ShopTests.WebSite
             Assert.Contains("成功导入2条礼品卡记录", b.Html);
             Assert.Equal($"pw{prefix}01 80 2026-10-01 00:00:00 4", Sql($"select concat_ws(' ',cardpas,cardprice,lasttime,states) from DB_Card where cardcode='{prefix}01'"));
             Assert.Equal($"pw2 60 {type} {company} 2026-06-30 00:00:00 4", Sql($"select concat_ws(' ',cardpas,cardprice,cardtypeId,companyId,endtime,states) from DB_Card where cardcode='{prefix}02'"));
+            Assert.Equal("2026-07-01 00:00:00", Sql($"select concat(endtime) from DB_Card where cardcode='{prefix}01'"));
+
+            NewCard(prefix + "03", type, 5);
+            await Search(b, prefix, 1, "ibtnExport");
+            Assert.Contains($"{prefix}03,100,{u}卡,", b.Html);
+        }
+
+        [Fact]
+        public async Task OpenCardLetsADealerDeleteOnlyItsOwnCards()
+        {
+            var (_, type) = CardType(Unique("dd"));
+            var name = Administrator();
+            var company = Insert($"insert into tbCompany(Name,CompanyTypeId,AdminId) select '商{name}',1,AdminId from DB_Adminlogin where AdminUser='{name}'");
+            var prefix = Prefix();
+            var (own, other) = (NewCard(prefix + "01", type, 4), NewCard(prefix + "02", type, 4));
+            Sql($"update DB_Card set companyId={company} where cardid={own}");
+            var b = await SignedIn(name, "pw");
+            await b.Get(Admin + "left.aspx");
+            await b.Get(Product + $"OpenCard.aspx?action=del&cid={other}");
+            await b.Get(Product + $"OpenCard.aspx?action=del&cid={own}");
+            Assert.Equal(other.ToString(), Sql($"select group_concat(cardid) from DB_Card where cardid in ({own},{other})"));
         }
 
         [Fact]

@@ -92,6 +92,16 @@ namespace ShopTests.WebSite
             await b.PostBack(Click("ImageButton1"));
             Assert.Equal("1", Sql($"select count(*) from DB_Pronew where newsid={nid} and proid={pro}"));
             Assert.Contains($"<option value=\"{pro}\">品{u}</option>", Regex.Match(await b.Get(Title + $"addnews03.aspx?nid={nid}"), "id=\"lbRight\">.*?</select>", RegexOptions.Singleline).Value);
+            await b.PostBack(new Dictionary<string, string> { ["lbRight"] = pro.ToString() }, "btnToLeft");
+            await b.PostBack(Click("ImageButton1"));
+            Assert.Equal("0", Sql($"select count(*) from DB_Pronew where newsid={nid}"));
+
+            var (one, two) = (Product("一" + u, 10, 0), Product("二" + u, 10, 0));
+            await b.Get(Title + $"addnews03.aspx?nid={nid}");
+            await b.PostBack(Click("ImageButton2", new() { ["typeid"] = "0", ["keyname"] = u }));
+            await b.PostBackWithFiles(new[] { ("typeid", "0"), ("lbLeft", one.ToString()), ("lbLeft", two.ToString()) }, Array.Empty<(string, string, byte[])>(), "btnToRight");
+            await b.PostBack(Click("ImageButton1"));
+            Assert.Equal($"{one},{two}", Sql($"select group_concat(proid order by proid) from DB_Pronew where newsid={nid}"));
             await b.Get(Title + $"news.aspx?action=del&nid={nid}");
             Assert.Equal("0", Sql($"select count(*) from DB_Pronew where newsid={nid}"));
         }

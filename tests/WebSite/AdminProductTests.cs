@@ -106,6 +106,7 @@ namespace ShopTests.WebSite
             await b.PostBack(Click("ImageButton1", new() { ["pinpainame"] = "新" + u, ["pinpaiurl"] = "", ["pinpailogo"] = logo, ["pinpaicontent"] = "", ["pinpaiorder"] = "6", ["CheckBox2"] = "on" }));
             Assert.Contains("商品品牌修改成功", b.Html);
             Assert.Equal($"新{u} 6 0 1", Sql($"select concat_ws(' ',pinpainame,pinpaiorder,visible,isnew) from DB_Pinpai where pinpaiid={id}"));
+            Assert.Equal("6", Value(await b.Get(Pages + "brand_add.aspx?pid=" + id), "pinpaiorder"));
             WebFile("uploadfile/product/" + logo, delete: true);
         }
 
@@ -292,6 +293,9 @@ namespace ShopTests.WebSite
             Assert.Contains("goods_add03.aspx?pid=" + pid, ScriptTarget(b.Html));
             Assert.Equal($"{blue} 3 参9", Sql($"select concat_ws(' ',parameter_{n},para_3,para_09) from DB_Shoppro where proid={pid}"));
             Assert.Contains($"value='{blue}' checked />蓝{u}", await b.Get(Pages + "goods_add08.aspx?pid=" + pid));
+            (form["para_1"], form["para_3"]) = ("", "4");
+            await b.PostBack(form);
+            Assert.Equal("4", Sql($"select para_3 from DB_Shoppro where proid={pid}"));
             Sql($"delete from DB_Shuxinvalue where shuxinid={type}; delete from DB_Shuxintype where shuxinid={type}");
         }
 
@@ -383,6 +387,10 @@ namespace ShopTests.WebSite
             Assert.Contains("更新成功", b.Html);
             Assert.Equal($"12.00 40 {brand} 11.00", Sql($"select concat_ws(' ',proprice1,proku1,propinpai,(select price from DB_Memberprice where productid=proid and rankid={rank})) from DB_Shoppro where proid={p1}"));
             Assert.Equal("20.00 10 0 18.00", Sql($"select concat_ws(' ',proprice1,proku1,propinpai,(select price from DB_Memberprice where productid=proid and rankid={rank})) from DB_Shoppro where proid={p2}"));
+            await b.Get(Pages + $"goods_batch_select_add.aspx?pid=0,{p1},{p2}");
+            (form["proscore1_" + p1], form["proku1_" + p2]) = ("", "30");
+            await b.PostBack(form);
+            Assert.Equal("30", Sql($"select proku1 from DB_Shoppro where proid={p2}"));
             Sql($"delete from DB_Memberprice where rankid={rank}; delete from DB_Memberank where rankid={rank}");
         }
 
@@ -459,6 +467,7 @@ namespace ShopTests.WebSite
         public async Task GoodsTypeAddsATypeWithItsPictureRenamesAndDeletesIt()
         {
             var u = Unique("gt");
+            var english = Insert($"insert into DB_Shuxintype(shuxiname,languages) values('en{u}',2)");
             var b = await SignedIn();
             Assert.Contains("href=\"product/goods_type.aspx\"", await b.Get(Admin + "left.aspx"));
             await b.Get(Pages + "goods_type.aspx");
@@ -477,6 +486,8 @@ namespace ShopTests.WebSite
             Assert.Equal("新" + u, Sql($"select shuxiname from DB_Shuxintype where shuxinid={id}"));
             await b.Get(Pages + $"goods_type.aspx?action=del&sid={id}");
             Assert.Equal("0", Sql($"select count(*) from DB_Shuxintype where shuxinid={id}"));
+            Assert.Equal("en" + u, Sql($"select shuxiname from DB_Shuxintype where shuxinid={english}"));
+            Sql($"delete from DB_Shuxintype where shuxinid={english}");
             WebFile("uploadfile/" + pic, delete: true);
         }
 
@@ -502,6 +513,23 @@ namespace ShopTests.WebSite
         {
             var b = await SignedIn();
             Assert.Contains("<form method=\"post\" action=\"tag_manage.aspx\"", await b.Get(Pages + "tag_manage.aspx"));
+        }
+
+        [Fact]
+        public async Task BrandAddAndGoodsTypeSaveNothingForAnAdministratorWhoseRuleWasTakenAway()
+        {
+            var u = Unique("rt");
+            var name = Administrator("Electronic", "Proties");
+            var type = Insert($"insert into DB_Shuxintype(shuxiname,languages) values('型{u}',1)");
+            var (brand, types) = (await SignedIn(name, "pw"), await SignedIn(name, "pw"));
+            await brand.Get(Pages + "brand_add.aspx");
+            await types.Get(Pages + "goods_type.aspx");
+            Sql($"delete r from tbUserRuleRef r join DB_Adminlogin a on a.AdminId=r.AdminId where a.AdminUser='{name}'");
+            await brand.PostBack(Click("ImageButton1", new() { ["pinpainame"] = "牌" + u, ["pinpaiurl"] = "", ["pinpailogo"] = "", ["pinpaicontent"] = "", ["pinpaiorder"] = "1" }));
+            Assert.Equal("0", Sql($"select count(*) from DB_Pinpai where pinpainame='牌{u}'"));
+            await types.PostBackWithFiles(new[] { ($"content_{type}", "新" + u), ("text", ""), ("ImageButton1.x", "1"), ("ImageButton1.y", "1") }, new[] { ("File8", "", Array.Empty<byte>()) }, "ImageButton1");
+            Assert.Equal("型" + u, Sql($"select shuxiname from DB_Shuxintype where shuxinid={type}"));
+            Sql($"delete from DB_Shuxintype where shuxinid={type}");
         }
 
         [Fact]

@@ -119,6 +119,13 @@ namespace ShopTests.WebSite
             }));
             Assert.Equal("1|0|1", Sql($"select concat_ws('|',topicopen,isnew,visible) from DB_Topic where topicid={id}"));
             Assert.Contains(name + "y<", await LastPageOf(b, "topics.aspx"));
+
+            await b.Get(Shop + $"topics_add.aspx?tid={id}");
+            await b.PostBack(Image("ImageButton1", new()
+            {
+                ["topic"] = name, ["topictitle"] = "t", ["topicpage"] = "8", ["topicorder"] = "2", ["topicopen"] = "0", ["pic"] = "", ["picurl"] = "", ["time1"] = "2030-01-01", ["time2"] = "2030-01-31"
+            }));
+            Assert.Equal("1|2030-01-01 00:00:00|2030-01-31 00:00:00", Sql($"select concat_ws('|',location,time1,time2) from DB_Topic where topicid={id}"));
             Sql($"delete from DB_Topic where topicid={id}");
         }
 
