@@ -99,6 +99,30 @@ namespace ShopTests.WebSite
         }
 
         [Fact]
+        public async Task MessagesPageDeletesOnlyTheMembersOwnMessage()
+        {
+            var login = Unique("g");
+            var id = Member(login, "pw");
+            var type = Insert($"insert into DB_Msgtype(msgtype) values('{Unique("t")}')");
+            var mine = Insert($"insert into DB_Msg(msgtypeid,memberid,title,content,updatetime) values({type},{id},'{Unique("mine")}','问',now())");
+            var other = Insert($"insert into DB_Msg(msgtypeid,memberid,title,content,updatetime) values({type},0,'{Unique("other")}','问',now())");
+            var b = new Browser();
+            await MemberLogin(b, login, "pw");
+            await b.Get(Cn + $"messages.aspx?action=del&msgid={mine}");
+            await b.Get(Cn + $"messages.aspx?action=del&msgid={other}");
+            Assert.Equal("0|1", Scalar($"select concat(sum(msgid={mine}),'|',sum(msgid={other})) from DB_Msg where msgid in ({mine},{other})"));
+        }
+
+        [Fact]
+        public async Task LoginAsksForTheCaptchaAgainWhenItsImageWasNeverLoaded()
+        {
+            var b = new Browser();
+            await b.Get(Cn + "login.aspx");
+            await b.PostBack(new Dictionary<string, string> { ["luser"] = Unique("g"), ["lpas"] = "pw", ["lvalidate"] = "1234" });
+            Assert.Contains("验证码不正确", b.Html);
+        }
+
+        [Fact]
         public async Task ForgottenPasswordRefusesAnUnknownNameAndMailsANewOneThatLogsIn()
         {
             var login = Unique("f");
@@ -146,6 +170,27 @@ namespace ShopTests.WebSite
             var oid = Regex.Match(await Checkout(b, "2", car, 50, code), "order\\.aspx\\?oid=(\\d+)").Groups[1].Value;
             Assert.Equal($"15|60.00|0.00|{id}", Scalar($"select concat(pay,'|',cardprice,'|',totalprice,'|',memberid) from DB_Order where orderid={oid}"));
             Assert.Equal("2|1|2", Scalar($"select group_concat(states order by cardid separator '|') from DB_Card where cardid in ({small.id},{expired.id},{more.id})"));
+        }
+
+        [Fact]
+        public async Task MemberIsChargedTheCartsTotalWhenASecondPieceWasAddedAfterThePayPageOpened()
+        {
+            var login = Unique("mc");
+            var id = Member(login, "pw");
+            var goods = Product(Unique("mg"), 50, 0, ",proisnew4=1");
+            var (_, type) = CardType(Unique("mt"));
+            var first = Card(type, 60);
+            var second = Card(type, 60);
+            Insert($"insert into tbMemberAccount(MemberId,CardId) values({id},{first.id}),({id},{second.id})");
+            var b = new Browser();
+            await MemberLogin(b, login, "pw");
+            await AddToCart(b, goods, 1);
+            await AddToCart(b, goods, 2);
+            var car = Scalar($"select carid from DB_Car where productid={goods} and temp='{id}'");
+
+            var oid = Regex.Match(await Checkout(b, "2", car, 50, Unique("MC")), "order\\.aspx\\?oid=(\\d+)").Groups[1].Value;
+            Assert.Equal("100.00", Scalar($"select cardprice from DB_Order where orderid={oid}"));
+            Assert.Equal("2|2", Scalar($"select group_concat(states order by cardid separator '|') from DB_Card where cardid in ({first.id},{second.id})"));
         }
     }
 }

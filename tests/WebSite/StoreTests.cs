@@ -272,6 +272,33 @@ namespace ShopTests.WebSite
         }
 
         [Fact]
+        public async Task ProfessionAreaRefusesAnOrderWhoseCartCostsMoreThanTheCards()
+        {
+            var (area, type) = CardType(Unique("zone"));
+            var zone = Product(Unique("zp"), 100, 0, $",proisnew2=1,ProfessionAreaTypeId={area}");
+            var card = Card(type, 100);
+            var b = new Browser();
+            await CardLogin(b, card.code, card.password);
+            await AddToCart(b, zone, 1);
+            await AddToCart(b, zone, 2);
+            var car = Scalar($"select carid from DB_Car where productid={zone} and temp='{card.code}'");
+
+            // the pay page was opened while the cart held one piece: its total is the cards' value
+            var code = Unique("ZC");
+            Assert.Contains("购买失败", await Checkout(b, "1", car, 100, code));
+            Assert.Equal("1|0", Scalar($"select concat(states,'|',(select count(*) from DB_Order where ordercode='{code}')) from DB_Card where cardid={card.id}"));
+        }
+
+        [Fact]
+        public async Task ProfessionAreaAsksForTheCaptchaAgainWhenItsImageWasNeverLoaded()
+        {
+            var b = new Browser();
+            await b.Get(Cn + "ProfessionArea.aspx?sid=2");
+            await b.PostBack(new Dictionary<string, string> { ["txtCardCode"] = "1", ["txtPassword"] = "p", ["txtValidate"] = "1234" }, "txtSubmit");
+            Assert.Contains("验证码不正确", b.Html);
+        }
+
+        [Fact]
         public async Task ProfessionAreaRefusesAWrongPasswordAndUsedUnopenedOrExpiredCards()
         {
             var (_, type) = CardType(Unique("exp"));
