@@ -172,7 +172,7 @@ namespace ShopTests.Web
             var flags = string.Join(",", Enumerable.Repeat("0", 11)) + ",1,0";
             var sheet = Xlsx("商品列表", head,
                 $"{id},{c.Category},{c.Brand},H{u},,,{flags},{entity},X{u},Y{u},66,70,50,0,1,克,9",
-                $",{c.Category},{c.Brand},N{u},,,{flags},,P{u},Q{u},11,13,9,0,1,克,6");
+                $",{c.Category},{c.Brand},N{u},,,0,0,1,0,{flags[8..]},,P{u},Q{u},11,13,9,0,1,克,6");
             await b.Get(Browser.Web + "/backstage/goods_list.aspx");
             await b.PostBackWithFiles(Array.Empty<(string, string)>(), new[] { ("fileExcel", "goods.xlsx", sheet) }, "btnImport");
             Assert.Contains("共更新2条商品信息", b.Html);
@@ -181,6 +181,7 @@ namespace ShopTests.Web
             var added = Sql($"select id from tb_goods where goodsName='N{u}' and brand={c.Brand}");
             Assert.Equal($"P{u} 11.00", Sql($"select concat(barCode,' ',salePrice) from tb_goodsEntitys where goods={added}"));
             Assert.Equal(c.Category, Sql($"select category from tb_goodsCategory where goods={added}"));
+            Assert.Equal("1 0", Sql($"select concat(isShelves,' ',isTopSelling) from tb_goods where id={added}"));
             await DeleteFromList(b, u, id, added);
         }
 
