@@ -12,6 +12,18 @@ namespace Web.Old_App_Code
     public class ThumbnailImage
     {
         /// <summary>
+        /// 上传图片保存用的扩展名：不是图片扩展名的一律存为.jpg
+        /// </summary>
+        /// <param name="fileName">上传文件名</param>
+        public static string GetImageExtension(string fileName)
+        {
+            string ext = Path.GetExtension(fileName).ToLower();
+            if (ext == ".jpg" || ext == ".jpeg" || ext == ".gif" || ext == ".png" || ext == ".bmp")
+                return ext;
+            return ".jpg";
+        }
+
+        /// <summary>
         /// 生成缩略图
         /// </summary>
         /// <param name="sourcePath">原图物理路径</param>

@@ -307,14 +307,6 @@ namespace Web.backstage
             }
         }
 
-        private static string GetImageExtension(string fileName)
-        {
-            string ext = Path.GetExtension(fileName).ToLower();
-            if (ext == ".jpg" || ext == ".jpeg" || ext == ".gif" || ext == ".png" || ext == ".bmp")
-                return ext;
-            return ".jpg";
-        }
-
         /// <summary>
         /// 确认按钮
         /// </summary>
@@ -427,7 +419,7 @@ namespace Web.backstage
                                 ca.Category = Request.QueryString["id"];
                                 if (hfc[0].FileName != "")
                                 {
-                                    ca.SlidesLeft = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[0].FileName);
+                                    ca.SlidesLeft = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[0].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -438,7 +430,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[1].FileName != "")
                                 {
-                                    ca.SlidesOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[1].FileName);
+                                    ca.SlidesOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[1].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -449,7 +441,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[2].FileName != "")
                                 {
-                                    ca.SlidesTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[2].FileName);
+                                    ca.SlidesTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[2].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -460,7 +452,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[3].FileName != "")
                                 {
-                                    ca.CategoryOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[3].FileName);
+                                    ca.CategoryOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[3].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -471,7 +463,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[4].FileName != "")
                                 {
-                                    ca.CategoryTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[4].FileName);
+                                    ca.CategoryTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[4].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -482,7 +474,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[5].FileName != "")
                                 {
-                                    ca.CategoryThree = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[5].FileName);
+                                    ca.CategoryThree = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[5].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -493,7 +485,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[6].FileName != "")
                                 {
-                                    ca.CategoryFour = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[6].FileName);
+                                    ca.CategoryFour = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[6].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -504,7 +496,7 @@ namespace Web.backstage
                                 }
                                 if (hfc[7].FileName != "")
                                 {
-                                    ca.Middle = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[7].FileName);
+                                    ca.Middle = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[7].FileName);
                                     System.Threading.Thread.Sleep(50);
                                 }
                                 else
@@ -590,7 +582,7 @@ namespace Web.backstage
 
                             if (hfc[0].FileName != "")
                             {
-                                ca.SlidesLeft = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[0].FileName);
+                                ca.SlidesLeft = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[0].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -601,7 +593,7 @@ namespace Web.backstage
                             }
                             if (hfc[1].FileName != "")
                             {
-                                ca.SlidesOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[1].FileName);
+                                ca.SlidesOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[1].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -612,7 +604,7 @@ namespace Web.backstage
                             }
                             if (hfc[2].FileName != "")
                             {
-                                ca.SlidesTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[2].FileName);
+                                ca.SlidesTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[2].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -623,7 +615,7 @@ namespace Web.backstage
                             }
                             if (hfc[3].FileName != "")
                             {
-                                ca.CategoryOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[3].FileName);
+                                ca.CategoryOne = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[3].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -634,7 +626,7 @@ namespace Web.backstage
                             }
                             if (hfc[4].FileName != "")
                             {
-                                ca.CategoryTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[4].FileName);
+                                ca.CategoryTwo = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[4].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -645,7 +637,7 @@ namespace Web.backstage
                             }
                             if (hfc[5].FileName != "")
                             {
-                                ca.CategoryThree = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[5].FileName);
+                                ca.CategoryThree = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[5].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -656,7 +648,7 @@ namespace Web.backstage
                             }
                             if (hfc[6].FileName != "")
                             {
-                                ca.CategoryFour = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[6].FileName);
+                                ca.CategoryFour = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[6].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else
@@ -667,7 +659,7 @@ namespace Web.backstage
                             }
                             if (hfc[7].FileName != "")
                             {
-                                ca.Middle = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + GetImageExtension(hfc[7].FileName);
+                                ca.Middle = "/cn/category_ad/" + DateTime.Now.ToString("yyyyMMddHHmmssffffff") + Old_App_Code.ThumbnailImage.GetImageExtension(hfc[7].FileName);
                                 System.Threading.Thread.Sleep(50);
                             }
                             else

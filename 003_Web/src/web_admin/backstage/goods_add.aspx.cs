@@ -261,9 +261,7 @@ namespace Web.backstage
                         GoodGallery gg = new Models.GoodGallery();
                         gg.Goods = gs.Id;
                         string fileName = DateTime.Now.ToString("yyyyMMddHHssffffff");
-                        string imgExt = System.IO.Path.GetExtension(imgFiles[i].FileName);
-                        if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, imgExt.ToLowerInvariant()) < 0)
-                            imgExt = ".jpg";
+                        string imgExt = Web.Old_App_Code.ThumbnailImage.GetImageExtension(imgFiles[i].FileName);
                         gg.BigImg = "/cn/goods/big/" + fileName + imgExt;
                         gg.SmallImg = "/cn/goods/small/" + fileName + imgExt;
                         gg.ThumbImg = "/cn/goods/thumb/" + fileName + imgExt;

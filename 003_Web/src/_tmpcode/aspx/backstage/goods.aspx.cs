@@ -792,9 +792,7 @@ namespace Web.backstage
                                 string strFileName = DateTime.Now.ToString("yyyyMMddHHssffffff");
 
                                 //生成路径
-                                string strExt = System.IO.Path.GetExtension(hfc[x].FileName).ToLower();
-                                if (Array.IndexOf(new string[] { ".jpg", ".jpeg", ".gif", ".png", ".bmp" }, strExt) < 0)
-                                    strExt = ".jpg";
+                                string strExt = ThumbnailImage.GetImageExtension(hfc[x].FileName);
                                 gg.BigImg = "/cn/goods/big/" + strFileName + strExt;
                                 gg.SmallImg = "/cn/goods/small/" + strFileName + strExt;
                                 gg.ThumbImg = "/cn/goods/thumb/" + strFileName + strExt;

@@ -13,7 +13,6 @@ namespace Web.backstage
             {
                 Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
                 Response.End();
-                return;
             }
             if (!IsPostBack) SystemNoticeBind();
         }

@@ -38,10 +38,6 @@ namespace WebSite.admin.product
         protected void Page_Load(object sender, EventArgs e)
         {
             ValidateLoginRule(Gift.Model.ENUM.ERule.Electronic);
-            if (!IsPostBack)
-            {
-
-            }
             ImageButton1.Attributes["onclick"] = "return CheckFrm()";
             if (!IsPostBack && Request.QueryString["pid"] != null)
             {

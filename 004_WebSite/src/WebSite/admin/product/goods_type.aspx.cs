@@ -107,7 +107,7 @@ namespace WebSite.admin.product
                 foreach (DataRow dr in dt.Rows)
                 {
                     if (Request.Form["content_" + dr["shuxinid"].ToString()] == null) continue;
-                    SQLAccess.DoSql("update [DB_Shuxintype] set [shuxiname]='" + (Request.Form["content_" + dr["shuxinid"].ToString()] ?? "").Replace("'", "''") + "' where shuxinid=" + dr["shuxinid"].ToString());
+                    SQLAccess.DoSql("update [DB_Shuxintype] set [shuxiname]='" + Request.Form["content_" + dr["shuxinid"].ToString()].Replace("'", "''") + "' where shuxinid=" + dr["shuxinid"].ToString());
                 }
             }
         }
