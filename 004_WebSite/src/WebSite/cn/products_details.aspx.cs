@@ -275,7 +275,7 @@ namespace WebSite.cn
                 {
                     if (UserMemberId == null)
                     {
-                        Response.Write("<script>window.location.href='login.aspx?msg=1&pid=" + productid + "&price=" + Proprice + "&content=" + str3 + "&pronum=" + num3 + "&type=2';</script>");
+                        Response.Write("<script>window.location.href='login.aspx?msg=1&pid=" + UrlArg(productid) + "&price=" + UrlArg(Proprice) + "&content=" + UrlArg(str3) + "&pronum=" + UrlArg(num3) + "&type=2';</script>");
                         return;
                     }
                 }
@@ -308,7 +308,7 @@ namespace WebSite.cn
                             }
                             else if (!shopModel.proisnew4)
                             {
-                                Response.Write("<script>window.location.href='hotpro.aspx?sid=4&pid=" + productid + "&price=" + Proprice + "&content=" + str3 + "&pronum=" + num3 + "&type=2';</script>");
+                                Response.Write("<script>window.location.href='hotpro.aspx?sid=4&pid=" + UrlArg(productid) + "&price=" + UrlArg(Proprice) + "&content=" + UrlArg(str3) + "&pronum=" + UrlArg(num3) + "&type=2';</script>");
                                 return;
                             }
                         }
@@ -377,7 +377,10 @@ namespace WebSite.cn
             }
             else
             {
-                str1 = "insert into DB_Car (productid,memberid,pronum,state,flag,price,contents,temp,sumprice,score,sumscore) values (" + re.replace(Request.Form["pid"].ToString()) + ",0," + num3 + ",0,0," + price.ToString() + ",'" + SqlText(content) + "'," + temp + "," + Convert.ToString(float.Parse(num3) * Convert.ToSingle(price)) + "," + Request.Form["score"] + "," + Convert.ToString(float.Parse(num3) * Convert.ToSingle(Request.Form["score"])) + ")";
+                DataTable proTable = SQLAccess.GreatDs("select iscuxao,proprice1,proprice4,proscore1 from DB_Shoppro where proid=" + SqlNumber(re.replace(Request.Form["pid"].ToString()))).Tables[0];
+                price = Convert.ToBoolean(proTable.Rows[0]["iscuxao"]) ? proTable.Rows[0]["proprice4"].ToString() : proTable.Rows[0]["proprice1"].ToString();
+                string score = proTable.Rows[0]["proscore1"].ToString();
+                str1 = "insert into DB_Car (productid,memberid,pronum,state,flag,price,contents,temp,sumprice,score,sumscore) values (" + SqlNumber(re.replace(Request.Form["pid"].ToString())) + ",0," + Convert.ToString(float.Parse(num3)) + ",0,0," + Convert.ToString(Convert.ToSingle(price)) + ",'" + SqlText(content) + "'," + temp + "," + Convert.ToString(float.Parse(num3) * Convert.ToSingle(price)) + "," + Convert.ToString(Convert.ToSingle(score)) + "," + Convert.ToString(float.Parse(num3) * Convert.ToSingle(score)) + ")";
             }
 
             SQLAccess.DoSql(str1);
@@ -445,6 +448,11 @@ namespace WebSite.cn
         private static string SqlText(string value)
         {
             return value == null ? null : value.Replace("'", "''");
+        }
+
+        private static string UrlArg(string value)
+        {
+            return HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(value));
         }
 
     }
