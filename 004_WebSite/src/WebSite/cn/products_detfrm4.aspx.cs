@@ -34,6 +34,7 @@ namespace WebSite.cn
                     pinmsg += "<tr>";
                     DataTable dt2 = new DataTable();
                     dt2 = SQLAccess.GreatDs("select * from DB_Member where memberid=" + dr["memberid"].ToString() + " and isnull(flag,0)!=2 ").Tables[0];
+                    member = "游客";
                     if (dt2.Rows.Count > 0)
                     {
                         member = dt2.Rows[0]["memberlogin"].ToString();
