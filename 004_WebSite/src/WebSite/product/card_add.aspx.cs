@@ -266,7 +266,7 @@ namespace WebSite.admin.product
                 DataRow rowNew = dtCards.NewRow();
                 rowNew[0] = listcard[i].cardcode;
                 rowNew[1] = listcard[i].cardpas;
-                rowNew[2] = int.Parse(listcard[i].cardprice.ToString()).ToString();
+                rowNew[2] = listcard[i].cardprice.ToString();
                 rowNew[3] = listcard[i].CardTypeName;
                 rowNew[4] = listcard[i].StartTime.ToShortDateString();
                 rowNew[5] = listcard[i].endtime.ToShortDateString();
