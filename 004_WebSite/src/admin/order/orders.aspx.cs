@@ -87,7 +87,7 @@ namespace WebSite.admin.order
                     }
                   
                 }
-                memberid.Text = dtorder.Rows[0]["cname"].ToString();
+                memberid.Text = HttpUtility.HtmlEncode(dtorder.Rows[0]["cname"].ToString());
                 this.states1.Value = dtorder.Rows[0]["states"].ToString();
                 this.contents.Text = dtorder.Rows[0]["content1"].ToString();
                 string psql = "select * from DB_Pay where payid in (" + dtorder.Rows[0]["pay"].ToString() + ")";
@@ -131,7 +131,7 @@ namespace WebSite.admin.order
                     shiprice = dtship.Rows[0]["shippingpay"].ToString();
 
                 }
-                orderno.Text = dtorder.Rows[0]["content"].ToString();
+                orderno.Text = HttpUtility.HtmlEncode(dtorder.Rows[0]["content"].ToString());
                 if (dtorder.Rows[0]["states"].ToString() == "0")
                 {
                     states.Text = "新订单";
@@ -199,8 +199,8 @@ namespace WebSite.admin.order
                     {
                         this.sumprice = string.Format("{0:f}", Convert.ToSingle(this.sumprice) + Convert.ToSingle(row["sumprice"]));
                         carmsg = carmsg + "<tr bgcolor='#ffffff'>";
-                        carmsg = carmsg + "<td width='25%' align='center'><a href='/cn/products_details.aspx?tid=" + row["typeid"].ToString() + "&pid=" + row["proid"].ToString() + "' target=_blank><img src='/uploadfile/product/" + row["propic2"].ToString() + "' align='middle' border='0' /></a></td> ";
-                        carmsg = carmsg + "<td><font style='FONT-WEIGHT: bold' color='#339900'>" + row["proname"].ToString() + "</font>&nbsp;<br/>" + row["contents"].ToString() + "</td>";
+                        carmsg = carmsg + "<td width='25%' align='center'><a href='/cn/products_details.aspx?tid=" + HttpUtility.HtmlEncode(row["typeid"].ToString()) + "&pid=" + HttpUtility.HtmlEncode(row["proid"].ToString()) + "' target=_blank><img src='/uploadfile/product/" + HttpUtility.HtmlEncode(row["propic2"].ToString()) + "' align='middle' border='0' /></a></td> ";
+                        carmsg = carmsg + "<td><font style='FONT-WEIGHT: bold' color='#339900'>" + HttpUtility.HtmlEncode(row["proname"].ToString()) + "</font>&nbsp;<br/>" + HttpUtility.HtmlEncode(row["contents"].ToString()) + "</td>";
                         carmsg = carmsg + "<td width='20%' align='middle'>" + String.Format("{0:f}", row["price"]) + " 元</td>";
                         carmsg = carmsg + "<td width='10%' align='middle'>" + row["pronum"].ToString() + "</td>";
                         carmsg = carmsg + "<td width='20%' align='middle'>" + String.Format("{0:f}", row["sumprice"]) + "元</td>";
