@@ -60,15 +60,20 @@ namespace WebSite.admin.product
                     SQLAccess.DoSql("update DB_Productclass set amount=amount+1 where classid=" + typeid.ToString());
                 }
             }
+            else if (Request.QueryString["cid"] != null)
+            {
+                DataTable dto = SQLAccess.GreatDs("select top 1 * from DB_Productclass where classid=" + Convert.ToInt32(Request.QueryString["cid"])).Tables[0];
+                SQLAccess.DoSql("update DB_Productclass set amount=amount-1 where classid=" + dto.Rows[0]["parentid"].ToString());
+            }
             if (Request.QueryString["cid"] != null)
             {
-                SQLAccess.DoSql("update DB_Productclass set parentid=" + typeid.ToString() + ",classpic='" + re.replace(classpic.Text) + "',classname='" + re.replace(classname.Value) + "',classorder=" + re.replace(classorder.Value) + ",visible='" + (CheckBox1.Checked ? "1" : "0") + "',classcontent='" + WE_NewsContent.Text.Replace("'", "''") + "',classpcs='" + re.replace(classpcs.Value) + "',ishead='" + (CheckBox2.Checked ? "1" : "0") + "',classkey='" + re.replace(classkey.Value) + "' where classid=" + Convert.ToInt32(Request.QueryString["cid"]) + "");
+                SQLAccess.DoSql("update DB_Productclass set parentid=" + typeid.ToString() + ",classpic='" + re.replace(classpic.Text) + "',classname='" + re.replace(classname.Value) + "',classorder=" + Convert.ToInt32(classorder.Value) + ",visible='" + (CheckBox1.Checked ? "1" : "0") + "',classcontent='" + WE_NewsContent.Text.Replace("'", "''") + "',classpcs='" + re.replace(classpcs.Value) + "',ishead='" + (CheckBox2.Checked ? "1" : "0") + "',classkey='" + re.replace(classkey.Value) + "' where classid=" + Convert.ToInt32(Request.QueryString["cid"]) + "");
                 Response.Write("<script language='javascript'>alert('产品类别修改成功');window.location.href='category.aspx';</script>");
                 Response.End();
             }
             else
             {
-                SQLAccess.DoSql("insert into DB_Productclass (parentid,classname,classorder,visible,classcontent,classpcs,ishead,classkey,classpic,languages) values (" + typeid.ToString() + ",'" + re.replace(classname.Value) + "'," + re.replace(classorder.Value) + "," + (CheckBox1.Checked ? "1" : "0") + ",'" + WE_NewsContent.Text.Replace("'", "''") + "','" + re.replace(classpcs.Value) + "'," + (CheckBox2.Checked ? "1" : "0") + ",'" + re.replace(classkey.Value) + "','"+re.replace(classpic.Text)+"',"+info.languages("")+")");
+                SQLAccess.DoSql("insert into DB_Productclass (parentid,classname,classorder,visible,classcontent,classpcs,ishead,classkey,classpic,languages) values (" + typeid.ToString() + ",'" + re.replace(classname.Value) + "'," + Convert.ToInt32(classorder.Value) + "," + (CheckBox1.Checked ? "1" : "0") + ",'" + WE_NewsContent.Text.Replace("'", "''") + "','" + re.replace(classpcs.Value) + "'," + (CheckBox2.Checked ? "1" : "0") + ",'" + re.replace(classkey.Value) + "','"+re.replace(classpic.Text)+"',"+info.languages("")+")");
                 Response.Write("<script language='javascript'>alert('产品类别添加成功');window.location.href='category.aspx';</script>");
                 Response.End();
             }
