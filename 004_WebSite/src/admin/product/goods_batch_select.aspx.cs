@@ -14,21 +14,12 @@ namespace WebSite.admin.product
     {
         private void AddItemFromSourceListBox(ListBox sourceBox, ListBox targetBox,string aa)
         {
-            string flag = "0";
-            foreach (ListItem listChildItem in targetBox.Items)
-            {
-                if (sourceBox.SelectedValue.ToString() == listChildItem.Value.ToString())
-                {
-                    flag = "1";
-                    break;
-                }
-            }
             if (aa.ToString()=="1")
             {
                 foreach (ListItem listItemToAdd in sourceBox.Items)
                 {
-                    if (listItemToAdd.Selected && !targetBox.Items.Contains(listItemToAdd) && flag.ToString() == "0")
-                    { targetBox.Items.Add(new ListItem(listItemToAdd.Text, sourceBox.SelectedValue.ToString() ?? "")); }
+                    if (listItemToAdd.Selected && !targetBox.Items.Contains(listItemToAdd) && targetBox.Items.FindByValue(listItemToAdd.Value) == null)
+                    { targetBox.Items.Add(new ListItem(listItemToAdd.Text, listItemToAdd.Value ?? "")); }
                 }
 
             }
@@ -36,7 +27,7 @@ namespace WebSite.admin.product
             {
                 foreach (ListItem listItemToAdd in sourceBox.Items)
                 {
-                    if (!targetBox.Items.Contains(listItemToAdd) && flag.ToString() == "0")
+                    if (!targetBox.Items.Contains(listItemToAdd) && targetBox.Items.FindByValue(listItemToAdd.Value) == null)
                     { targetBox.Items.Add(new ListItem(listItemToAdd.Text, listItemToAdd.Value ?? "")); }
                 }
             }
@@ -185,7 +176,7 @@ namespace WebSite.admin.product
         }
         public string turn(string str)
         {
-            str = str.Replace("\n",",");
+            str = str.Replace("\r", "").Replace("\n", "','");
           
             return str;
         }
