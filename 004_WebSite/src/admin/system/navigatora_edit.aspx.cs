@@ -50,7 +50,7 @@ namespace WebSite.admin.system
                 parentshop = "0";
 
             }
-            if (parentshop.ToString() != "0")
+            if (parentshop.ToString() != "0" || Request.QueryString["cid"] != null)
             {
                 if (Request.QueryString["cid"] != null)
                 {
