@@ -27,7 +27,7 @@ namespace WebSite.cn
             { 
                 if (Request.QueryString["pinid"] != null)
                 {
-                    lclassname = "<li><a href='products_category.aspx?pinid=" + Request.QueryString["pinid"] + "'>所有商品</a></li>";
+                    lclassname = "<li><a href='products_category.aspx?pinid=" + Server.HtmlEncode(Request.QueryString["pinid"]) + "'>所有商品</a></li>";
                 }
                 else
                 {
@@ -53,7 +53,7 @@ namespace WebSite.cn
                             }
                             if (Request.QueryString["pinid"] != null)
                             {
-                                lclassnames = lclassnames + "<a href='products_category.aspx?typeid=" + dt3.Rows[0]["classid"].ToString() + "&pinid=" + Request.QueryString["pinid"] + "'>" + dt3.Rows[0]["classname"].ToString() + "</a></li>";
+                                lclassnames = lclassnames + "<a href='products_category.aspx?typeid=" + dt3.Rows[0]["classid"].ToString() + "&pinid=" + Server.HtmlEncode(Request.QueryString["pinid"]) + "'>" + dt3.Rows[0]["classname"].ToString() + "</a></li>";
                             }
                             else
                             {
@@ -67,7 +67,7 @@ namespace WebSite.cn
                             {
                                 if (Request.QueryString["pinid"] != null)
                                 {
-                                    classnames = classnames + " > <a href='products_category.aspx?typeid=" + dt3.Rows[0]["classid"].ToString() + "&pinid=" + Request.QueryString["pinid"] + "'>" + dt3.Rows[0]["classname"].ToString() + "</a>";
+                                    classnames = classnames + " > <a href='products_category.aspx?typeid=" + dt3.Rows[0]["classid"].ToString() + "&pinid=" + Server.HtmlEncode(Request.QueryString["pinid"]) + "'>" + dt3.Rows[0]["classname"].ToString() + "</a>";
                                 }
                                 else
                                 {
@@ -89,7 +89,7 @@ namespace WebSite.cn
                     {
                         if (Request.QueryString["pinid"] != null)
                         {
-                            lclassnames = lclassnames + "<li> &nbsp; &nbsp; &nbsp; &nbsp;<a href='products_category.aspx?typeid=" + dr[1] + "&pinid=" + Request.QueryString["pinid"] + "'>" + dr[0] + "</a></li>";
+                            lclassnames = lclassnames + "<li> &nbsp; &nbsp; &nbsp; &nbsp;<a href='products_category.aspx?typeid=" + dr[1] + "&pinid=" + Server.HtmlEncode(Request.QueryString["pinid"]) + "'>" + dr[0] + "</a></li>";
                         }
                         else
                         {
@@ -108,7 +108,7 @@ namespace WebSite.cn
                     {
                         if (Request.QueryString["pinid"] != null)
                         {
-                            lclassnames = lclassnames + "<li> &nbsp; &nbsp;<a href='products_category.aspx?typeid=" + dr[1] + "&pinid=" + Request.QueryString["pinid"] + "'>" + dr[0] + "</a></li>";
+                            lclassnames = lclassnames + "<li> &nbsp; &nbsp;<a href='products_category.aspx?typeid=" + dr[1] + "&pinid=" + Server.HtmlEncode(Request.QueryString["pinid"]) + "'>" + dr[0] + "</a></li>";
                         }
                         else
                         {
@@ -151,7 +151,9 @@ namespace WebSite.cn
         public static string Displaya(string classid, string languages)
         {
             string fanhui = "";
-            string sql3 = "select top 1 parentid,classid from DB_Productclass where classid=" + classid + " and languages=" + languages + " order by classorder";
+            int cid;
+            int.TryParse(classid, out cid);
+            string sql3 = "select top 1 parentid,classid from DB_Productclass where classid=" + cid + " and languages=" + languages + " order by classorder";
             DataTable dt3 = new DataTable();
             dt3 = SQLAccess.GreatDs(sql3).Tables[0];
             if (dt3.Rows.Count > 0)
