@@ -41,7 +41,7 @@ namespace WebSite.admin.system
         }
         protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
         {
-            SQLAccess.DoSql("update DB_Shopvode set vodename1=" + (vodename1.Checked ? "1" : "0") + ",vodename2=" + (vodename2.Checked) + ",vodename3=" + (vodename3.Checked) + ",vodename4=" + (vodename4.Checked) + ",isvode=" + re.replace(isvode.SelectedValue) + ",vodewidth=" + re.replace(vodewidth.Value) + ",vodeheight=" + re.replace(vodeheight.Value) + " where vodeid=1");
+            SQLAccess.DoSql("update DB_Shopvode set vodename1=" + (vodename1.Checked ? "1" : "0") + ",vodename2=" + (vodename2.Checked) + ",vodename3=" + (vodename3.Checked) + ",vodename4=" + (vodename4.Checked) + ",isvode=" + re.replace(isvode.SelectedValue) + ",vodewidth=" + int.Parse(vodewidth.Value.Trim()).ToString() + ",vodeheight=" + int.Parse(vodeheight.Value.Trim()).ToString() + " where vodeid=1");
             Response.Write("<script language='javascript'>window.location.href='captcha_manage.aspx';</script>");
             Response.End(); 
         }
