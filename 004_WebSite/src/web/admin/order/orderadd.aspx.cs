@@ -118,7 +118,7 @@ namespace WebSite.admin.order
         {
             if (!string.IsNullOrEmpty(Request.QueryString["orderCode"]))
             {
-                this.lblOrderCode.Text = Request.QueryString["orderCode"];
+                this.lblOrderCode.Text = HttpUtility.HtmlEncode(Request.QueryString["orderCode"]);
                 GetAndBindProfessionArea();
             }
             else
@@ -588,7 +588,7 @@ namespace WebSite.admin.order
             //当前商品总价
             decimal selectedItemAccount = decimal.Parse(selectItemArray[1]) * (int.Parse(txtNum.Text));
             //剩余金额
-            remainingMoney = totalAccount - selectedItemAccount;
+            remainingMoney = totalAccount - theCar.GetSpendMoney(lblOrderCode.Text, int.Parse(radioValue)) - selectedItemAccount;
             ViewState["professionAreaSelectID"] = rbtlProfessionList.SelectedItem.Value;
 
             //余额是否大于0
