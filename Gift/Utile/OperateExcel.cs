@@ -50,7 +50,10 @@ namespace Gift.Utile
             {
                 if (lines[i].Trim() == "")
                     continue;
-                List<string> fields = Split(lines[i]);
+                string line = lines[i];
+                while (Unclosed(line) && i + 1 < lines.Length)
+                    line += "\n" + lines[++i];
+                List<string> fields = Split(line);
                 if (dt.Columns.Count == 0)
                 {
                     foreach (string name in fields)
@@ -63,6 +66,15 @@ namespace Gift.Utile
                 dt.Rows.Add(dr);
             }
             return dt;
+        }
+
+        private static bool Unclosed(string line)
+        {
+            int count = 0;
+            foreach (char c in line)
+                if (c == '"')
+                    count++;
+            return count % 2 == 1;
         }
 
         private static string Quote(string value)
