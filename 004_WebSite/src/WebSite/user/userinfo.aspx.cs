@@ -39,22 +39,22 @@ namespace WebSite.cn
                 }
 
                 membermsg += "<tr><td width='25%' height='28' align='right' bgcolor='#FFFFFF'>登录用户名：</td>";
-                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + dt.Rows[0]["memberlogin"].ToString() + "</td></tr>";
+                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + HttpUtility.HtmlEncode(dt.Rows[0]["memberlogin"].ToString()) + "</td></tr>";
 
                 membermsg += "<tr><td width='25%' height='28' align='right' bgcolor='#FFFFFF'>收件人姓名：</td>";
-                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + dt.Rows[0]["membername"].ToString() + "</td></tr>";
+                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + HttpUtility.HtmlEncode(dt.Rows[0]["membername"].ToString()) + "</td></tr>";
 
                 membermsg += "<tr><td width='25%' height='28' align='right' bgcolor='#FFFFFF'>手机：</td>";
-                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + dt.Rows[0]["phone"].ToString() + "</td></tr>";
+                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + HttpUtility.HtmlEncode(dt.Rows[0]["phone"].ToString()) + "</td></tr>";
 
                 membermsg += "<tr><td width='25%' height='28' align='right' bgcolor='#FFFFFF'>联系电话：</td>";
-                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + dt.Rows[0]["tel1"].ToString() + "</td></tr>";
+                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + HttpUtility.HtmlEncode(dt.Rows[0]["tel1"].ToString()) + "</td></tr>";
 
                 membermsg += "<tr><td width='25%' height='28' align='right' bgcolor='#FFFFFF'>联系地址：</td>";
-                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + dt.Rows[0]["address"].ToString() + "</td></tr>";
+                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + HttpUtility.HtmlEncode(dt.Rows[0]["address"].ToString()) + "</td></tr>";
 
                 membermsg += "<tr><td width='25%' height='28' align='right' bgcolor='#FFFFFF'>E-Mail：</td>";
-                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + dt.Rows[0]["email"].ToString() + "</td></tr>";
+                membermsg += "<td align='left' bgcolor='#FFFFFF'> 　" + HttpUtility.HtmlEncode(dt.Rows[0]["email"].ToString()) + "</td></tr>";
             }
         }
         protected void Page_Load(object sender, EventArgs e)
