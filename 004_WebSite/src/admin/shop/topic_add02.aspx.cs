@@ -21,20 +21,11 @@ namespace WebSite.admin.shop
 
         private void AddItemFromSourceListBox(System.Web.UI.WebControls.ListBox sourceBox, System.Web.UI.WebControls.ListBox targetBox, string aa)
         {
-            string tf = "0";
-            foreach (System.Web.UI.WebControls.ListItem item in targetBox.Items)
-            {
-                if (sourceBox.SelectedValue.ToString() == item.Value.ToString())
-                {
-                    tf = "1";
-                    break;
-                }
-            }
             if (aa.ToString() == "1")
             {
                 foreach (System.Web.UI.WebControls.ListItem item in sourceBox.Items)
                 {
-                    if (item.Selected && !targetBox.Items.Contains(item) && tf.ToString() == "0")
+                    if (item.Selected && !targetBox.Items.Contains(item) && targetBox.Items.FindByValue(item.Value) == null)
                     {
                         targetBox.Items.Add(new System.Web.UI.WebControls.ListItem(item.Text, item.Value.ToString()));
                     }
@@ -44,7 +35,7 @@ namespace WebSite.admin.shop
             {
                 foreach (System.Web.UI.WebControls.ListItem item in sourceBox.Items)
                 {
-                    if (!targetBox.Items.Contains(item) && tf.ToString() == "0")
+                    if (!targetBox.Items.Contains(item) && targetBox.Items.FindByValue(item.Value) == null)
                     {
                         targetBox.Items.Add(new System.Web.UI.WebControls.ListItem(item.Text, item.Value));
                     }
