@@ -27,7 +27,7 @@ namespace WebSite.admin.shop
             if (Request.QueryString["tid"] != null)
             {
                 SQLAccess.DoSql("update DB_Topic set topic='" + re.replace(this.topic.Value) + "'"
-                    + ",topicopen=" + re.replace(this.topicopen.SelectedValue) + ""
+                    + ",topicopen=" + Int64.Parse(this.topicopen.SelectedValue).ToString() + ""
                 + ",topictitle='" + re.replace(this.topictitle.Value) + "'"
                 + ",topicpage=" + Int64.Parse(this.topicpage.Value).ToString() + ""
                 + ",topicorder=" + Int64.Parse(this.topicorder.Value).ToString() + ""
@@ -60,7 +60,7 @@ namespace WebSite.admin.shop
                 SQLAccess.DoSql("insert into DB_Topic (topicid,topic,topicopen,topictitle,topicpage,topicorder,isnew,visible,pic,picurl,isflash,location,languages) values ("
                     + id.ToString() + ""
                     + ",'" + re.replace(this.topic.Value) + "'"
-                    + "," + re.replace(this.topicopen.SelectedValue) + ""
+                    + "," + Int64.Parse(this.topicopen.SelectedValue).ToString() + ""
                     + ",'" + re.replace(this.topictitle.Value) + "'"
                     + "," + Int64.Parse(this.topicpage.Value).ToString() + ""
                     + "," + Int64.Parse(this.topicorder.Value).ToString() + ""
