@@ -220,8 +220,8 @@ namespace WebSite.admin.product
             {
                 newcode = re.replace(procode.Value);
             }
-            String[] text1 = Request.Form["text"].Split(','); //序列号
-            String[] price = Request.Form["textprice"].Split(','); //序列价格
+            String[] text1 = Request.Form.GetValues("text"); //序列号
+            String[] price = Request.Form.GetValues("textprice"); //序列价格
 
             //得到不同会员级别价格
 
@@ -430,7 +430,7 @@ namespace WebSite.admin.product
                     spestr = str1 + "<a href='prosoryadd.aspx?sid=" + r["speid"].ToString() + "&pid=" + Request.QueryString["pid"] + "&action=del'>[-]</a>";
 
                     string str = spestr;
-                    spestr = str + "规格名：<input name='content_" + r["speid"].ToString() + "' value='" + r["spename"].ToString() + "' type='text' style='width: 50px' />价格：<input name='price_" + r["speid"].ToString() + "' value='" + r["speprice"].ToString() + "' type='text'  style='width: 50px' /><br />";
+                    spestr = str + "规格名：<input name='content_" + r["speid"].ToString() + "' value='" + Server.HtmlEncode(r["spename"].ToString()) + "' type='text' style='width: 50px' />价格：<input name='price_" + r["speid"].ToString() + "' value='" + Server.HtmlEncode(r["speprice"].ToString()) + "' type='text'  style='width: 50px' /><br />";
 
                 }
 
