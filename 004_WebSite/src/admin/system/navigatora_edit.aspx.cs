@@ -72,13 +72,13 @@ namespace WebSite.admin.system
             if (Request.QueryString["cid"] != null)
             {
 
-                SQLAccess.DoSql("update DB_Class set parentid=" + parentshop.ToString() + ",classname='" + re.replace(classname.Value) + "',classorder=" + re.replace(classorder.Value) + ",visible=" + (CheckBox1.Checked ? "1" : "0") + ",classlink='" + re.replace(classlink.Value) + "',system=" + (CheckBox3.Checked ? "1" : "0") + ",classcontent='" + WE_NewsContent.Text.Replace("'", "''") + "',ishead=" + (CheckBox2.Checked ? "1" : "0") + ",classpcs='" + re.replace(classpcs.Value) + "' where classid=" + QueryId("cid") + "");
+                SQLAccess.DoSql("update DB_Class set parentid=" + parentshop.ToString() + ",classname='" + re.replace(classname.Value) + "',classorder=" + Convert.ToInt32(classorder.Value) + ",visible=" + (CheckBox1.Checked ? "1" : "0") + ",classlink='" + re.replace(classlink.Value) + "',system=" + (CheckBox3.Checked ? "1" : "0") + ",classcontent='" + WE_NewsContent.Text.Replace("'", "''") + "',ishead=" + (CheckBox2.Checked ? "1" : "0") + ",classpcs='" + re.replace(classpcs.Value) + "' where classid=" + QueryId("cid") + "");
                 Response.Write("<script language='javascript'>alert('栏目修改成功');window.location.href='navigatora.aspx';</script>");
                 Response.End();
             }
             else
             {
-                SQLAccess.DoSql("insert into DB_Class (parentid,classname,classorder,visible,classlink,system,classcontent,classpcs,ishead,languages) values (" + parentshop.ToString() + ",'" + re.replace(classname.Value) + "'," + re.replace(classorder.Value) + "," + (CheckBox1.Checked ? "1" : "0") + ",'" + re.replace(classlink.Value) + "'," + (CheckBox3.Checked ? "1" : "0") + ",'" + WE_NewsContent.Text.Replace("'", "''") + "','其它'," + (CheckBox2.Checked ? "1" : "0") + "," + info.languages("") + ")");
+                SQLAccess.DoSql("insert into DB_Class (parentid,classname,classorder,visible,classlink,system,classcontent,classpcs,ishead,languages) values (" + parentshop.ToString() + ",'" + re.replace(classname.Value) + "'," + Convert.ToInt32(classorder.Value) + "," + (CheckBox1.Checked ? "1" : "0") + ",'" + re.replace(classlink.Value) + "'," + (CheckBox3.Checked ? "1" : "0") + ",'" + WE_NewsContent.Text.Replace("'", "''") + "','其它'," + (CheckBox2.Checked ? "1" : "0") + "," + info.languages("") + ")");
                 Response.Write("<script language='javascript'>alert('栏目添加成功');window.location.href='navigatora.aspx';</script>");
                 Response.End();
             }

@@ -24,13 +24,13 @@ namespace WebSite.admin.product
             {
                 int pid;
                 int.TryParse(Request.QueryString["pid"], out pid);
-                SQLAccess.DoSql("update DB_Pinpai set pinpainame='" + re.replace(pinpainame.Value) + "',pinpaiorder=" + re.replace(pinpaiorder.Value) + ",visible=" + (CheckBox1.Checked ? 1 : 0) + ",isnew=" + (CheckBox2.Checked ? 1 : 0) + ",pinpaicontent='" + re.replace(pinpaicontent.Text) + "',pinpailogo='" + re.replace(pinpailogo.Text) + "',pinpaiurl='" + re.replace(pinpaiurl.Value) + "' where pinpaiid=" + pid + "");
+                SQLAccess.DoSql("update DB_Pinpai set pinpainame='" + re.replace(pinpainame.Value) + "',pinpaiorder=" + Convert.ToInt32(pinpaiorder.Value) + ",visible=" + (CheckBox1.Checked ? 1 : 0) + ",isnew=" + (CheckBox2.Checked ? 1 : 0) + ",pinpaicontent='" + re.replace(pinpaicontent.Text) + "',pinpailogo='" + re.replace(pinpailogo.Text) + "',pinpaiurl='" + re.replace(pinpaiurl.Value) + "' where pinpaiid=" + pid + "");
                 Response.Write("<script language='javascript'>alert('商品品牌修改成功');window.location.href='brand.aspx';</script>");
                 Response.End();
             }
             else
             {
-                SQLAccess.DoSql("insert into DB_Pinpai (pinpainame,pinpaiurl,pinpailogo,pinpaicontent,pinpaiorder,visible,isnew,languages) values ('" + re.replace(pinpainame.Value) + "','" + re.replace(pinpaiurl.Value) + "','" + re.replace(pinpailogo.Text) + "','" + re.replace(pinpaicontent.Text) + "'," + re.replace(pinpaiorder.Value) + "," + (CheckBox1.Checked ? 1 : 0) + "," + (CheckBox2.Checked ? 1 : 0) + "," + info.languages("") + ")");
+                SQLAccess.DoSql("insert into DB_Pinpai (pinpainame,pinpaiurl,pinpailogo,pinpaicontent,pinpaiorder,visible,isnew,languages) values ('" + re.replace(pinpainame.Value) + "','" + re.replace(pinpaiurl.Value) + "','" + re.replace(pinpailogo.Text) + "','" + re.replace(pinpaicontent.Text) + "'," + Convert.ToInt32(pinpaiorder.Value) + "," + (CheckBox1.Checked ? 1 : 0) + "," + (CheckBox2.Checked ? 1 : 0) + "," + info.languages("") + ")");
                 Response.Write("<script language='javascript'>alert('商品品牌添加成功');window.location.href='brand.aspx';</script>");
                 Response.End();
             }
