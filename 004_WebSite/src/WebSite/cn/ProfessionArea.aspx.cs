@@ -202,7 +202,8 @@ namespace WebSite.cn
                         string sContent = "";
                         string pronum = "0";
                         proid = int.Parse(Request.QueryString["pid"]).ToString();
-                        price = decimal.Parse(Request.QueryString["price"]).ToString();
+                        DataTable proTable = SQLAccess.GreatDs("select iscuxao,proprice1,proprice4 from DB_Shoppro where proid=" + proid).Tables[0];
+                        price = (Convert.ToBoolean(proTable.Rows[0]["iscuxao"]) ? proTable.Rows[0]["proprice4"] : proTable.Rows[0]["proprice1"]).ToString();
                         sContent = Request.QueryString["content"].ToString().Replace("'", "''");
                         pronum = decimal.Parse(Request.QueryString["pronum"]).ToString();
 
