@@ -49,6 +49,8 @@ namespace ShopTests.WebSite
             await b.PostBack(Click("ibtnAddProduct", Area(new() { ["ddlProductList"] = $"{p1}, 50.00", ["txtNum"] = "3" })));
             Assert.Contains("余额不够，请选择其它商品！", b.Html);
             await b.PostBack(Click("ibtnAddProduct", Area(new() { ["ddlProductList"] = $"{p1}, 50.00", ["txtNum"] = "1" })));
+            await b.PostBack(Click("ibtnAddProduct", Area(new() { ["ddlProductList"] = $"{p2}, 25.00", ["txtNum"] = "3" })));
+            Assert.Contains("余额不够，请选择其它商品！", b.Html);
             await b.PostBack(Click("ibtnAddProduct", Area(new() { ["ddlProductList"] = $"{p2}, 25.00", ["txtNum"] = "1" })));
             Assert.Contains($"{u}区(25.00/100)", b.Html);
 
@@ -182,7 +184,7 @@ namespace ShopTests.WebSite
             Assert.Contains($"{openCode},{DateTime.Today:yyyy'/'MM'/'dd},收{u},010;139,址{u},品{u}(50.00),2,,,", csv);
 
             await b.Get(Order + "orderprocess.aspx");
-            var file = Encoding.UTF8.GetBytes($"订单号,送货日期,收件人,联系电话,送货地址,产品名称,数量,备注,物流,物流单号\r\n{openCode},,,,,,,,顺丰,SF{u}\r\n{doneCode},,,,,,,,顺丰,SF{u}\r\n");
+            var file = Encoding.UTF8.GetBytes($"订单号,送货日期,收件人,联系电话,送货地址,产品名称,数量,备注,物流,物流单号\r\n{openCode},,,,,,,\"请\r\n轻放\",顺丰,SF{u}\r\n{doneCode},,,,,,,,顺丰,SF{u}\r\n");
             await b.PostBackFiles(Click("ibtnInport"), "ibtnInport", ("FileUpload1", "orders.csv", file));
             Assert.Contains("成功导入2条用户信息", b.Html);
             Assert.Equal($"2 顺丰 SF{u}", Sql($"select concat_ws(' ',states,SendCompany,SendCode) from DB_Order where orderid={open}"));

@@ -62,6 +62,7 @@ namespace ShopTests.WebSite
             await b.PostBack(Click("ImageButton1", new() { ["typeidc"] = "0", ["classname"] = "顶" + u, ["classorder"] = "4", ["WE_NewsContent"] = "" }));
             Assert.Contains("产品类别修改成功", b.Html);
             Assert.Equal("0 顶" + u + " 0", Sql($"select concat_ws(' ',parentid,classname,visible) from DB_Productclass where classid={child}"));
+            Assert.Equal("0", Sql($"select Amount from DB_Productclass where classid={parent}"));
         }
 
         [Fact]
@@ -312,7 +313,7 @@ namespace ShopTests.WebSite
             {
                 ["proname"] = "件" + u, ["procode"] = "", ["typeid"] = type.ToString(), ["propinpai"] = "0", ["proprice5"] = "50", ["proprice1"] = "100", ["proprice3"] = "120",
                 ["proscore1"] = "0", ["proscore2"] = "0", ["proprice4"] = "0", ["prodate1"] = "2026-01-01", ["prodate2"] = "2026-01-02", ["promsg"] = "",
-                ["WE_NewsContent"] = "内容", ["text"] = "大号", ["textprice"] = "10"
+                ["WE_NewsContent"] = "内容", ["text"] = "大,号", ["textprice"] = "10"
             });
             foreach (Match m in Regex.Matches(b.Html, "name=\"(proprice2_\\d+)\" value=\"-1\"")) form[m.Groups[1].Value] = "66";
             form["proprice2_" + rank] = "-1";
@@ -320,7 +321,7 @@ namespace ShopTests.WebSite
             Assert.Contains("配件信息添加成功", b.Html);
             var pid = Sql($"select proid from DB_Shoppro where proname='件{u}'");
             Assert.Equal($"{type} 1 1 100.00 50.00 内容", Sql($"select concat_ws(' ',typeid,protype,spe,proprice1,proprice5,procontent) from DB_Shoppro where proid={pid}"));
-            Assert.Equal("大号 10.00", Sql($"select concat_ws(' ',spename,speprice) from DB_Spe where proid={pid}"));
+            Assert.Equal("大,号 10.00", Sql($"select concat_ws(' ',spename,speprice) from DB_Spe where proid={pid}"));
             Assert.Equal("80.00", Sql($"select price from DB_Memberprice where productid={pid} and rankid={rank}"));
             Assert.Equal("66.00", Sql($"select price from DB_Memberprice where productid={pid} and rankid={other}"));
             Assert.Contains($"name=\"proprice2_{rank}\" value=\"80.00\"", await b.Get(Pages + "prosoryadd.aspx?pid=" + pid));
@@ -365,8 +366,16 @@ namespace ShopTests.WebSite
             Assert.Equal($"goods_batch_select_add.aspx?pid=0,{listed}", ScriptTarget(b.Html));
 
             await b.Get(Pages + "goods_batch_select.aspx");
-            await b.PostBack(Click("ImageButton1", new() { ["select"] = "Radio2", ["cardcodes"] = "NO码" + u, ["action"] = "Radio3" }));
-            Assert.Equal($"goods_batch_select_add.aspx?pid=0,{typed}", ScriptTarget(b.Html));
+            await b.PostBack(Click("ImageButton2", new() { ["typeid"] = "0", ["propinpai"] = "0", ["select"] = "Radio1", ["action"] = "Radio3" }));
+            var pick = new Dictionary<string, string> { ["lbLeft"] = listed.ToString(), ["select"] = "Radio1", ["action"] = "Radio3" };
+            await b.PostBack(pick, "btnToRight");
+            await b.PostBack(pick, "btnToAllRight");
+            Assert.Contains(("" + typed, "码" + u), Options(b.Html, "lbRight"));
+            Assert.Single(Options(b.Html, "lbRight"), o => o.Value == "" + listed);
+
+            await b.Get(Pages + "goods_batch_select.aspx");
+            await b.PostBack(Click("ImageButton1", new() { ["select"] = "Radio2", ["cardcodes"] = $"NO选{u}\r\nNO码{u}", ["action"] = "Radio3" }));
+            Assert.Equal($"goods_batch_select_add.aspx?pid=0,{listed},{typed}", ScriptTarget(b.Html));
         }
 
         [Fact]

@@ -31,6 +31,9 @@ namespace ShopTests.WebSite
             await b.Submit("ImageButton1.x", new() { ["typeid"] = q.ToString(), ["classname"] = "孩" + u, ["classpcs"] = "底部", ["CheckBox1"] = null });
             Assert.Equal($"{q}|孩{u}|0|底部", Scalar($"select concat_ws('|',parentid,classname,visible,classpcs) from DB_Class where classid={c}"));
             Assert.Equal("0|1", Scalar($"select group_concat(Amount order by classid separator '|') from DB_Class where classid in ({p},{q})"));
+            await b.Get(System + "navigatora_edit.aspx?cid=" + c);
+            await b.Submit("ImageButton1.x", new() { ["typeid"] = "0" });
+            Assert.Equal("0|0", Scalar($"select group_concat(Amount order by classid separator '|') from DB_Class where classid in ({p},{q})"));
             Sql($"delete from DB_Class where classid in ({p},{q},{c})");
         }
 

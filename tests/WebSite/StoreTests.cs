@@ -152,6 +152,12 @@ namespace ShopTests.WebSite
             Assert.Contains($"<b>{title}</b>", b.Html);
             Assert.Equal(4, Regex.Matches(b.Html, "star\\.gif").Count);
             Assert.Contains("暂未回复", b.Html);
+
+            var reviewer = Unique("rm");
+            Insert($"insert into DB_Comment(proid,memberid,title,content,score,updatetime) values({product},{Member(reviewer, "pw")},'t{reviewer}','好',5,now()+interval 1 hour)");
+            await b.Get(Cn + "products_detfrm4.aspx?pid=" + product);
+            Assert.Contains($"{reviewer}为此商品评分", b.Html);
+            Assert.Matches($"<b>{title}</b>[^<]*</span>(&nbsp;)*游客为此商品评分", b.Html);
         }
 
         [Fact]
