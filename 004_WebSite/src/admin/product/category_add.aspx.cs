@@ -42,7 +42,7 @@ namespace WebSite.admin.product
             { typeid = typeidc.SelectedItem.Value.ToString(); }
             else
             { typeid = "0"; }
-            if (typeid.ToString() != "0")
+            if (typeid.ToString() != "0" || Request.QueryString["cid"] != null)
             {
                 if (Request.QueryString["cid"] != null)
                 {
@@ -59,11 +59,6 @@ namespace WebSite.admin.product
                 {
                     SQLAccess.DoSql("update DB_Productclass set amount=amount+1 where classid=" + typeid.ToString());
                 }
-            }
-            else if (Request.QueryString["cid"] != null)
-            {
-                DataTable dto = SQLAccess.GreatDs("select top 1 * from DB_Productclass where classid=" + Convert.ToInt32(Request.QueryString["cid"])).Tables[0];
-                SQLAccess.DoSql("update DB_Productclass set amount=amount-1 where classid=" + dto.Rows[0]["parentid"].ToString());
             }
             if (Request.QueryString["cid"] != null)
             {
