@@ -24,8 +24,8 @@ site() {
 # the gift-card site's mail (web.config's mailSettings) goes to this SMTP sink, which writes it into .data/mail.log
 nohup python3 -u -W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:2525 >> "$D/mail.log" 2>&1 &
 echo $! > "$D/mail.pid"
-site web 003_Web 9000
-site website 004_WebSite 9001
+site web Web 9000
+site website WebSite 9001
 sed "s|@ROOT@|$ROOT|g" "$ROOT/host/nginx.conf" > "$D/nginx.conf"
 nginx -c "$D/nginx.conf" -p "$D" -e "$D/nginx.err"
 for i in $(seq 60); do curl -sf -o /dev/null http://127.0.0.1:8080/backstage/index.html && break; sleep 1; done

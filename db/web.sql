@@ -1,9 +1,9 @@
 -- =====================================================================================================
--- db/web.sql: the Web shop's database schema (003_Web over 001_BLL / 002_DAL) for MariaDB 10.11.
+-- db/web.sql: the Web shop's database schema (Web over BLL / DAL) for MariaDB 10.11.
 --
 -- Loaded by host/db.sh into the database `web` (utf8mb4, lower_case_table_names=1) with the mariadb
 -- command-line client, so DELIMITER works. It stands in for the site's SQL Server database: every
--- table, view and stored procedure that the DAL's SQL names, plus the views that 003_Web hands to
+-- table, view and stored procedure that the DAL's SQL names, plus the views that Web hands to
 -- pro_GetPageList. The DAL keeps its T-SQL; the SqlHelper stand-in (stubs/Microsoft.ApplicationBlocks.Data)
 -- rewrites it (top n, isnull, getdate(), [x], @@IDENTITY, convert ...) and binds a SqlParameter @x to
 -- the routine parameter p_x; parameters a caller does not pass arrive as NULL.
@@ -1579,7 +1579,7 @@ INSERT INTO tb_admin(id, adminGroup, userName, userPwd, email, `name`, depart, r
 VALUES (1, 1, 'admin', UPPER(MD5('admin')), 'admin@localhost', '管理员', '', '127.0.0.1', 1);
 
 -- Admin menu (backstage/left.aspx): the headings first, then each heading's pages, one row per list or
--- settings page under /backstage/ that 003_Web has (edit pages are reached from their lists). Ids follow
+-- settings page under /backstage/ that Web has (edit pages are reached from their lists). Ids follow
 -- that natural order, pages added later the next ids; left.aspx's trial lock (lock_level 13,14,15,19,22,23,24,27,28,36,39,47,50,52) is
 -- left in force, so entries that land on those ids show "体验版此功能未开通！" instead of a link.
 INSERT INTO tb_menu(id, menuName, menuUrl, parentMenu) VALUES

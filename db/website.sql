@@ -1,5 +1,5 @@
 -- =====================================================================================================
--- db/website.sql: the gift-card site's database schema (004_WebSite over its data layer Gift.*) for
+-- db/website.sql: the gift-card site's database schema (WebSite over its data layer Gift.*) for
 -- MariaDB 10.11.
 --
 -- Loaded by host/db.sh into the database `website` (utf8mb4, lower_case_table_names=1, so the code's

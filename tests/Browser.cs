@@ -56,7 +56,7 @@ namespace ShopTests
             return new Uri(new Uri(Url), WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value));
         }
 
-        /// <summary>A path under a site's web root on this machine (site: "003_Web" or "004_WebSite").</summary>
+        /// <summary>A path under a site's web root on this machine (site: "Web" or "WebSite").</summary>
         public static string SiteRoot(string site, string path)
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);

@@ -28,10 +28,10 @@ namespace ShopTests
             return await Send(req);
         }
 
-        /// <summary>A file under the Web shop's web root (003_Web/www), by its URL path.</summary>
+        /// <summary>A file under the Web shop's web root (Web/www), by its URL path.</summary>
         public static string WebRootPath(string urlPath)
         {
-            return SiteRoot("003_Web", urlPath);
+            return SiteRoot("Web", urlPath);
         }
     }
 }

@@ -17,8 +17,8 @@ namespace ShopTests.WebSite
         private static string WebFile(string path, bool delete = false)
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "004_WebSite", "www"))) dir = dir.Parent;
-            var file = Path.Combine(dir.FullName, "004_WebSite", "www", path.Replace('\\', '/'));
+            while (!Directory.Exists(Path.Combine(dir.FullName, "WebSite", "www"))) dir = dir.Parent;
+            var file = Path.Combine(dir.FullName, "WebSite", "www", path.Replace('\\', '/'));
             var exists = File.Exists(file);
             if (delete && exists) File.Delete(file);
             return exists ? file : null;

@@ -60,10 +60,10 @@ namespace ShopTests
             return PostBack(form);
         }
 
-        /// <summary>A path under the gift-card site's web root (004_WebSite/www) on this machine.</summary>
+        /// <summary>A path under the gift-card site's web root (WebSite/www) on this machine.</summary>
         public static string WebSiteRoot(string path = "")
         {
-            return SiteRoot("004_WebSite", path);
+            return SiteRoot("WebSite", path);
         }
     }
 }
