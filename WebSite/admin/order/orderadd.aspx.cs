@@ -142,27 +142,27 @@ namespace WebSite.admin.order
 
             for (int i = 0; i < lstCard.Count; i++)
             {
-                tbProfessionAreaType casdeasd = new tbProfessionAreaType();
+                tbProfessionAreaType professionAreaType = new tbProfessionAreaType();
 
-                casdeasd = theProfessionAreaType.GetModelByCardTypeId(lstCard[i].cardtypeId);
+                professionAreaType = theProfessionAreaType.GetModelByCardTypeId(lstCard[i].cardtypeId);
 
-                lstProfessionType.Add(casdeasd);
+                lstProfessionType.Add(professionAreaType);
                 totalAmount = totalAmount + int.Parse(lstCard[i].cardprice.ToString());
                 this.lblCardDescription.Text = this.lblCardDescription.Text
                                                + "账户：" + lstCard[i].cardcode + "；  所属专区："
-                                               + casdeasd.Name + "；" +
+                                               + professionAreaType.Name + "；" +
                                                "  金额：" + lstCard[i].cardprice +
                                                "；<br/>";
 
 
-                if (ht[casdeasd.Id] == null)
+                if (ht[professionAreaType.Id] == null)
                 {
-                    ht.Add(casdeasd.Id, lstCard[i].cardprice);
+                    ht.Add(professionAreaType.Id, lstCard[i].cardprice);
                 }
                 else
                 {
 
-                    ht[casdeasd.Id] = decimal.Parse(ht[casdeasd.Id].ToString()) + lstCard[i].cardprice;
+                    ht[professionAreaType.Id] = decimal.Parse(ht[professionAreaType.Id].ToString()) + lstCard[i].cardprice;
                 }
 
                 htts[lstCard[i].cardcode] = lstCard[i].cardpas;
