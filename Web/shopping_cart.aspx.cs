@@ -58,10 +58,10 @@ namespace Web
 
                         shoppingCartsb.AppendLine("<td><a href=\"/cn/goods.html?id=" + dr["gId"] + "\" target=\"_blank\">" + dr["goodsName"] + "</a>");
 
-                        DataTable galleryDt = gesm.FrontDeskGetGoodsEntitysSpecificationsByGoodsEntitys(Convert.ToInt32(dr["geid"]));
-                        for (int i = 0; i < galleryDt.Rows.Count; i++)
+                        DataTable specificationsDt = gesm.FrontDeskGetGoodsEntitysSpecificationsByGoodsEntitys(Convert.ToInt32(dr["geid"]));
+                        for (int i = 0; i < specificationsDt.Rows.Count; i++)
                         {
-                            shoppingCartsb.Append((i > 0 ? "&nbsp;&nbsp;" : "") + galleryDt.Rows[i]["specificationsName"] + "：" + galleryDt.Rows[i]["specificationsValueName"]);
+                            shoppingCartsb.Append((i > 0 ? "&nbsp;&nbsp;" : "") + specificationsDt.Rows[i]["specificationsName"] + "：" + specificationsDt.Rows[i]["specificationsValueName"]);
                         }
 
                         shoppingCartsb.Append("</td>");
