@@ -51,7 +51,7 @@ namespace WebSite.admin.product {
         }
         protected void Page_Load(object sender, EventArgs e) {
             if (!IsPostBack) {
-                ValidateLoginRule((ERule)42);
+                ValidateLoginRule(ERule.Card_Query);
                 GridViewBind("");
             }
         }

@@ -79,7 +79,7 @@ namespace WebSite.admin.product
             ImageButton1.Attributes["onclick"] = "return CheckFrm()";
             if (!IsPostBack)
             {
-                ValidateLoginRule((ERule)2);
+                ValidateLoginRule(ERule.Product_Class_Add);
                 Display("0", "|--");
                 if (Request.QueryString["cid"] != null)
                 {
