@@ -46,7 +46,7 @@ namespace WebSite.admin.product
 
             foreach (ListItem item2 in targetBox.Items)
             {
-                if (((string)sourceBox.SelectedValue) == item2.Value.ToString())
+                if (sourceBox.SelectedValue == item2.Value.ToString())
                 {
                     i = "1";
                     break;
@@ -58,7 +58,7 @@ namespace WebSite.admin.product
                 {
                     if (item.Selected && !targetBox.Items.Contains(item) && (i.ToString() == "0"))
                     {
-                        targetBox.Items.Add(new ListItem(item + "-" + Radio1.SelectedValue.ToString() + "", ((string)sourceBox.SelectedValue).ToString()));
+                        targetBox.Items.Add(new ListItem(item + "-" + Radio1.SelectedValue.ToString() + "", sourceBox.SelectedValue));
                     }
                 }
             }
