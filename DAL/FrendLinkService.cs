@@ -66,20 +66,18 @@ namespace DAL
             try
             {
                 string sql = "";
-                SqlParameter[] pms;
                 if (frendLink.LinkLogo != null)
                     sql = string.Format("update tb_frendLink set linkName=@linkName,linkUrl=@linkUrl,linkLogo=@linkLogo,sortOrder=@sortOrder where id=@id");
                 else
                     sql = string.Format("update tb_frendLink set linkName=@linkName,linkUrl=@linkUrl,sortOrder=@sortOrder where id=@id");
 
-                SqlParameter[] pmsTemp ={
+                SqlParameter[] pms ={
                                           new SqlParameter("@linkName",frendLink.LinkName),
                                           new SqlParameter("@linkUrl",frendLink.LinkUrl),
                                           new SqlParameter("@linkLogo",frendLink.LinkLogo),
                                           new SqlParameter("@sortOrder",frendLink.SortOrder),                                       
                                           new SqlParameter("@id",frendLink.Id)
                                       };
-                pms = pmsTemp;
 
                 if (SqlHelper.ExecuteNonQuery(SqlConnectionString.conn, CommandType.Text, sql, pms) > 0) b = true;
             }

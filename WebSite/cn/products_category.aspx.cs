@@ -207,8 +207,7 @@ namespace WebSite.cn
             //code for 搜索框
             if (Request.Form["keyname"] != null)
             {
-                string Session111=Sql;
-                Sql = Session111 + " and (proname like '%" + re.replace(Request.Form["keyname"]) + "%' or procode like '%" + re.replace(Request.Form["keyname"]) + "%')";
+                Sql += " and (proname like '%" + re.replace(Request.Form["keyname"]) + "%' or procode like '%" + re.replace(Request.Form["keyname"]) + "%')";
             }
 
             Sql += " order by proorder";
