@@ -33,7 +33,7 @@ namespace Web.cn
                 if (Request.QueryString["orderNo"] != null)
                 {
                     DataTable dt = om.GetOrderByOrderNo(Request.QueryString["orderNo"]);
-                    if (dt.Rows.Count > 0)
+                    if (dt.Rows.Count > 0 && om.GetOrderByOrderUserAndOrderNo((Session["user"] as Models.User).Id, Request.QueryString["orderNo"]).Rows.Count > 0)
                     {
                         DataRow dr = dt.Rows[0];
                         sb.AppendLine("<table class=\"secondtable\">");

@@ -68,6 +68,9 @@ namespace ShopTests.Web
             Assert.Contains("收货人" + no, b.Html);
             Assert.Contains("商品" + no, b.Html);
             Assert.Contains("您尚未完成订单支付", b.Html);
+            var others = NewOrder(Browser.NewMember(Unique("m"), "x"));
+            await b.Get(Mc + "order_info.html?orderNo=" + others);
+            Assert.DoesNotContain("收货人" + others, b.Html);
         }
 
         [Fact]
@@ -98,7 +101,7 @@ namespace ShopTests.Web
         }
 
         [Fact]
-        public async Task ReceivingIsNotConfirmedForAVisitorWithoutLogin()
+        public async Task ReceivingIsNotConfirmedForAVisitorWithoutLoginOrAnotherMember()
         {
             var (_, id, _) = await Store.Member();
             var no = NewOrder(id);
@@ -108,6 +111,9 @@ namespace ShopTests.Web
             var visitor = new Browser();
             await visitor.PostFields(Mc + "confirm_receiving1.ashx", new Dictionary<string, string> { ["orderNo"] = no });
             await visitor.PostFields(Mc + "points_for_confirm_receiving.ashx", new Dictionary<string, string> { ["orderNo"] = points });
+            var (other, _, _) = await Store.Member();
+            Assert.Equal("0", await other.PostFields(Mc + "confirm_receiving1.ashx", new Dictionary<string, string> { ["orderNo"] = no }));
+            Assert.Equal("0", await other.PostFields(Mc + "points_for_confirm_receiving.ashx", new Dictionary<string, string> { ["orderNo"] = points }));
             Assert.Equal("0,1", Browser.Scalar("web", $"select concat(orderStatus,',',deliveryStatus) from tb_order where orderNo='{no}'"));
             Assert.Equal("0,1", Browser.Scalar("web", $"select concat(orderStatus,',',deliveryStatus) from tb_pointsForOrder where orderNo='{points}'"));
         }
@@ -147,6 +153,9 @@ namespace ShopTests.Web
             var (b, _, name) = await Store.Member();
             var keep = Insert($"insert into tb_inBox(sender,addressee,title,content) values('admin','{name}','标题一{name}','内容一')");
             var gone = Insert($"insert into tb_inBox(sender,addressee,title,content) values('admin','{name}','标题二{name}','内容二')");
+            var others = Insert($"insert into tb_inBox(sender,addressee,title,content) values('admin','x{name}','标题三{name}','内容三')");
+            await b.Get(Mc + "in_box.html?id=" + others);
+            Assert.Equal(1L, Browser.Scalar("web", $"select count(*) from tb_inBox where id={others}"));
             await b.Get(Mc + "in_box.html");
             Assert.Contains("标题一" + name, b.Html);
             Assert.Contains("标题二" + name, b.Html);
@@ -175,6 +184,9 @@ namespace ShopTests.Web
         {
             var (b, _, name) = await Store.Member();
             var id = Insert($"insert into tb_outBox(sender,addressee,title,content) values('{name}','admin','发出{name}','内容')");
+            var others = Insert($"insert into tb_outBox(sender,addressee,title,content) values('x{name}','admin','别人{name}','内容')");
+            await b.Get(Mc + "out_box.html?id=" + others);
+            Assert.Equal(1L, Browser.Scalar("web", $"select count(*) from tb_outBox where id={others}"));
             await b.Get(Mc + "out_box.html");
             Assert.Contains("发出" + name, b.Html);
             await b.Get(Mc + "out_box.html?id=" + id);
@@ -243,13 +255,17 @@ namespace ShopTests.Web
         {
             var (b, id, _) = await Store.Member();
             var address = Insert($"insert into tb_userAddress(`user`,consignee,region,address,isDefault) values({id},'李四','广东','一路1号',0)");
-            Insert($"insert into tb_userAddress(`user`,consignee,region,address) values({id + 100000},'别人','广东','二路')");
+            var others = Insert($"insert into tb_userAddress(`user`,consignee,region,address,isDefault) values({id + 100000},'别人','广东','二路',0)");
             await b.Get(Mc + "user_address.html");
             Assert.Contains($"user_address2.ashx?uid={address}", b.Html);
             Assert.DoesNotContain("别人", b.Html);
             await b.Get(Mc + "user_address.html?id=" + address);
             Assert.Contains($"id=\"hdId\" type=\"hidden\" value=\"{address}\"", b.Html);
             Assert.Contains("value=\"一路1号\"", b.Html);
+            await b.Get(Mc + $"user_address2.ashx?uid={others}");
+            await b.Get(Mc + $"user_address2.ashx?did={others}");
+            Assert.Equal("3", await b.PostFields(Mc + "user_address2.ashx", new Dictionary<string, string> { ["id"] = others.ToString(), ["consignee"] = "张三", ["isDefault"] = "0" }));
+            Assert.Equal("别人 0", Browser.Scalar("web", $"select concat_ws(' ',consignee,isDefault) from tb_userAddress where id={others}"));
             await b.Get(Mc + $"user_address2.ashx?did={address}");
             Assert.EndsWith("/cn/member_center/user_address.html", b.Url);
             Assert.Equal(0L, Browser.Scalar("web", $"select count(*) from tb_userAddress where id={address}"));

@@ -101,6 +101,9 @@ namespace ShopTests.Web
             Assert.Contains($"<td>{orderNo}<a href=\"/cn/member_center/order_info.html?orderNo={orderNo}\"", b.Html);
             Assert.Contains("应付金额：<strong>￥42.00</strong>(含运费:￥12.00)", b.Html);
             Assert.Contains("赠送积分总计：<strong>9</strong>", b.Html);
+            var (other, _, _) = await Member();
+            await other.Get(Cn + "order_result.html?orderNo=" + orderNo);
+            Assert.DoesNotContain("应付金额", other.Html);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace Web.cn.member_center {
         public void ProcessRequest(HttpContext context) {
             if (context.Request.Form["orderNo"] != null && context.Session["user"] != null) {
                 if (context.Request.Form["orderNo"].Contains("PM_")) {
-                    if (om.ModifyOrderStatusAndDeliveryStatusByOrderNo(context.Request.Form["orderNo"], 1, 2)) {
+                    if (om.GetOrderByOrderUserAndOrderNo((context.Session["user"] as User).Id, context.Request.Form["orderNo"]).Rows.Count > 0 && om.ModifyOrderStatusAndDeliveryStatusByOrderNo(context.Request.Form["orderNo"], 1, 2)) {
                         //配置邮件发送参数
                         XmlDocument doc = new XmlDocument();
                         doc.Load(HttpContext.Current.Server.MapPath(remindSetXmlPath));
@@ -71,7 +71,7 @@ namespace Web.cn.member_center {
                     }
                 }
                 else if (context.Request.Form["orderNo"].Contains("GB_")) {
-                    if (gbom.ModifyOrderStatusAndDeliveryStatusByOrderNo(context.Request.Form["orderNo"], 1, 2)) {
+                    if (gbom.GetGroupBuyOrderByOrderUserAndOrderNo((context.Session["user"] as User).Id, context.Request.Form["orderNo"]).Rows.Count > 0 && gbom.ModifyOrderStatusAndDeliveryStatusByOrderNo(context.Request.Form["orderNo"], 1, 2)) {
                         //配置邮件发送参数
                         XmlDocument doc = new XmlDocument();
                         doc.Load(HttpContext.Current.Server.MapPath(remindSetXmlPath));

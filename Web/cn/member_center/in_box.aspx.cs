@@ -20,7 +20,7 @@ namespace Web.cn.member_center
             if (!IsPostBack)
             {
                 //根据删除标识删除短信
-                if (Request.QueryString["id"] != null)
+                if (Request.QueryString["id"] != null && ibm.GetInBoxByAddressee((Session["user"] as Models.User).UserName).Select("id=" + Convert.ToInt32(Request.QueryString["id"])).Length > 0)
                     if (ibm.DeleteInBox(Convert.ToInt32(Request.QueryString["id"])))
                         Response.Redirect("/cn/member_center/in_box.html");
                 rptInBoxBind();

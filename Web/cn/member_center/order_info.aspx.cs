@@ -38,7 +38,7 @@ namespace Web.cn.member_center
 				if( Request.QueryString["orderNo"] != null )
 				{
 					DataTable orderDR = om.GetOrderInfoByOrderNo(Request.QueryString["orderNo"]);
-					if( orderDR.Rows.Count > 0 )
+					if( orderDR.Rows.Count > 0 && Convert.ToInt32(orderDR.Rows[0]["orderUser"]) == (Session["user"] as Models.User).Id )
 					{
 						DataRow orderRow = orderDR.Rows[0];
 						orderInfo.AppendLine("<div>");

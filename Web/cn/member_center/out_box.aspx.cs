@@ -18,7 +18,7 @@ namespace Web.cn.member_center
                 Response.Redirect("/cn/web_login.html?ru=" + HttpContext.Current.Request.Url.PathAndQuery.Replace("aspx", "html"));
             if (!IsPostBack)
             {
-                if (Request.QueryString["id"] != null)
+                if (Request.QueryString["id"] != null && obm.GetOutBoxBySender((Session["user"] as Models.User).UserName).Select("id=" + Convert.ToInt32(Request.QueryString["id"])).Length > 0)
                 {
                     if (obm.DeleteOutBox(Convert.ToInt32(Request.QueryString["id"])))
                         Response.Redirect("out_box.html");

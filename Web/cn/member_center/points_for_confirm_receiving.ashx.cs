@@ -21,7 +21,7 @@ namespace Web.cn.member_center
         {
             if (context.Request.Form["orderNo"] != null && context.Session["user"] != null)
             {
-                if (om.ModifyOrderStatusAndDeliveryStatusByOrderNo(context.Request.Form["orderNo"], 1, 2))
+                if (om.GetOrderInfoByOrderNo(context.Request.Form["orderNo"], (context.Session["user"] as User).Id).Rows.Count > 0 && om.ModifyOrderStatusAndDeliveryStatusByOrderNo(context.Request.Form["orderNo"], 1, 2))
                 {
                     context.Response.Write("1");  //修改成功
                 }

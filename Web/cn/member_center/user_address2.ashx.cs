@@ -23,14 +23,18 @@ namespace Web.cn.member_center
             //设置为默认地址
             if (context.Request.QueryString["uid"] != null)
             {
-                uam.ModifyUserAddressIsDefaultByUser(ua.UserId, 0);
-                uam.ModifyUserAddressIsDefaultById(System.Convert.ToInt32(context.Request.QueryString["uid"]), 1);
+                if (uam.GetUserAddressByUser(ua.UserId).Select("id=" + Convert.ToInt32(context.Request.QueryString["uid"])).Length > 0)
+                {
+                    uam.ModifyUserAddressIsDefaultByUser(ua.UserId, 0);
+                    uam.ModifyUserAddressIsDefaultById(System.Convert.ToInt32(context.Request.QueryString["uid"]), 1);
+                }
                 context.Response.Redirect("user_address.html");
             }
             //删除地址
             else if (context.Request.QueryString["did"] != null)
             {
-                uam.DeleteUserAddress(System.Convert.ToInt32(context.Request.QueryString["did"]));
+                if (uam.GetUserAddressByUser(ua.UserId).Select("id=" + Convert.ToInt32(context.Request.QueryString["did"])).Length > 0)
+                    uam.DeleteUserAddress(System.Convert.ToInt32(context.Request.QueryString["did"]));
                 context.Response.Redirect("user_address.html");
             }
             //添加或修改地址信息
@@ -58,7 +62,7 @@ namespace Web.cn.member_center
                 }
                 else
                 {
-                    if (uam.ModifyUserAddress(ua))
+                    if (uam.GetUserAddressByUser(ua.UserId).Select("id=" + ua.Id).Length > 0 && uam.ModifyUserAddress(ua))
                         context.Response.Write("2");//成功修改
                     else
                         context.Response.Write("3");//修改出现异常
