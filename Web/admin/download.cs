@@ -30,6 +30,8 @@ namespace Web.admin {
             // Total bytes to read:
             long dataToRead;
             string filePath = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.QueryString["url"]);
+            //只下载 /cn 文件夹中的文件
+            if (!Path.GetFullPath(filePath).StartsWith(HttpContext.Current.Server.MapPath("/cn") + Path.DirectorySeparatorChar)) filePath = "";
 
             string filename = System.IO.Path.GetFileName(filePath);
             try {

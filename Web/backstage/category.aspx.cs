@@ -690,7 +690,7 @@ namespace Web.backstage
                             }
                         }
 
-                        ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"添加成功！\");location.href=\"category_list.aspx?pid=" + cg.ParentId + "\";</script>");
+                        ClientScript.RegisterStartupScript(this.GetType(), "message", "<script language=\"javascript\" defer>alert(\"添加成功！\");location.href=\"category_list.aspx?pid=" + HttpUtility.UrlEncode(cg.ParentId) + "\";</script>");
                     }
                     else
                     {

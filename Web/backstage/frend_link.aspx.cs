@@ -20,8 +20,11 @@ namespace Web.backstage
         protected BLL.FrendLinkManager flm = new BLL.FrendLinkManager();
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                Page.ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
             if (!IsPostBack)
             {
                 if (Request.QueryString["ot"] != null)

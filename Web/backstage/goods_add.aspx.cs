@@ -35,8 +35,11 @@ namespace Web.backstage
         protected BLL.GoodsCategoryManager gcm = new BLL.GoodsCategoryManager();
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (HttpContext.Current.Session["admin_user"] == null && HttpContext.Current.Session["language_version"] == null)
-                Page.ClientScript.RegisterStartupScript(this.GetType(), "sJs", "top.location=\"login.html\";", true);
+            if (HttpContext.Current.Session["admin_user"] == null || HttpContext.Current.Session["language_version"] == null)
+            {
+                Response.Write("<script type=\"text/javascript\">top.location=\"login.html\";</script>");
+                Response.End();
+            }
             AjaxPro.Utility.RegisterTypeForAjax(typeof(Web.Old_App_Code.Goods_ajax));
 
             if (!IsPostBack)

@@ -11,7 +11,7 @@ namespace Web.backstage
     /// </summary>
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     [WebService(Namespace = "http://tempuri.org/")]
-    public class initialize : IHttpHandler
+    public class initialize : IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         protected InitializeManager im = new InitializeManager();
         /// <summary>
@@ -20,6 +20,9 @@ namespace Web.backstage
         /// <param name="context"></param>
         public void ProcessRequest(HttpContext context)
         {
+            //只有超级管理员可以初始化网站
+            if (context.Session["admin_user"] == null || (context.Session["admin_user"] as Admin).GroupId != 1)
+                context.Response.Redirect("login.html");
             try
             {
                 im.Initialize();

@@ -4,7 +4,7 @@ namespace ShopTests.Web
     public class AdminInitializeTests
     {
         [Fact]
-        public async Task InitializeWipesTheShopButKeepsAdminsMenuAndSystemArticleTypes()
+        public async Task InitializeWipesTheShopForASuperAdministratorOnlyButKeepsAdminsMenuAndSystemArticleTypes()
         {
             var name = "t" + Guid.NewGuid().ToString("N")[..10];
             var folder = Browser.WebRootPath("/cn/frend_link_logo");
@@ -15,8 +15,11 @@ namespace ShopTests.Web
             Browser.NewMember(name, "pw");
             try
             {
-                // No login: the handler has no session check.
                 var b = new Browser();
+                await b.Get(Browser.Web + "/backstage/initialize.ashx");
+                Assert.EndsWith("/backstage/login.html", b.Url);
+                Assert.True(File.Exists(logo));
+                await b.AdminLogin();
                 await b.Get(Browser.Web + "/backstage/initialize.ashx");
                 Assert.EndsWith("/backstage/index.html", b.Url);
                 Assert.Equal(0L, Browser.Scalar("web", $"select count(*) from tb_frendLink"));
@@ -24,7 +27,6 @@ namespace ShopTests.Web
                 Assert.False(File.Exists(logo));
                 Assert.True(Directory.Exists(folder));
                 Assert.Equal(10L, Browser.Scalar("web", "select count(*) from tb_articleType where typeIdentity between 1 and 8 or typeIdentity in (20, 21)"));
-                await b.AdminLogin();
                 await b.Get(Browser.Web + "/backstage/left.aspx");
                 Assert.Contains("admin_list.aspx", b.Html);
             }

@@ -93,6 +93,7 @@ namespace ShopTests.Web
             var rest = await b.FetchBytes(Browser.Web + "/Admin/download.ashx?url=" + file, "bytes=100-");
             Assert.Equal(HttpStatusCode.PartialContent, rest.Status);
             Assert.Equal(whole[100..], rest.Body);
+            Assert.Empty((await b.FetchBytes(Browser.Web + "/Admin/download.ashx?url=/web.config")).Body);
         }
 
         [Fact]

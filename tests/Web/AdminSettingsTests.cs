@@ -212,10 +212,15 @@ namespace ShopTests.Web
         }
 
         [Fact]
-        public async Task FriendLinkAddedWithoutALogoGetsOneOnEdit()
+        public async Task FriendLinkIsAddedOnlyByAnAdministratorAndWithoutALogoGetsOneOnEdit()
         {
-            var b = await Admin();
+            var visitor = new Browser();
             var name = Name();
+            await visitor.Get(Browser.Web + "/backstage/frend_link.aspx?ot=ad");
+            await visitor.PostBackFiles(new Dictionary<string, string> { ["txtLinkName"] = name, ["txtLinkUrl"] = "http://example.com/", ["txtSortOrder"] = "1" }, "btnSubmit", ("fileLinkLogo", "", Array.Empty<byte>()));
+            Assert.Equal(0L, Browser.Scalar("web", $"select count(*) from tb_frendLink where linkName='{name}'"));
+            Assert.DoesNotContain("<form", await visitor.Get(Browser.Web + "/backstage/goods_add.aspx"));
+            var b = await Admin();
             await b.Get(Browser.Web + "/backstage/frend_link.aspx?ot=ad");
             await b.PostBackFiles(new Dictionary<string, string> { ["txtLinkName"] = name, ["txtLinkUrl"] = "http://example.com/", ["txtSortOrder"] = "1" }, "btnSubmit", ("fileLinkLogo", "", Array.Empty<byte>()));
             Assert.Equal("添加成功！", b.AlertText);
