@@ -157,9 +157,9 @@ namespace WebSite.admin
         {
 
 
+            ValidateLoginRule(ERule.Configuration_FlaPlayer);
             if (!IsPostBack)
             {
-                ValidateLoginRule(ERule.Configuration_FlaPlayer);
                 bind();
             }
 

@@ -72,6 +72,8 @@ namespace ShopTests.WebSite
             Assert.Equal("5 7", Sql($"select group_concat(classorder order by classid separator ' ') from DB_Newsclass where classid in ({parent},{child})"));
             await b.Get(Title + $"newsclass.aspx?action=yess&cid={child}");
             Assert.Equal("0", Sql($"select visible+0 from DB_Newsclass where classid={child}"));
+            await (await SignedIn(Administrator("栏目添加"), "pw")).Get(Title + $"addnewsclass.aspx?action=del&cid={parent}");
+            Assert.Equal("2", Sql($"select count(*) from DB_Newsclass where classid in ({parent},{child})"));
             await b.Get(Title + $"newsclass.aspx?action=del&cid={parent}");
             Assert.Equal("2 1", Sql($"select concat_ws(' ',(select count(*) from DB_Newsclass where classid in ({parent},{child})),(select count(*) from DB_News where newsid={article}))"));
             await b.Get(Title + $"newsclass.aspx?action=del&cid={parent}&token={token}");

@@ -97,7 +97,8 @@ namespace ShopTests.WebSite
         {
             ("system/navigatora.aspx", "首语管理"), ("system/navigatora_edit.aspx", "网站栏目"), ("system/navigator.aspx", "UpdateNavigator"),
             ("system/Bulletin.aspx", "bulletin"), ("system/ProfessionAreaType.aspx", "SHOP_PLUGINS_SET"), ("banner.aspx", "Configuration_FlaPlayer"),
-            ("user/userlist.aspx", "系统角色管理"), ("company/CompanyManager.aspx", "Company_ADD"),
+            ("user/userlist.aspx", "系统角色管理"), ("company/CompanyManager.aspx", "Company_ADD"), ("product/comment_manage.aspx", "评论"),
+            ("product/category.aspx", "Product_Class_Look"),
         };
 
         [Fact]
@@ -117,6 +118,22 @@ namespace ShopTests.WebSite
                     Assert.True(rules.Contains(rule) != html.Contains(TurnedAway), page + " for " + string.Join(",", rules));
                 }
             }
+        }
+
+        [Fact]
+        public async Task APageOpenedWithARightIsTurnedAwayOnPostBackOnceTheRightIsTakenAway()
+        {
+            var name = Administrator(Checked.Select(c => c.Rule).ToArray());
+            var b = await SignedIn(name, "pw");
+            var forms = new List<(Uri Action, Dictionary<string, string> Fields)>();
+            foreach (var (page, _) in Checked)
+            {
+                await b.Get(Admin + page);
+                forms.Add((b.FormAction(), b.HiddenFields()));
+            }
+            Sql($"delete from tbUserRuleRef where AdminId={Id(name)}");
+            foreach (var (action, fields) in forms)
+                Assert.Contains(TurnedAway, await b.PostFields(action.ToString(), fields));
         }
 
         [Fact]

@@ -18,9 +18,9 @@ namespace WebSite.admin.company
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(Gift.Model.ENUM.ERule.Company_Look);
             if (!IsPostBack)
             {
-                ValidateLoginRule(Gift.Model.ENUM.ERule.Company_Look);
                 Bind();
             }
         }

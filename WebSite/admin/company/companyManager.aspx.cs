@@ -47,9 +47,9 @@ namespace WebSite.admin.company
 
         public void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(Gift.Model.ENUM.ERule.Company_ADD);
             if (!IsPostBack)
             {
-                ValidateLoginRule(Gift.Model.ENUM.ERule.Company_ADD);
                 BuildForm();
             }
         }

@@ -187,9 +187,9 @@ namespace WebSite.admin.member
         protected void Page_Load(object sender, EventArgs e)
         {
             ImageButton2.Attributes["onclick"] = "return CheckSelect(true,'del');";
+            ValidateLoginRule(Gift.Model.ENUM.ERule.Customer_Select);
             if (!IsPostBack)
             {
-                ValidateLoginRule(Gift.Model.ENUM.ERule.Customer_Select);
                 GridViewBind("");
                 Bind();
             }

@@ -49,9 +49,9 @@ namespace WebSite.admin.member
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(Gift.Model.ENUM.ERule.Customer_ADD);
             if (!IsPostBack)
             {
-                ValidateLoginRule(Gift.Model.ENUM.ERule.Customer_ADD);
             }
         }
     }

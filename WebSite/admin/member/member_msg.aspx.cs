@@ -207,9 +207,9 @@ namespace WebSite.admin.member
         protected void Page_Load(object sender, EventArgs e)
         {
             ImageButton2.Attributes["onclick"] = "return CheckSelect(true,'del');";
+            ValidateLoginRule((ERule)MSchema.Admin_member);
             if (!IsPostBack)
             {
-                ValidateLoginRule((ERule)MSchema.Admin_member);
                 GridViewBind("");
                 Bind();
             }

@@ -38,9 +38,9 @@ namespace WebSite.admin.order
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(ERule.类型管理);
             if (!IsPostBack)
             {
-              ValidateLoginRule(ERule.类型管理);
               upbind();
             }
         }

@@ -244,9 +244,9 @@ namespace WebSite.admin.order
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            ValidateLoginRule(ERule.Order);
             if (!IsPostBack)
             {
-                ValidateLoginRule(ERule.Order);
                 GridViewBind("");
             }
         }

@@ -247,9 +247,9 @@ namespace WebSite.admin.order
             ImageButton5.Attributes["onclick"] = "return CheckSelect(true,'del');";
             ImageButton6.Attributes["onclick"] = "return CheckSelect(true,'update');";
 
+            ValidateLoginRule(ERule.order_Process_Index);
             if (!IsPostBack)
             {
-                ValidateLoginRule(ERule.order_Process_Index);
 
                 if (Request.QueryString["states"] != "")
                 {

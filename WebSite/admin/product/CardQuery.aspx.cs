@@ -50,8 +50,8 @@ namespace WebSite.admin.product {
             GridView1.DataBind();
         }
         protected void Page_Load(object sender, EventArgs e) {
+            ValidateLoginRule(ERule.Card_Query);
             if (!IsPostBack) {
-                ValidateLoginRule(ERule.Card_Query);
                 GridViewBind("");
             }
         }

@@ -19,9 +19,9 @@ namespace WebSite.admin.product
      
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(ERule.product_CardType_Index);
             if (!IsPostBack)
             {
-                ValidateLoginRule(ERule.product_CardType_Index);
                 if (Request.QueryString["action"] == "del")
                 {
                     DeleteProfessionArea();

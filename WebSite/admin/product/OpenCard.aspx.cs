@@ -249,6 +249,8 @@ namespace WebSite.admin.product
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (IsPostBack && CompanyId == null)
+                ValidateLoginRule(ERule.GiftCard);
             if (IsPostBack == false)
             {
                 if (CompanyId != null)

@@ -169,10 +169,10 @@ namespace WebSite.admin.product
         {
             ImageButton1.Attributes["onclick"] = "return CheckSelect(true,'del');";
             ImageButton2.Attributes["onclick"] = "return CheckSelect(true,'update');";
+            //用户权限验证
+            ValidateLoginRule(Gift.Model.ENUM.ERule.商品品牌管理);
             if (!IsPostBack)
             {
-                //用户权限验证
-                ValidateLoginRule(Gift.Model.ENUM.ERule.商品品牌管理);
                 GridViewBind("");
                 Bind();
             }

@@ -39,11 +39,11 @@ namespace WebSite.admin.product
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(Gift.Model.ENUM.ERule.AddCards);
             if (!IsPostBack)
             {
                 txtSartTime.Value = DateTime.Now.ToString("yyyy-MM-dd");
 
-                ValidateLoginRule(Gift.Model.ENUM.ERule.AddCards);
                 //绑定公司
                 BindCompanyList();
 

@@ -77,9 +77,9 @@ namespace WebSite.admin.product
         protected void Page_Load(object sender, EventArgs e)
         {
             ImageButton1.Attributes["onclick"] = "return CheckFrm()";
+            ValidateLoginRule(ERule.Product_Class_Add);
             if (!IsPostBack)
             {
-                ValidateLoginRule(ERule.Product_Class_Add);
                 Display("0", "|--");
                 if (Request.QueryString["cid"] != null)
                 {

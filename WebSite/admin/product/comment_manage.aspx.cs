@@ -180,10 +180,10 @@ namespace WebSite.admin.product
         protected void Page_Load(object sender, EventArgs e)
         {
             ImageButton1.Attributes["onclick"] = "return CheckSelect(true,'del');";
+            //用户权限验证
+            ValidateLoginRule(Gift.Model.ENUM.ERule.评论);
             if (!IsPostBack)
             {
-                //用户权限验证
-                ValidateLoginRule(Gift.Model.ENUM.ERule.评论);
                 GridViewBind("");
                 Bind();
             }

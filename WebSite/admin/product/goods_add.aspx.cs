@@ -364,9 +364,9 @@ namespace WebSite.admin.product
             ImageButton1.Attributes["onclick"] = "return CheckFrm();";
             iscuxao.Attributes["onclick"] = "handlePromote(iscuxao);";
             CheckBox1.Attributes["onclick"] = "handleAutoThumb(CheckBox1);";
+            ValidateLoginRule(ERule.YPGL);
             if (!IsPostBack)
             {
-                ValidateLoginRule(ERule.YPGL);
                 BindProfessionAreaType();
                 Bind();
                 Display("0", "|--");

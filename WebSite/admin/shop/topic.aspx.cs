@@ -171,9 +171,9 @@ namespace WebSite.admin.shop
             ImageButton1.Attributes["onclick"] = "return CheckSelect(true,'update');";
             ImageButton2.Attributes["onclick"] = "return CheckSelect(true,'del');";
 
+            ValidateLoginRule(ERule.shop_wholesale_list);
             if (!(IsPostBack))
             {
-                ValidateLoginRule(ERule.shop_wholesale_list);
                 GridViewBind("");
 
                 this.Bind();

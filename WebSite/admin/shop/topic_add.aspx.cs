@@ -90,9 +90,9 @@ namespace WebSite.admin.shop
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            base.ValidateLoginRule(ERule.topic);
             if (!Page.IsPostBack)
             {
-                base.ValidateLoginRule(ERule.topic);
             }
             ImageButton1.Attributes["onclick"] = "return CheckFrm();";
             if (!Page.IsPostBack)

@@ -20,9 +20,9 @@ namespace WebSite.admin.system
         DALBulletin theBulletin = new DALBulletin();
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(ERule.bulletin);
             if (!IsPostBack)
             {
-                ValidateLoginRule(ERule.bulletin);
                 BindBulletin();
             }
         }

@@ -33,9 +33,9 @@ namespace WebSite.admin.system
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(ERule.SHOP_PLUGINS_SET);
             if (!IsPostBack)
             {
-                ValidateLoginRule(ERule.SHOP_PLUGINS_SET);
                 if (Request.QueryString["action"]=="del")
                 {
                     DeleteProfessionArea();

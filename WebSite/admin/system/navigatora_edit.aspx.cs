@@ -104,9 +104,9 @@ namespace WebSite.admin.system
         }
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(Gift.Model.ENUM.ERule.网站栏目);
             if (!IsPostBack)
             {
-                ValidateLoginRule(Gift.Model.ENUM.ERule.网站栏目);
                 Display("0", "|-");
                 if (Request.QueryString["cid"] != null)
                 {

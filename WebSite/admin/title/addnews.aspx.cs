@@ -80,9 +80,9 @@ namespace WebSite.admin.title
         protected void Page_Load(object sender, EventArgs e)
         {
             this.ImageButton1.Attributes["onclick"] = "return CheckFrm()";
+            this.ValidateLoginRule(Gift.Model.ENUM.ERule.R220);
             if (!IsPostBack)
             {
-                this.ValidateLoginRule(Gift.Model.ENUM.ERule.R220);
 
                 times = System.DateTime.Now.ToString();
                 Display("0", "|--");

@@ -87,6 +87,7 @@ namespace WebSite.admin.title
             int cidValue;
             if (Request.QueryString["action"] != null && Request.QueryString["cid"] != null && int.TryParse(Request.QueryString["cid"].ToString(), out cidValue))
             {
+                ValidateLoginRule(ERule.栏目管理);//移除、显示等栏目操作须有栏目管理权限
                 string classlist = "0";
                 classlist += re.returnnewstype("", Request.QueryString["cid"].ToString(), info.languages(""));
                 if (Request.QueryString["action"].ToString() == "del")
@@ -148,9 +149,9 @@ namespace WebSite.admin.title
         protected void Page_Load(object sender, EventArgs e)
         {
             ImageButton1.Attributes["onclick"] = "return CheckSelect(chk);";
+            ValidateLoginRule(ERule.栏目添加);
             if (!Page.IsPostBack)
             {
-                ValidateLoginRule(ERule.栏目添加);
                 Label1.Text += "<table width='100%' border='1' cellpadding='0' cellspacing='0' bordercolor='#E2E7EB'><tr class='title01' bgcolor='#E2E7EB'><td width=5%><input id='Checkbox1' type='checkbox' name='chka' value='0' onClick='SelectCheckBox(chk,this)' /></td><td width=42%>";
                 Label1.Text += "分类名称";
                 Label1.Text += "</td><td width=10%>是否显示</td><td width=12%>排序</td><td width=20%>操作</td></tr></table>";

@@ -232,9 +232,9 @@ namespace WebSite.admin.title
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            base.ValidateLoginRule(Gift.Model.ENUM.ERule.newsmanage);
             if (!Page.IsPostBack)
             {
-                base.ValidateLoginRule(Gift.Model.ENUM.ERule.newsmanage);
                 Display("0", "|--");
                 GridViewBind("");
                 Bind();

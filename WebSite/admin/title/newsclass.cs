@@ -146,9 +146,9 @@ namespace WebSite.admin.title
         protected void Page_Load(object sender, EventArgs e)
         {
             ImageButton1.Attributes["onclick"] = "return CheckSelect(chk);";
+            ValidateLoginRule(ERule.栏目管理);
             if(!Page.IsPostBack)
             {
-                ValidateLoginRule(ERule.栏目管理);
                 Label1.Text += "<table width='100%' border='1' cellpadding='0' cellspacing='0' bordercolor='#E2E7EB'><tr class='title01' bgcolor='#E2E7EB'><td width=5%><input id='Checkbox1' type='checkbox' name='chka' value='0' onClick='SelectCheckBox(chk,this)' /></td><td width=42%>";
                 Label1.Text += "分类名称";
                 Label1.Text += "</td><td width=10%>是否显示</td><td width=12%>排序</td><td width=20%>操作</td></tr></table>";

@@ -21,9 +21,9 @@ namespace WebSite.admin.user
         #region PageLoad
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(Gift.Model.ENUM.ERule.系统角色管理);
             if (!IsPostBack)
             {
-                ValidateLoginRule(Gift.Model.ENUM.ERule.系统角色管理);
                 bind();
                 
             }

@@ -27,9 +27,9 @@ namespace WebSite.admin.user
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            ValidateLoginRule(Gift.Model.ENUM.ERule.系统角色管理);
             if (!IsPostBack)
             {
-                ValidateLoginRule(Gift.Model.ENUM.ERule.系统角色管理);
                 BuildRuleList();
             }
         }
