@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Text;
 using System.Web;
 using System.Web.UI;
@@ -328,6 +329,12 @@ namespace WebSite.cn
             ordercode = Request.Form["ordercode"];//记录订单编号
             sumprice = Request.Form["totalprice"];//购买总金额
             cardprice = PayMoneyByCard.ToString();
+            if (PayMoneyByCard > (UserCardCodeList == null ? 0 : UserCardCodeList.Sum(uc => decimal.Parse(uc.UserCardPrice))))
+            {
+                //如果礼品卡支付金额超过已登录的卡面值，则返回！
+                Response.Write("<script language=javascript>alert('购买失败!');window.location.href='index.aspx';</script>");
+                Response.End();
+            }
 
             string flag = "6";
 
@@ -464,7 +471,7 @@ namespace WebSite.cn
         /// </summary>
         private void BindForm()
         {
-            DataTable order = SQLAccess.GreatDs("select orderid,ordercode,pay,ship,cname,tel,phone,post,address,email,content,cardprice,scoreprice,cname1,cardid,orderscore,tel1,phone1,post1,address1,email1,content1,ordertime,sendDate from DB_Order where orderid=" + SqlIdList(Request.QueryString["oid"])).Tables[0];
+            DataTable order = SQLAccess.GreatDs("select orderid,ordercode,pay,ship,cname,tel,phone,post,address,email,content,cardprice,scoreprice,cname1,cardid,orderscore,tel1,phone1,post1,address1,email1,content1,ordertime,sendDate from DB_Order where orderid=" + SqlIdList(Request.QueryString["oid"]) + " and memberid in (0," + (UserMemberId ?? "0") + ")").Tables[0];
             if (order.Rows.Count > 0)
             {
                 this.ocode = order.Rows[0]["ordercode"].ToString();//订单编号

@@ -40,7 +40,7 @@ namespace WebSite.cn
             {
                 return;
             }
-            string strsql = "select * from DB_order where orderid=" + orderId + "";
+            string strsql = "select * from DB_order where orderid=" + orderId + " and memberid in (0," + (UserMemberId ?? "0") + ")";
             DataTable dt = new DataTable();
             dt= SQLAccess.GreatDs(strsql).Tables[0];
             if (dt.Rows.Count > 0)

@@ -73,6 +73,8 @@ namespace ShopTests.WebSite
             Assert.Contains($">{other}</a>", guest.Html);
             Assert.Contains("新订单", guest.Html);
             Assert.DoesNotContain(mine, guest.Html);
+            Assert.DoesNotContain(mine, await guest.Get(Cn + "order_details.aspx?oid=" + oid));
+            Assert.DoesNotContain(mine, await guest.Get(Cn + "order.aspx?oid=" + oid));
         }
 
         [Fact]
