@@ -249,7 +249,7 @@ namespace WebSite.admin.product
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (IsPostBack && CompanyId == null)
+            if (CompanyId == null)
                 ValidateLoginRule(ERule.GiftCard);
             if (IsPostBack == false)
             {
@@ -264,10 +264,6 @@ namespace WebSite.admin.product
                     this.FileUpload1.Visible = false;
                     this.btnExport0.Visible = false;
                     this.tdExport.Visible = false;
-                }
-                else
-                {
-                    ValidateLoginRule(ERule.GiftCard);
                 }
 
                 BindProfessionAreaType();
